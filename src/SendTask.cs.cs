@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SendTask
+{
+	public int target;
+	public PackageOut package;
+}

@@ -1,0 +1,135 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using LuaInterface;
+
+/// <summary>
+/// Dispatches ITick objects in FixedUpdate and LateUpdate and IRenderTick objects in Update. Init
+/// must run before anything registers, or the lists are null.
+/// </summary>
+public class TickMgr:MonoBehaviour
+{ 
+    private BetterList<ITick> tickList;
+    private BetterList<ITick> lateUpdateList;
+    private BetterList<IRenderTick> renderTickList;
+
+    private float lastUpdateTime = 0;
+    private float deltaTime = 0;
+    private int count = 0;
+
+    private static TickMgr _inst = null;
+
+    public static TickMgr Inst
+    {
+        // Awake sets the instance from the scene component; creating one with new would not
+        // receive Unity callbacks.
+        get { return _inst == null ? _inst = new TickMgr() : _inst; }
+    }
+
+    public void AddLateUpdate( ITick tick)
+    {
+        if (lateUpdateList.Contains(tick))
+        {
+            return;
+        }
+        else
+        {
+            lateUpdateList.Add(tick);
+        }
+    }
+
+    public void AddTick(ITick tick)
+    {
+        if (!tickList.Contains(tick))
+        {
+            tickList.Add(tick);
+        }
+    }
+
+    public void RemoveTick(ITick tick)
+    {
+        if (tickList.Contains(tick))
+        {
+            tickList.Remove(tick);
+        }
+    }
+
+    public bool Contains(ITick tick)
+    {
+        return tickList.Contains(tick);
+    }
+
+    public void AddRenderTick(IRenderTick tick)
+    {
+        if (!renderTickList.Contains(tick))
+        {
+            renderTickList.Add(tick);
+        }
+    }
+
+    public void RemoveRenderTick(IRenderTick tick)
+    {
+        if (renderTickList.Contains(tick))
+        {
+            renderTickList.Remove(tick);
+        }
+    }
+
+    public bool ContainsRenderTick(IRenderTick tick)
+    {
+        return renderTickList.Contains(tick);
+    }
+
+    void FixedUpdate()
+    {
+        // Stores elapsed time since the last stored value, not a timestamp; the result is not used
+        // here.
+        lastUpdateTime = Time.time - lastUpdateTime;
+        deltaTime = Time.fixedDeltaTime;
+
+        foreach (ITick tick in tickList)
+        {
+            if (tick != null)
+            {
+                tick.Update(1, deltaTime);
+            }
+        }
+    }
+
+    void Update()
+    {
+        deltaTime = Time.deltaTime;
+        // Number of whole fixed steps in this frame's time. Example: 0.05 / 0.02 gives 2.
+        count = (int)(deltaTime / Time.fixedDeltaTime);
+
+        foreach (IRenderTick tick in renderTickList)
+        {
+            tick.Update(count, deltaTime);
+        }
+    }
+
+    void LateUpdate()
+    {
+        foreach (ITick tick in lateUpdateList)
+        {
+            if (tick != null)
+            {
+                // Late-update ticks always get count 1 and zero delta time.
+                tick.Update(1, 0);
+            }
+        }
+    }
+
+    void Awake()
+    {
+        lastUpdateTime = Time.time;
+		_inst = this;
+    }
+
+    public void Init()
+    {
+        tickList = new BetterList<ITick>();
+        lateUpdateList = new BetterList<ITick>();
+        renderTickList = new BetterList<IRenderTick>();
+    }
+}

@@ -1,0 +1,85 @@
+using UnityEngine;
+using System.IO;
+
+
+public class BitmapData{
+
+    public int height;
+    public int width;
+    Color[] pixels = null;
+
+    public BitmapData(Color[] _pixels, int _width, int _height)
+    {
+        height = _height;
+        width = _width;
+        pixels = _pixels;
+    }
+
+    public BitmapData(Texture2D texture)
+    {
+        height = texture.height;
+        width = texture.width;
+        pixels = texture.GetPixels();
+    }
+
+     /// <summary>
+     /// Coordinates outside the size are clamped to the nearest edge pixel. Pixels are stored row
+     /// by row, so with width 4, (1,2) maps to index 9.
+     /// </summary>
+     public Color getPixelColor(int x,int y)
+     {
+        if(x >= width ) 
+        {
+            x = (int)width - 1;
+        }
+
+        if(y >= height) 
+        {
+            y = (int)height - 1;
+        }
+        if(x < 0) 
+        {
+            x = 0;
+        }
+        if(y < 0) 
+        {
+            y = 0;
+        }
+
+        return pixels[y * width + x ];
+    }
+};
+
+
+ class BitString
+{
+        public int len;
+        public int val;
+}
+
+public class ByteArrayTool
+{
+    private MemoryStream stream;
+    private BinaryWriter writer;
+
+    public ByteArrayTool()
+    {
+        stream = new MemoryStream();
+        writer = new BinaryWriter(stream);
+    }
+
+    public void writeByte(byte value)
+    {
+        writer.Write(value);
+    }
+
+    public byte[] GetAllBytes()
+    {
+        var bytes = new byte[stream.Length];
+        // Rewinds before reading so all written bytes are returned.
+        stream.Position = 0;
+        stream.Read(bytes, 0, bytes.Length);
+
+        return bytes;
+    }
+}
