@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.CBase;
 using System.Security.Cryptography;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using LuaInterface;
-using CyUtilities;
 using UnityEngine.UI;
 
 public class MetroOnDrag

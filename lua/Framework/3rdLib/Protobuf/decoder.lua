@@ -1,0 +1,1 @@
+-- Placeholder for the Protobuf Lua library (decoder.lua), outside code that nothing in C# calls.

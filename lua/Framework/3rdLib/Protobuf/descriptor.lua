@@ -1,0 +1,1 @@
+-- Placeholder for the Protobuf Lua library (descriptor.lua), outside code that nothing in C# calls.

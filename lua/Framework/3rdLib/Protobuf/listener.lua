@@ -1,0 +1,1 @@
+-- Placeholder for the Protobuf Lua library (listener.lua), outside code that nothing in C# calls.

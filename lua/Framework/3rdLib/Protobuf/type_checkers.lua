@@ -1,0 +1,1 @@
+-- Placeholder for the Protobuf Lua library (type_checkers.lua), outside code that nothing in C# calls.

@@ -1,0 +1,4 @@
+-- 常用函数
+function Log(msg)
+	print(msg)
+end
