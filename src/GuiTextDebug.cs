@@ -144,6 +144,7 @@ public class GuiTextDebug : MonoBehaviour
                 sendMsg.WriteUint8(0);
                 sendMsg.WriteUint16(10062);
                 sendMsg.WriteInt8(1);
+                NetMgr.Inst.SendByte(sendMsg);
             }
 
             if (GUI.Button(new Rect(leftSide + (2 * btnWidth) + 20, 10, btnWidth, btnHight), "Push"))

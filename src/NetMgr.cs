@@ -312,15 +312,11 @@ public class NetMgr : ITick
             Socket socket = state.WorkSocket;
             // Read data from the remote device. 
             int bytesRead = socket.EndReceive(ar);
-            // A zero-byte read usually means the peer closed; this re-arms the read either way.
+            // A zero-byte read means the peer closed or the socket was disconnected; reading stops.
             if (bytesRead > 0)
             {
                 state.MS.Write(state.Buffer, 0, bytesRead);
                 state.Manager.handleReceive(state);
-                socket.BeginReceive(state.Buffer, 0, 256, 0, new AsyncCallback(ReceiveCallback), state);
-            }
-            else
-            {
                 socket.BeginReceive(state.Buffer, 0, 256, 0, new AsyncCallback(ReceiveCallback), state);
             }
         }

@@ -198,7 +198,8 @@ namespace LumiSoft.Net.STUN.Client
             if(guessPortWorker.ContainsKey (symmetricUserID)){
                 foreach(Thread tmp in guessPortWorker [symmetricUserID].Values){
                     if (tmp.IsAlive ) {
-                        tmp.Abort ();
+                        tmp.Interrupt ();
+                        tmp.Join ();
                     }
                 }
 
@@ -422,7 +423,8 @@ namespace LumiSoft.Net.STUN.Client
                     {
                         if (thread.IsAlive)
                         {
-                            thread.Abort();
+                            thread.Interrupt();
+                            thread.Join();
                         }
                     }
                     item.Clear();
@@ -562,6 +564,11 @@ namespace LumiSoft.Net.STUN.Client
             }
             catch (Exception)
             {
+                // Dispose closed the socket: the receive loop ends here.
+                if (workSocket.SafeHandle.IsClosed)
+                {
+                    return;
+                }
                 workerState.remoteEP = new IPEndPoint(IPAddress.Any, 0);
                 workSocket.BeginReceiveFrom(workerState.Buffer, 0, ReceiveState.BufferSize, SocketFlags.None,
                     ref workerState.remoteEP, new AsyncCallback(ReceiveCallback), workerState);

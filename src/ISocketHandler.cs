@@ -1,0 +1,6 @@
+/// <summary>
+/// A C# handler registered with NetMgr.RegisterListener for one command.
+/// </summary>
+public interface ISocketHandler
+{
+}

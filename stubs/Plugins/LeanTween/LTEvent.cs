@@ -1,0 +1,12 @@
+// Stand-in for LeanTween: LTEvent, what dispatchEvent hands to each listener.
+public class LTEvent
+{
+	public int id;
+	public object data;
+
+	public LTEvent(int id, object data)
+	{
+		this.id = id;
+		this.data = data;
+	}
+}

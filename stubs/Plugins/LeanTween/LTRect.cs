@@ -1,0 +1,12 @@
+// Stand-in for LeanTween: LTRect, a GUI rect that tweens can target.
+using UnityEngine;
+
+public class LTRect
+{
+	public Rect rect;
+
+	public LTRect(Rect rect)
+	{
+		this.rect = rect;
+	}
+}

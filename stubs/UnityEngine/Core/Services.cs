@@ -1,0 +1,180 @@
+// Stand-in for the Unity engine: PlayerPrefs, Resources, Random, LayerMask, Gizmos, Renderer, RectTransformUtility.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	// Kept in persistentDataPath/PlayerPrefs.txt (one "kind<TAB>key<TAB>value" line each, escaped); written on each change.
+	public static class PlayerPrefs
+	{
+		static Dictionary<string, object> s_Values;
+		static string s_File;
+
+		static Dictionary<string, object> Values()
+		{
+			string file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
+			if (s_Values != null && file == s_File) return s_Values;
+			s_File = file;
+			s_Values = new Dictionary<string, object>();
+			if (File.Exists(file))
+				foreach (string line in File.ReadAllLines(file))
+				{
+					string[] p = line.Split('\t');
+					if (p.Length != 3) continue;
+					string key = Unescape(p[1]), v = Unescape(p[2]);
+					if (p[0] == "i") s_Values[key] = int.Parse(v, CultureInfo.InvariantCulture);
+					else if (p[0] == "f") s_Values[key] = float.Parse(v, CultureInfo.InvariantCulture);
+					else s_Values[key] = v;
+				}
+			return s_Values;
+		}
+		static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r"); }
+		static string Unescape(string s)
+		{
+			StringBuilder b = new StringBuilder();
+			for (int i = 0; i < s.Length; i++)
+			{
+				if (s[i] != '\\' || i + 1 == s.Length) { b.Append(s[i]); continue; }
+				char c = s[++i];
+				b.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c);
+			}
+			return b.ToString();
+		}
+		static void Set(string key, object v) { lock (typeof(PlayerPrefs)) { Values()[key] = v; Save(); } }
+		static T Get<T>(string key, T defaultValue)
+		{
+			lock (typeof(PlayerPrefs)) { object v; return Values().TryGetValue(key, out v) && v is T ? (T)v : defaultValue; }
+		}
+
+		public static void SetString(string key, string value) { Set(key, value ?? ""); }
+		public static void SetInt(string key, int value) { Set(key, value); }
+		public static string GetString(string key) { return Get(key, ""); }
+		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
+		public static int GetInt(string key) { return Get(key, 0); }
+		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
+		public static bool HasKey(string key) { lock (typeof(PlayerPrefs)) return Values().ContainsKey(key); }
+		public static void DeleteKey(string key) { lock (typeof(PlayerPrefs)) { if (Values().Remove(key)) Save(); } }
+		public static void Save()
+		{
+			lock (typeof(PlayerPrefs))
+			{
+				StringBuilder b = new StringBuilder();
+				foreach (KeyValuePair<string, object> kv in Values())
+				{
+					string kind = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
+					string v = kv.Value is float ? ((float)kv.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+					b.Append(kind).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(v)).Append('\n');
+				}
+				File.WriteAllText(s_File, b.ToString());
+			}
+		}
+	}
+
+	public static class Resources
+	{
+		public static AsyncOperation UnloadUnusedAssets() { GC.Collect(); AsyncOperation op = new AsyncOperation(); op.m_IsDone = true; return op; }
+		// Every live object of the type: scene objects (inactive too) and loaded assets.
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object
+		{
+			List<T> r = new List<T>();
+			foreach (Object o in Scene.FindObjectsOfType(typeof(T), false)) r.Add((T)o);
+			foreach (Object o in Object.LiveAssets()) if (o is T) r.Add((T)o);
+			return r.ToArray();
+		}
+	}
+
+	// Xorshift128, seeded the way the engine seeds it; the same seed gives the same sequence.
+	public static class Random
+	{
+		static uint x, y, z, w;
+		static int s_Seed;
+		static Random() { seed = Environment.TickCount; }
+		public static int seed
+		{
+			get { return s_Seed; }
+			set
+			{
+				s_Seed = value;
+				x = (uint)value; y = x * 1812433253u + 1u; z = y * 1812433253u + 1u; w = z * 1812433253u + 1u;
+			}
+		}
+		static uint Next()
+		{
+			uint t = x ^ (x << 11);
+			x = y; y = z; z = w;
+			return w = w ^ (w >> 19) ^ t ^ (t >> 8);
+		}
+		public static float value { get { return (Next() & 0x7FFFFF) / 8388607f; } }
+		public static float Range(float min, float max) { return min + (max - min) * value; }
+		public static int Range(int min, int max) { return min >= max ? min : min + (int)(Next() % (uint)(max - min)); }
+	}
+
+	public struct LayerMask
+	{
+		static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+		public int value;
+		public static int NameToLayer(string layerName) { return Array.IndexOf(s_Names, layerName); }
+		public static implicit operator int(LayerMask m) { return m.value; }
+		public static implicit operator LayerMask(int v) { LayerMask m; m.value = v; return m; }
+	}
+
+	public static class Gizmos
+	{
+		public static Color color = Color.white;
+		public static void DrawLine(Vector3 from, Vector3 to) { }
+		public static void DrawCube(Vector3 center, Vector3 size) { }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		Material m_Material;
+		public Material sharedMaterial { get { return m_Material; } set { m_Material = value; } }
+		// The engine hands each renderer its own copy of the shared material on first access.
+		public Material material
+		{
+			get { if (m_Material != null && !m_Own) { m_Material = (Material)Object.Instantiate(m_Material); m_Own = true; } return m_Material; }
+			set { m_Material = value; m_Own = true; }
+		}
+		bool m_Own;
+	}
+
+	public static class RectTransformUtility
+	{
+		// Screen point to the rect's local plane: through the camera's ray, or (no camera, overlay canvas)
+		// with the root canvas's centre at the screen's centre, scaled by its scaleFactor.
+		public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+		{
+			localPoint = Vector2.zero;
+			if (rect == null) return false;
+			Vector3 world;
+			Canvas canvas = rect.gameObject.GetComponentInParent<Canvas>();
+			if (canvas != null) canvas = canvas.rootCanvas;
+			if (cam == null || (canvas != null && canvas.renderMode == RenderMode.ScreenSpaceOverlay))
+			{
+				if (canvas == null) world = screenPoint;
+				else
+				{
+					float s = canvas.scaleFactor > 0f ? canvas.scaleFactor : 1f;
+					Vector2 p = (screenPoint - new Vector2(Screen.width, Screen.height) * 0.5f) / s;
+					world = canvas.transform.TransformPoint(p);
+				}
+			}
+			else
+			{
+				Ray ray = cam.ScreenPointToRay(screenPoint);
+				Vector3 n = rect.rotation * Vector3.back;
+				float d = Vector3.Dot(ray.direction, n);
+				if (Mathf.Abs(d) < 1e-6f) return false;
+				float t = Vector3.Dot(rect.position - ray.origin, n) / d;
+				if (t < 0f) return false;
+				world = ray.GetPoint(t);
+			}
+			localPoint = rect.InverseTransformPoint(world);
+			return true;
+		}
+	}
+}
