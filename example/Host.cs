@@ -45,7 +45,7 @@ public static class Host
 		ButtonWithText(startDlg, "SkipBtn", "Text");
 		ButtonWithText(startDlg, "UpdateBtn", "Text");
 		GameObject progress = Child(startDlg, "Progress");
-		Child(progress, "Fill").AddComponent<Image>().type = Image.Type.Filled;
+		Child(progress, "Fill").AddComponent<Image>();
 		Child(startDlg, "Text").AddComponent<Text>();
 		Child(startDlg, "ProgressText").AddComponent<Text>();
 		Child(startDlg, "Tips").AddComponent<Text>().gameObject.AddComponent<TipsText>();

@@ -23,13 +23,15 @@ public class LuaBridgeTests : IDisposable
     [Fact]
     public void LuaReachesWrappedClasses()
     {
+        TickMgr ticker = new GameObject("GameMain").AddComponent<TickMgr>();
         object[] r = lua.DoString(@"
             local b = Bezier.New({x = 0, y = 0, z = 0}, {x = 0, y = 4, z = 0}, {x = 4, y = 4, z = 0}, {x = 4, y = 0, z = 0})
             local mid = b:GetPointAtTime(0.5)
             b.p3 = {x = 8, y = 0, z = 0}
             local e = LumiSoft.Net.STUN.Client.STUN_NetType
             LuaHelper.Close = true
-            return mid.x, mid.y, b.ti, b:GetPointAtTime(1).x, e.IntToEnum(3) == e.FullCone, e.Symmetric, LuaHelper.Close");
+            return mid.x, mid.y, b.ti, b:GetPointAtTime(1).x, e.IntToEnum(3) == e.FullCone, e.Symmetric, LuaHelper.Close,
+                MathUtil.GetTrigNum(0.6), TickMgr.Inst");
         Assert.Equal(2.0, (double)r[0], 5);
         Assert.Equal(3.0, (double)r[1], 5);
         Assert.Equal(0.5, (double)r[2], 5);
@@ -37,6 +39,8 @@ public class LuaBridgeTests : IDisposable
         Assert.Equal(true, r[4]);
         Assert.Equal(STUN_NetType.Symmetric, r[5]);
         Assert.True(LuaHelper.Close);
+        Assert.Equal(0.8, (double)r[7], 5);
+        Assert.Same(ticker, r[8]);
     }
 
     [Fact]

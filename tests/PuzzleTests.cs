@@ -119,10 +119,9 @@ public class PuzzleTests
         Assert.Equal("panel", main.transform.parent.name);
 
         PuzzleMatrix matrix = new PuzzleMatrix(Col, Row, 1, 1), errors = new PuzzleMatrix(Col, Row, -1, -1);
-        (int offX, int offY) = Check(Piece(main, "slice_1_1"), matrix.dataMatrix[0][0]);
-        offY -= 354 + Space * (Row - 1);
-        Assert.InRange(offX, 0, SrcW - 29);
-        Assert.InRange(offY, 0, 670 - 21);
+        // The seed picks the window: x in [0, 48 - 8 * 3.5), y in the top 670 rows less 8 * 2.5.
+        UnityEngine.Random.seed = 7;
+        int offX = UnityEngine.Random.Range(0, SrcW - 28), offY = UnityEngine.Random.Range(0, 650);
         for (int i = 0; i < Row; i++)
             for (int j = 0; j < Col; j++)
                 Assert.Equal((offX + Space * j, offY + 354 + Space * (Row - 1 - i)),

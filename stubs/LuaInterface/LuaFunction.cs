@@ -29,7 +29,7 @@ namespace LuaInterface
 		// Raises a Lua error. A longjmp through managed frames is not safe in .NET, so this throws; the
 		// dispatcher that runs every C# function called from Lua turns the exception into a real Lua
 		// error (error() in a Lua trampoline), which pcall catches.
-		public static void luaL_error(IntPtr L, string message)
+		public static int luaL_error(IntPtr L, string message)
 		{
 			throw new LuaScriptException(message);
 		}

@@ -84,6 +84,7 @@ return wrap, class, {__index = index, __newindex = newindex}, class({__call = in
 	static Lua mainState;
 	static IntPtr mainL;
 	static readonly KeraLua.LuaFunction dispatch = Dispatch;
+	static readonly Dictionary<IntPtr, Lua> threads = new Dictionary<IntPtr, Lua>();
 	static readonly List<LuaCSFunction> functions = new List<LuaCSFunction>();
 	static readonly List<object> objects = new List<object>();
 	static readonly Stack<int> freeSlots = new Stack<int>();
@@ -156,7 +157,6 @@ return wrap, class, {__index = index, __newindex = newindex}, class({__call = in
 		if (luaBundle != null)
 		{
 			TextAsset text = luaBundle.Load(fileName) as TextAsset;
-			if (text == null) text = luaBundle.Load("lua/" + fileName) as TextAsset;
 			if (text != null) code = text.bytes;
 		}
 		else
@@ -202,6 +202,7 @@ return wrap, class, {__index = index, __newindex = newindex}, class({__call = in
 	// The global function of that name (a dotted path reaches into tables), or null.
 	public LuaFunction GetLuaFunction(string name)
 	{
+		if (lua == null) return null;
 		int top = lua.GetTop();
 		lua.PushGlobalTable();
 		foreach (string part in name.Split('.'))
@@ -236,7 +237,7 @@ return wrap, class, {__index = index, __newindex = newindex}, class({__call = in
 
 	public void LuaGC()
 	{
-		lua.GarbageCollector(KeraLua.LuaGC.Collect, 0);
+		if (lua != null) lua.GarbageCollector(KeraLua.LuaGC.Collect, 0);
 	}
 
 	public void Destroy()
@@ -248,6 +249,7 @@ return wrap, class, {__index = index, __newindex = newindex}, class({__call = in
 		mainState = null;
 		mainL = IntPtr.Zero;
 		Generation++;
+		threads.Clear();
 		functions.Clear();
 		objects.Clear();
 		freeSlots.Clear();
@@ -257,9 +259,13 @@ return wrap, class, {__index = index, __newindex = newindex}, class({__call = in
 		methodRefs.Clear();
 	}
 
+	// The main state, or a coroutine's wrapper (made once: each FromIntPtr makes a new one).
 	internal static Lua State(IntPtr L)
 	{
-		return L == mainL ? mainState : Lua.FromIntPtr(L);
+		if (L == mainL) return mainState;
+		Lua thread;
+		if (!threads.TryGetValue(L, out thread)) threads[L] = thread = Lua.FromIntPtr(L);
+		return thread;
 	}
 
 	// ---- calls ----

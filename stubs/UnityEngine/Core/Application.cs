@@ -4,7 +4,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
 	public enum UserAuthorization { WebCam = 1, Microphone = 2 }
 
@@ -13,7 +12,6 @@ namespace UnityEngine
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
 		static string s_Streaming, s_Persistent;
-		internal static int s_LoadedLevel;
 
 		// Called on the logging thread (NetMgr logs from socket threads).
 		public static event LogCallback logMessageReceivedThreaded;
@@ -36,7 +34,6 @@ namespace UnityEngine
 		}
 
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static int targetFrameRate = -1;
 		public static bool runInBackground;
 
@@ -53,11 +50,10 @@ namespace UnityEngine
 
 		// Deferred to the end of the frame: clears the scene (but DontDestroyOnLoad objects) and calls the registered builder.
 		public static void LoadLevel(int index) { EngineHost.s_PendingLevel = index; }
-		public static int loadedLevel { get { return s_LoadedLevel; } }
 
 		internal static void Reset()
 		{
-			QuitCount = 0; LastOpenedURL = null; RefuseAuthorization = false; s_LoadedLevel = 0;
+			QuitCount = 0; LastOpenedURL = null; RefuseAuthorization = false;
 			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		}
 	}

@@ -28,8 +28,6 @@ namespace UnityEngine
 				else Scene.DestroyNow(t.m_GameObject);
 			}
 			Scene.ProcessDestroy();
-			Application.s_LoadedLevel = index;
-			Time.s_LevelLoadTime = Time.time;
 			Action build;
 			if (s_Levels.TryGetValue(index, out build)) build();
 			else Debug.LogError("Level " + index + " couldn't be loaded because it has not been registered.");
@@ -104,7 +102,6 @@ namespace UnityEngine
 	{
 		static readonly Stopwatch s_Clock = Stopwatch.StartNew();
 		internal static int s_FrameCount;
-		internal static float s_LevelLoadTime;
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float fixedDeltaTime = 0.02f;
@@ -112,7 +109,7 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get { return (float)s_Clock.Elapsed.TotalSeconds; } }
 		internal static void Reset()
 		{
-			s_FrameCount = 0; s_LevelLoadTime = 0f;
+			s_FrameCount = 0;
 			deltaTime = time = 0f;
 			fixedDeltaTime = 0.02f;
 		}

@@ -13,8 +13,6 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { Scene.StopCoroutines(this, c => c.m_Routine == routine); }
 		public void StopCoroutine(Coroutine routine) { Scene.StopCoroutines(this, c => c == routine); }
 		public void StopAllCoroutines() { Scene.StopCoroutines(this, c => true); }
-
-
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -37,7 +35,6 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public abstract class CustomYieldInstruction : IEnumerator
 	{

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.Object (names, fake-null, Destroy, Instantiate, Find).
+// Stand-in for the Unity engine: UnityEngine.Object (names, fake-null, Destroy, Instantiate).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -6,7 +6,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-
 	public class Object
 	{
 		static int nextId;
@@ -51,15 +50,8 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 
 		// Destroy is deferred to the end of the frame, as the engine does.
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t)
-		{
-			if (IsNull(obj)) return;
-			if (t > 0f) { Scene.DelayedDestroy(obj, Time.time + t); return; }
-			Scene.QueueDestroy(obj);
-		}
-		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { if (!IsNull(obj)) Scene.DestroyNow(obj); }
+		public static void Destroy(Object obj) { if (!IsNull(obj)) Scene.QueueDestroy(obj); }
+		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Scene.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject;
@@ -69,9 +61,8 @@ namespace UnityEngine
 
 		internal virtual void OnDestroyNow() { m_Destroyed = true; }
 
-		public static Object Instantiate(Object original) { return Scene.Instantiate(original, null, false, Vector3.zero, Quaternion.identity); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Scene.Instantiate(original, null, true, position, rotation); }
-
+		// A deep copy of the object's tree (see Scene.CopyFields), awake if active.
+		public static Object Instantiate(Object original) { return Scene.Instantiate(original); }
 
 		// Copy of a non-scene object (textures, materials...) for Instantiate: a shallow copy; media may override (e.g. to copy pixels).
 		internal virtual Object CloneObject()

@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
 		static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
 		static readonly List<Object> s_DestroyQueue = new List<Object>();
-		static readonly List<KeyValuePair<Object, float>> s_Delayed = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		// ---- messages -------------------------------------------------------------------------
@@ -24,7 +23,7 @@ namespace UnityEngine
 			{
 				if (s_Methods.TryGetValue(key, out found)) return found;
 				for (Type t = type; t != null && found == null; t = t.BaseType)
-					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (m.Name == name && m.GetParameters().Length == argCount && !m.IsGenericMethodDefinition) { found = m; break; }
 				s_Methods[key] = found;
 			}
@@ -33,7 +32,7 @@ namespace UnityEngine
 
 		static object Call(MethodInfo m, object target, object[] args)
 		{
-			try { return m.Invoke(m.IsStatic ? null : target, args); }
+			try { return m.Invoke(target, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
 			catch (ArgumentException e) { Debug.LogException(e); }
 			return null;
@@ -58,7 +57,6 @@ namespace UnityEngine
 			if (e != null && target is MonoBehaviour) StartCoroutine((MonoBehaviour)target, e);
 			return true;
 		}
-
 
 		internal static bool SendMessage(GameObject go, string name, object value)
 		{
@@ -211,12 +209,9 @@ namespace UnityEngine
 
 		// ---- destroy --------------------------------------------------------------------------
 		internal static void QueueDestroy(Object o) { if (!s_DestroyQueue.Contains(o)) s_DestroyQueue.Add(o); }
-		internal static void DelayedDestroy(Object o, float at) { s_Delayed.Add(new KeyValuePair<Object, float>(o, at)); }
 
 		internal static void ProcessDestroy()
 		{
-			for (int i = s_Delayed.Count - 1; i >= 0; i--)
-				if (s_Delayed[i].Value <= Time.time) { QueueDestroy(s_Delayed[i].Key); s_Delayed.RemoveAt(i); }
 			while (s_DestroyQueue.Count > 0)
 			{
 				Object o = s_DestroyQueue[0];
@@ -338,7 +333,7 @@ namespace UnityEngine
 
 
 		// ---- instantiate ----------------------------------------------------------------------
-		internal static Object Instantiate(Object original, Transform parent, bool place, Vector3 position, Quaternion rotation)
+		internal static Object Instantiate(Object original)
 		{
 			if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcGo = original is GameObject ? (GameObject)original : original is Component ? ((Component)original).m_GameObject : null;
@@ -348,9 +343,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, Object> kv in map) if (kv.Key is Component) CopyFields(kv.Key, kv.Value, map);
 			go.name = srcGo.name + "(Clone)";
 			Transform t = go.m_Transform;
-			if (parent != null) { t.m_Parent = parent; parent.m_Children.Add(t); }
-			else AddRoot(t, -1);
-			if (place) { t.position = position; t.rotation = rotation; }
+			AddRoot(t, -1);
 			if (go.activeInHierarchy)
 				foreach (KeyValuePair<Object, Object> kv in map)
 					if (kv.Value is GameObject && ((GameObject)kv.Value).activeInHierarchy) ActivationChangedOne((GameObject)kv.Value);
@@ -438,7 +431,7 @@ namespace UnityEngine
 		internal static void Clear()
 		{
 			foreach (Transform t in s_Roots.ToArray()) DestroyNow(t.m_GameObject);
-			s_Roots.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_DestroyQueue.Clear(); s_Delayed.Clear();
+			s_Roots.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_DestroyQueue.Clear();
 		}
 	}
 }

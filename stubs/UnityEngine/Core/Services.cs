@@ -130,7 +130,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		Material m_Material;
 		public Material sharedMaterial { get { return m_Material; } set { m_Material = value; } }
 		// The engine hands each renderer its own copy of the shared material on first access.
