@@ -302,7 +302,7 @@ public class NetMgr : ITick
 
     /// <summary>
     /// Runs on a thread-pool thread; it re-arms itself after every read, so reading continues until
-    /// an exception ends the loop.
+    /// the peer closes or an exception ends the loop.
     /// </summary>
     static void ReceiveCallback(IAsyncResult ar)
     {

@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the resource/file server (HTTP) and the game server (TCP echo), on 127.0.0.1 only.
 // Start: dotnet run --project stubs/Server -- [folder] [httpPort] [tcpPort]   (defaults: ".", 8080, 9000, as in
-// StreamingAssets/Config/ServerCfg.txt: |127.0.0.1:8080||127.0.0.1||9000||127.0.0.1:8080).
+// StreamingAssets/Config/ServerCfg.txt: ResServer|127.0.0.1:8080|AppServer|127.0.0.1|AppPort|9000|UserServer|127.0.0.1:8080).
 using System;
 using System.Collections.Generic;
 using System.IO;

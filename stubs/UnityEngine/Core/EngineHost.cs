@@ -86,7 +86,7 @@ namespace UnityEngine
 		public static void Pause(bool paused) { Scene.Broadcast("OnApplicationPause", paused); }
 		public static void Focus(bool focused) { Scene.Broadcast("OnApplicationFocus", focused); }
 
-		// Destroys every object and clears scene, time, input, GUI and Application records (for tests).
+		// Destroys every object and clears scene, time, input, GUI, Application records and the PlayerPrefs cache (for tests).
 		public static void Reset()
 		{
 			Scene.Clear();
@@ -95,6 +95,8 @@ namespace UnityEngine
 			Input.Reset();
 			GUI.Reset();
 			Application.Reset();
+			PlayerPrefs.Reset();
+			TouchScreenKeyboard.last = null;
 		}
 	}
 

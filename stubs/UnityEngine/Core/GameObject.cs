@@ -4,6 +4,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	public class MissingReferenceException : Exception { public MissingReferenceException(string message) : base(message) { } }
+
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 
 	public sealed class GameObject : Object
@@ -29,7 +31,7 @@ namespace UnityEngine
 			foreach (Type t in components) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
 		}
 
-		public Transform transform { get { return m_Transform; } }
+		public Transform transform { get { Alive(); return m_Transform; } }
 		public GameObject gameObject { get { return this; } }
 		public string tag { get { return m_Tag; } set { m_Tag = value ?? "Untagged"; } }
 		public bool activeSelf { get { return m_ActiveSelf; } }
@@ -42,9 +44,12 @@ namespace UnityEngine
 				return true;
 			}
 		}
+		// Like the engine, a destroyed object's transform, SetActive and AddComponent throw.
+		internal void Alive() { if (m_Destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it."); }
 		public void SetActive(bool value)
 		{
-			if (m_Destroyed || value == m_ActiveSelf) return;
+			Alive();
+			if (value == m_ActiveSelf) return;
 			bool was = activeInHierarchy;
 			m_ActiveSelf = value;
 			bool now = activeInHierarchy;
@@ -53,6 +58,7 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
+			Alive();
 			if (typeof(Transform).IsAssignableFrom(type))
 			{
 				if (type == typeof(RectTransform) && !(m_Transform is RectTransform)) ReplaceTransform(new RectTransform());

@@ -49,6 +49,7 @@ namespace UnityEngine
 			lock (typeof(PlayerPrefs)) { object v; return Values().TryGetValue(key, out v) && v is T ? (T)v : defaultValue; }
 		}
 
+		internal static void Reset() { lock (typeof(PlayerPrefs)) s_Values = null; }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static string GetString(string key) { return Get(key, ""); }
