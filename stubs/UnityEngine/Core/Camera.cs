@@ -3,7 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-
 	public sealed class Camera : Behaviour
 	{
 		public bool orthographic;
@@ -31,7 +30,6 @@ namespace UnityEngine
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
 		public int pixelWidth { get { return (int)pixelRect.width; } }
 		public int pixelHeight { get { return (int)pixelRect.height; } }
-		public void Render() { }
 
 		// Half the view's height at distance z.
 		float HalfHeight(float z) { return orthographic ? orthographicSize : z * (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); }

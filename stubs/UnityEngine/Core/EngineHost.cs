@@ -64,7 +64,6 @@ namespace UnityEngine
 			Scene.RunCoroutines(true);
 			Scene.ProcessDestroy();
 			if (s_PendingLevel >= 0) LoadLevel(s_PendingLevel);
-			Input.EndFrame();
 		}
 
 		public static void RunFrames(int n) { for (int i = 0; i < n; i++) Frame(); }

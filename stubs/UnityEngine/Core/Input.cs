@@ -44,7 +44,6 @@ namespace UnityEngine
 			s_Up.ExceptWith(s_Pressed);
 			s_Pressed.Clear();
 		}
-		internal static void EndFrame() { }
 		internal static void Reset()
 		{
 			s_Touches = new Touch[0]; s_NextTouches = null;

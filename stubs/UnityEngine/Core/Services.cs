@@ -1,33 +1,28 @@
 // Stand-in for the Unity engine: PlayerPrefs, Resources, Random, LayerMask, Gizmos, Renderer, RectTransformUtility.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text;
 
 namespace UnityEngine
 {
-	// Kept in persistentDataPath/PlayerPrefs.txt (one "kind<TAB>key<TAB>value" line each, escaped); written on each change.
+	// Kept in persistentDataPath/PlayerPrefs.txt (one "key<TAB>value" line each, escaped); written on each change.
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, object> s_Values;
+		static Dictionary<string, string> s_Values;
 		static string s_File;
 
-		static Dictionary<string, object> Values()
+		static Dictionary<string, string> Values()
 		{
 			string file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
 			if (s_Values != null && file == s_File) return s_Values;
 			s_File = file;
-			s_Values = new Dictionary<string, object>();
+			s_Values = new Dictionary<string, string>();
 			if (File.Exists(file))
 				foreach (string line in File.ReadAllLines(file))
 				{
 					string[] p = line.Split('\t');
-					if (p.Length != 3) continue;
-					string key = Unescape(p[1]), v = Unescape(p[2]);
-					if (p[0] == "i") s_Values[key] = int.Parse(v, CultureInfo.InvariantCulture);
-					else if (p[0] == "f") s_Values[key] = float.Parse(v, CultureInfo.InvariantCulture);
-					else s_Values[key] = v;
+					if (p.Length == 2) s_Values[Unescape(p[0])] = Unescape(p[1]);
 				}
 			return s_Values;
 		}
@@ -43,32 +38,19 @@ namespace UnityEngine
 			}
 			return b.ToString();
 		}
-		static void Set(string key, object v) { lock (typeof(PlayerPrefs)) { Values()[key] = v; Save(); } }
-		static T Get<T>(string key, T defaultValue)
-		{
-			lock (typeof(PlayerPrefs)) { object v; return Values().TryGetValue(key, out v) && v is T ? (T)v : defaultValue; }
-		}
 
 		internal static void Reset() { lock (typeof(PlayerPrefs)) s_Values = null; }
-		public static void SetString(string key, string value) { Set(key, value ?? ""); }
-		public static void SetInt(string key, int value) { Set(key, value); }
-		public static string GetString(string key) { return Get(key, ""); }
-		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
-		public static int GetInt(string key) { return Get(key, 0); }
-		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-		public static bool HasKey(string key) { lock (typeof(PlayerPrefs)) return Values().ContainsKey(key); }
-		public static void DeleteKey(string key) { lock (typeof(PlayerPrefs)) { if (Values().Remove(key)) Save(); } }
-		public static void Save()
+		public static string GetString(string key)
+		{
+			lock (typeof(PlayerPrefs)) { string v; return Values().TryGetValue(key, out v) ? v : ""; }
+		}
+		public static void SetString(string key, string value)
 		{
 			lock (typeof(PlayerPrefs))
 			{
+				Values()[key] = value ?? "";
 				StringBuilder b = new StringBuilder();
-				foreach (KeyValuePair<string, object> kv in Values())
-				{
-					string kind = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-					string v = kv.Value is float ? ((float)kv.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
-					b.Append(kind).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(v)).Append('\n');
-				}
+				foreach (KeyValuePair<string, string> kv in s_Values) b.Append(Escape(kv.Key)).Append('\t').Append(Escape(kv.Value)).Append('\n');
 				File.WriteAllText(s_File, b.ToString());
 			}
 		}
@@ -115,11 +97,7 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-		public int value;
-		public static int NameToLayer(string layerName) { return Array.IndexOf(s_Names, layerName); }
-		public static implicit operator int(LayerMask m) { return m.value; }
-		public static implicit operator LayerMask(int v) { LayerMask m; m.value = v; return m; }
+		public static int NameToLayer(string layerName) { return Array.IndexOf(new string[] { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" }, layerName); }
 	}
 
 	public static class Gizmos
