@@ -45,7 +45,7 @@ public static class Host
 		ButtonWithText(startDlg, "SkipBtn", "Text");
 		ButtonWithText(startDlg, "UpdateBtn", "Text");
 		GameObject progress = Child(startDlg, "Progress");
-		Child(progress, "Fill").AddComponent<Image>();
+		Child(progress, "Fill").AddComponent<Image>().fillAmount = 0;
 		Child(startDlg, "Text").AddComponent<Text>();
 		Child(startDlg, "ProgressText").AddComponent<Text>();
 		Child(startDlg, "Tips").AddComponent<Text>().gameObject.AddComponent<TipsText>();
@@ -82,6 +82,19 @@ public static class Host
 		return GameObject.Find("GameMain") != null && GameObject.Find("Canvas/StartDlg") == null;
 	}
 
+	static string shown = "";
+
+	// What the screen shows, as a person would read it: the splash, then the update screen's progress.
+	static void Show()
+	{
+		GameObject panel = GameObject.Find("Canvas/Panel");
+		GameObject progress = GameObject.Find("Canvas/StartDlg/ProgressText");
+		string now = panel != null ? "splash" : progress != null ? progress.GetComponent<Text>().text : shown;
+		if (now != shown && (now == "splash" || now.EndsWith("0%")))
+			Console.WriteLine("Host: screen shows " + now);
+		shown = now;
+	}
+
 	// Arguments: [streamingAssetsPath] [persistentDataPath] [frame limit]
 	public static int Main(string[] args)
 	{
@@ -92,7 +105,7 @@ public static class Host
 		Setup(streaming, persistent);
 
 		EngineHost.LoadLevel(0);
-		if (!EngineHost.RunUntil(Started, frames))
+		if (!EngineHost.RunUntil(() => { Show(); return Started(); }, frames))
 		{
 			Console.WriteLine("Host: the game did not start within " + frames + " frames");
 			return 1;

@@ -15,8 +15,10 @@ public static class LuaBinder
 		CameraMgrWrap.Register(L);
 		ColliderCheckWrap.Register(L);
 		DisconnectMgrWrap.Register(L);
+		DownLoadMgrWrap.Register(L);
 		FaceTargetObWrap.Register(L);
 		FileMgrWrap.Register(L);
+		GuiTextDebugWrap.Register(L);
 		HeightInfoWrap.Register(L);
 		ImageMgrWrap.Register(L);
 		InputUtilWrap.Register(L);
@@ -24,6 +26,7 @@ public static class LuaBinder
 		iTween_LoopTypeWrap.Register(L);
 		iTween_NamedValueColorWrap.Register(L);
 		LeanTweenWrap.Register(L);
+		LoadMgrWrap.Register(L);
 		LogMgrWrap.Register(L);
 		LTDescrWrap.Register(L);
 		LuaHelperWrap.Register(L);
@@ -31,6 +34,7 @@ public static class LuaBinder
 		MathUtilWrap.Register(L);
 		MicPhoneMgrWrap.Register(L);
 		NetMgrWrap.Register(L);
+		PathMgrWrap.Register(L);
 		PhysicTriggerListenerWrap.Register(L);
 		PlatFormMgrWrap.Register(L);
 		PostEffectsBaseWrap.Register(L);
@@ -41,5 +45,6 @@ public static class LuaBinder
 		TextUnderlineWrap.Register(L);
 		TickMgrWrap.Register(L);
 		UIUtilWrap.Register(L);
+		UploadMgrWrap.Register(L);
 	}
 }

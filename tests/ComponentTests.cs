@@ -1,20 +1,21 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class ComponentTests : IDisposable
 {
-    readonly LuaScriptMgr lua;
+    LuaScriptMgr lua { get { return LuaScriptMgr.Instance; } }
 
     public ComponentTests()
     {
         EngineHost.Reset();
         Screen.width = 1080;
         Screen.height = 1920;
-        lua = LuaScriptMgr.Instance;
         lua.DoString("got = {} function Got(s) got[#got + 1] = tostring(s) end");
     }
 
@@ -37,6 +38,104 @@ public class ComponentTests : IDisposable
         GameObject go = new GameObject(name);
         if (parent != null) go.transform.SetParent(parent);
         return go.AddComponent<T>();
+    }
+
+    // Job 12: the overlay shows the log lines LogMgr hands it; its buttons clear, push and close the socket.
+    [Fact]
+    public void DebugOverlayShowsTheLogAndItsButtonsWork()
+    {
+        TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        try
+        {
+            GameObject main = new GameObject("GameMain");
+            main.AddComponent<TickMgr>().Init();
+            LogMgr.Inst.Init();
+            GuiTextDebug overlay = main.AddComponent<GuiTextDebug>();
+            Debug.Log("first line");
+            Debug.Log("second line");
+            EngineHost.Frame();
+            Assert.StartsWith("Box:second line\nfirst line\n", GUI.Shown.Find(l => l.StartsWith("Box:")));
+            GUI.Press("Clear");
+            EngineHost.RunFrames(2);
+            Assert.Contains("Box:", GUI.Shown);
+
+            UMPushAndroid.ClearPush();
+            GUI.Press("Push");
+            EngineHost.Frame();
+            UMPushAndroid.Notice n = Assert.Single(UMPushAndroid.notices);
+            Assert.Equal("铲屎官 好烦啊~~~~ True", n.title + " " + n.content + " " + n.isrepeat);
+
+            Assert.True(NetMgr.Inst.Connect("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port));
+            Socket peer = server.AcceptSocket();
+            GUI.Press("CloseSocket");
+            Assert.True(EngineHost.RunUntil(() => peer.Available >= 6, 500));
+            byte[] got = new byte[6];
+            peer.Receive(got);
+            Assert.Equal(new byte[] { 0, 4, 0, 10062 >> 8, 10062 & 0xff, 1 }, got);
+
+            lua.DoString("function OnAppFocusPauseStateChange(focus, pause) Got(tostring(focus) .. ' ' .. tostring(pause)) end");
+            EngineHost.Pause(true);
+            overlay.isInit = true;
+            EngineHost.Focus(false);
+            EngineHost.Pause(false);
+            overlay.debugIsOn = false;
+            EngineHost.Frame();
+            Assert.Empty(GUI.Shown);
+            Assert.Equal("false true,false false", Got());
+        }
+        finally
+        {
+            NetMgr net = NetMgr.Inst;
+            net.Close();
+            net.Release();
+            LogMgr.Inst.Dispose();
+            server.Stop();
+        }
+    }
+
+    // GameMain in scene 1: its platform messages reach Lua, a long press at the top centre shows the
+    // overlay and the fps, LoginOut goes back to level 0.
+    [Fact]
+    public void GameMainForwardsMessagesAndLongPressShowsTheFps()
+    {
+        TestEnv.Fresh();
+        Assert.True(TestEnv.StartGame());
+        lua.DoString(@"
+            got = {} function Got(s) got[#got + 1] = tostring(s) end
+            PlatformLoginFailCallBack = Got
+            function PlatformGetAccountAndPasswordCallBack(a) Got('account ' .. a) end
+            function PlatformSetLoginInfo(a) Got('info ' .. a) end
+            function PlatformPayCallBack(a) Got('pay ' .. a) end
+            function PlatformIsQQInstalledCallBack(a) Got('qq ' .. a) end
+            function PlatformIsWXInstalledCallBack(a) Got('wx ' .. a) end
+            function xiangCeEditCallBack(t) Got('photo ' .. t.width) end");
+        GameObject main = GameObject.Find("GameMain");
+        foreach (string m in new[] { "MILoginFailCallBack:fail", "SetLoginAccountAndPassword:a|p", "SetLoginInfo:i", "PayCallBack:1", "IsQQInstalled:1", "IsWXInstalled:0" })
+            main.SendMessage(m.Split(':')[0], m.Split(':')[1]);
+        Texture2D photo = new Texture2D(3, 2);
+        File.WriteAllBytes(Path.Combine(TestEnv.Persistent, "photo.png"), photo.EncodeToPNG());
+        main.SendMessage("SetPhoto", "photo.png");
+        Assert.True(EngineHost.RunUntil(() => Got().EndsWith("photo 3"), 1000));
+        Assert.Equal("fail,account a|p,info i,pay 1,qq 1,wx 0,photo 3", Got());
+
+        Func<int, bool> hold = frames =>
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                Input.SetTouches(new Touch(0, new Vector2(540, 1880), TouchPhase.Stationary));
+                EngineHost.Frame();
+            }
+            return GUI.Shown.Exists(l => l.StartsWith("Label:fps: "));
+        };
+        Assert.False(hold(100));
+        EngineHost.Frame();
+        Assert.False(hold(100));
+        Assert.True(hold(1));
+        Assert.Contains(GUI.Shown, l => l.StartsWith("Box:"));
+
+        main.SendMessage("LoginOut", "");
+        Assert.True(EngineHost.RunUntil(() => GameObject.Find("Splash") != null, 10));
     }
 
     // Job 13: the platform's messages reach their Lua globals; payments answer only through them.
@@ -192,6 +291,22 @@ public class ComponentTests : IDisposable
         toggle.isOn = true;
         field.onEndEdit.Invoke("kitty");
         Assert.Equal("Sound true,Name kitty", Got());
+    }
+
+    [Fact]
+    public void TipsShowALineOfThePackagedTips()
+    {
+        TestEnv.Fresh();
+        string file = File.ReadAllText(Path.Combine(TestEnv.Streaming, "Resources/Android/TipsText.txt"));
+        for (int seed = 0; seed < 16; seed++)
+        {
+            UnityEngine.Random.seed = seed;
+            Text tips = Add<Text>("Tips");
+            tips.gameObject.AddComponent<TipsText>();
+            EngineHost.Frame();
+            Assert.NotEmpty(tips.text);
+            Assert.Contains(tips.text + "\n", file + "\n");
+        }
     }
 
     [Fact]

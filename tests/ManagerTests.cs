@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
+using System.Reflection;
 using System.Threading;
 using LuaInterface;
 using UnityEngine;
@@ -28,6 +30,8 @@ public class ManagerTests : IDisposable
     public void Dispose()
     {
         Application.persistentDataPath = null;
+        Application.streamingAssetsPath = null;
+        ResetPathMgr();
         Directory.Delete(dir, true);
     }
 
@@ -38,7 +42,7 @@ public class ManagerTests : IDisposable
         Assert.True(FileMgr.Inst.SaveFile(path, "hello\n"));
         Assert.Equal("hello\n", FileMgr.Inst.ReadFile(path));
         // PathMgr.WriteableLoadPath is "file:///" + an absolute path.
-        Assert.Equal("hello\n", FileMgr.Inst.ReadFile("file:///" + path));
+        Assert.Equal("hello\n", FileMgr.Inst.ReadFile(PathMgr.header + path));
         Assert.Equal("b1946ac92492d2347c6235b4d2611184", FileMgr.Inst.GetFileHash(path));
         Assert.True(FileMgr.Inst.SaveFile(dir + "/b/c.bin", new byte[] { 1, 2, 3 }));
         Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(dir + "/b/c.bin"));
@@ -51,6 +55,73 @@ public class ManagerTests : IDisposable
         Assert.Equal("", FileMgr.Inst.GetFileHash(dir + "/none.txt"));
         File.WriteAllText(dir + "/file", "");
         Assert.False(FileMgr.Inst.SaveFile(dir + "/file/under.txt", "x"));
+    }
+
+    static void Zip(string file, string entry, string text)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
+        using (StreamWriter w = new StreamWriter(zip.CreateEntry(entry).Open()))
+            w.Write(text);
+    }
+
+    static void ResetPathMgr()
+    {
+        typeof(PathMgr).GetField("_inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        LoadMgr.Destroy();
+    }
+
+    // PathMgr reads streamingAssetsPath once; each test starts it on its own folder.
+    void UseStreamingAssets()
+    {
+        Application.streamingAssetsPath = dir;
+        Directory.CreateDirectory(dir + "/Config");
+        File.WriteAllText(dir + "/Config/ServerCfg.txt", "res|127.0.0.1:1|app|127.0.0.1|port|1|use|127.0.0.1:1");
+        ResetPathMgr();
+        LoadMgr.Inst.Init(tick);
+    }
+
+    [Fact]
+    public void FontAndLuaBundleLoadThroughLoadMgr()
+    {
+        UseStreamingAssets();
+        Zip(dir + "/Resources/Android/Font/fzzy.assetbundle", "fzzy.ttf", "");
+        Zip(dir + "/Resources/Android/Font/hkhb.assetbundle", "hkhb.ttf", "");
+        Zip(dir + "/Resources/Android/Scripts/Lua.assetbundle", "LuaMain.lua", "x = 1");
+        List<string> order = new List<string>();
+        AssetBundle lua = null;
+
+        LoadMgr.Inst.LoadFont("fzzy", () => { order.Add("fzzy"); LoadMgr.Inst.LoadFont("hkhb", () => order.Add("hkhb")); });
+        LoadMgr.Inst.LoadLuaPack("Scripts/Lua.assetbundle", b => lua = b);
+        Assert.True(EngineHost.RunUntil(() => order.Count == 2 && lua != null));
+
+        Assert.Equal(new[] { "fzzy", "hkhb" }, order);
+        Assert.IsType<Font>(LoadMgr.Inst.fontArray[0].assetBundle.Load("fzzy"));
+        Assert.IsType<Font>(LoadMgr.Inst.fontArray[1].assetBundle.Load("hkhb"));
+        Assert.Same(lua, LoadMgr.Inst.LuaBundle.assetBundle);
+        Assert.Equal("x = 1", ((TextAsset)lua.Load("LuaMain.lua")).text);
+    }
+
+    [Fact]
+    public void MissingBundlesCallBackWithNothing()
+    {
+        UseStreamingAssets();
+        bool luaDone = false, dlgDone = false;
+        AssetBundle lua = new AssetBundle();
+        UnityEngine.Object dlg = lua;
+        List<string> errors = new List<string>();
+        LogMgr.Inst.Init();
+        LogMgr.Inst.RegisterErrorCallback(errors.Add);
+
+        LoadMgr.Inst.LoadLuaPack("Scripts/None.assetbundle", b => { lua = b; luaDone = true; });
+        LoadMgr.Inst.LoadDlg("None", o => { dlg = o; dlgDone = true; });
+        Assert.True(EngineHost.RunUntil(() => luaDone && dlgDone && errors.Count == 2));
+
+        Assert.Null(lua);
+        Assert.Null(dlg);
+        Assert.Null(LoadMgr.Inst.LuaBundle);
+        Assert.Contains("Scripts/None.assetbundle", errors[0]);
+        LogMgr.Inst.Dispose();
     }
 
     [Fact]
@@ -182,6 +253,9 @@ public class ManagerTests : IDisposable
         LuaScriptMgr lua = LuaScriptMgr.Instance;
         try
         {
+            LuaHelper.Close = false;
+            UseStreamingAssets();
+            Zip(dir + "/Resources/Android/Font/fzzy.assetbundle", "fzzy.ttf", "");
             LogMgr.Inst.Init();
             MicPhoneMgr.Inst.Start();
             Microphone.AddSamples(new float[200]);
@@ -193,6 +267,7 @@ public class ManagerTests : IDisposable
                 MicPhoneMgr.Inst:Update(1, 0.02)
                 LogMgr.Inst:RegisterErrorCallback(LuaHelper.ClientErrorCollectCallBack(function(e) luaError = e end))
                 LogMgr.Inst:OnScriptException('bad call')
+                LoadMgr.Inst:LoadFont('fzzy', LuaHelper.Action(function() fontDone = true end))
                 return ok, f:ReadFile(path), f:GetFileHash(path), f:ReadFile(path .. '.none'), MicPhoneMgr.Inst.Volume, ImageMgr.Inst ~= nil");
             Assert.Equal(true, r[0]);
             Assert.Equal("hello\n", r[1]);
@@ -200,7 +275,8 @@ public class ManagerTests : IDisposable
             Assert.Equal("", r[3]);
             Assert.Equal(0.75, (double)r[4]);
             Assert.Equal(true, r[5]);
-            EngineHost.RunFrames(1);
+            Assert.True(EngineHost.RunUntil(() => true.Equals(lua.DoString("return fontDone")[0])));
+            Assert.NotNull(LoadMgr.Inst.fontArray[0].assetBundle);
             Assert.StartsWith("bad call", (string)lua.DoString("return luaError")[0]);
         }
         finally

@@ -1,6 +1,5 @@
 // Stand-in for uLua's LuaScriptMgr: the Lua 5.4 state (KeraLua), the class tables the Wraps register, and the C# <-> Lua value bridge.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -187,6 +186,7 @@ return wrap, class, {__index = index, __newindex = newindex}, class({__call = in
 	{
 		int top = lua.GetTop();
 		lua.RawGetInteger(LuaRegistry.Index, tracebackRef);
+		if (code.Length >= 3 && code[0] == 0xEF && code[1] == 0xBB && code[2] == 0xBF) code = code[3..];
 		if (lua.LoadBuffer(code, name) != KeraLua.LuaStatus.OK)
 		{
 			string error = lua.ToString(-1, false);

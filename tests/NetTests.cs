@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// NetMgr against the game server stand-in (TestEnv's, on free loopback ports), found through
+// ServerCfg.txt as PathMgr reads it; frames come back to listeners in the tick (LateUpdate).
+public class NetTests : IDisposable
+{
+    readonly List<string> logs = new List<string>();
+
+    public NetTests()
+    {
+        TestEnv.Fresh();
+        new GameObject("Main").AddComponent<TickMgr>().Init();
+        NetMgr.Inst.Close();
+        Application.logMessageReceivedThreaded += OnLog;
+    }
+
+    public void Dispose()
+    {
+        Application.logMessageReceivedThreaded -= OnLog;
+        NetMgr.Inst.Close();
+        LuaScriptMgr.Instance.Destroy();
+    }
+
+    void OnLog(string condition, string stackTrace, LogType type)
+    {
+        lock (logs) logs.Add(condition);
+    }
+
+    bool Logged(string text)
+    {
+        lock (logs) return logs.Exists(l => l.Contains(text));
+    }
+
+    static byte[] Frame(int cmd, string body)
+    {
+        PackStream ps = new PackStream();
+        ps.WriteUint16((ushort)(body.Length + 3));
+        ps.WriteUint8(0);
+        ps.WriteUint16((ushort)cmd);
+        foreach (char c in body) ps.WriteUint8((byte)c);
+        return ps.ToArray();
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void FrameSentComesBackToTheLuaListenerOfItsCommand(bool async)
+    {
+        LuaScriptMgr lua = LuaScriptMgr.Instance;
+        lua.DoString(@"got = ''
+            NetMgr.Inst:AddListener(10062, LuaHelper.NetAction(function(cmd, buf)
+                got = got .. cmd .. ':' .. table.concat({string.byte(buf, 1, -1)}, ',') .. ';'
+            end))");
+        int port = int.Parse(PathMgr.Inst.AppSeverPort);
+        if (async)
+        {
+            bool? ok = null;
+            Assert.True(NetMgr.Inst.ConnectAsync(PathMgr.Inst.AppSeverAddress, port, delegate(bool b) { ok = b; }));
+            Assert.True(EngineHost.RunUntil(() => ok != null) && ok.Value);
+        }
+        else
+            Assert.True(NetMgr.Inst.Connect(PathMgr.Inst.AppSeverAddress, port));
+
+        GameObject.Find("Main").AddComponent<GuiTextDebug>();
+        GUI.Press("CloseSocket");   // builds the cmd 10062 frame with PackStream and hands it to SendByte
+        Assert.True(EngineHost.RunUntil(() => (string)lua.DoString("return got")[0] != ""));
+        Assert.Equal("10062:1;", lua.DoString("return got")[0]);
+
+        NetMgr old = NetMgr.Inst;
+        old.Close();
+        Assert.False(old.Connected());
+        Assert.NotSame(old, NetMgr.Inst);
+    }
+
+    [Fact]
+    public void FramesAreCutFromTheStreamAndBadLengthsResync()
+    {
+        List<string> got = new List<string>();
+        NetMgr.Inst.AddListener(7, delegate(int cmd, LuaStringBuffer b) { got.Add(Encoding.ASCII.GetString(b.buffer)); });
+        TcpListener peer = new TcpListener(IPAddress.Loopback, 0);
+        peer.Start();
+        Assert.True(NetMgr.Inst.Connect("127.0.0.1", ((IPEndPoint)peer.LocalEndpoint).Port));
+        Socket s = peer.AcceptSocket();
+        byte[] a = Frame(7, "a"), b = Frame(7, "bb"), c = Frame(7, "ccc");
+
+        byte[] first = new byte[a.Length + b.Length + 4];   // two frames and the head of a third in one read
+        a.CopyTo(first, 0);
+        b.CopyTo(first, a.Length);
+        Array.Copy(c, 0, first, a.Length + b.Length, 4);
+        s.Send(first);
+        Assert.True(EngineHost.RunUntil(() => got.Count == 2));
+        Thread.Sleep(50);
+        s.Send(c, 4, c.Length - 4, 0);   // the rest in a later read
+        Assert.True(EngineHost.RunUntil(() => got.Count == 3));
+
+        s.Send(new byte[] { 0, 2, 0, 0, 7 });   // a length under 3 drops what is buffered
+        Assert.True(EngineHost.RunUntil(() => Logged("Invalid packet length 2")));
+        byte[] d = Frame(7, "d"), x = Frame(8, "x");
+        s.Send(d);
+        s.Send(x);
+        Assert.True(EngineHost.RunUntil(() => got.Count == 4 && Logged("收到没有注册处理函数的消息8")));
+        Assert.Equal(new[] { "a", "bb", "ccc", "d" }, got);
+        s.Close();
+        peer.Stop();
+    }
+
+    class Batcher : NetMgr
+    {
+        public void Queue(int size, byte fill)
+        {
+            PackageOut p = new PackageOut();
+            p.dataByte = new byte[size];
+            for (int i = 0; i < size; i++) p.dataByte[i] = fill;
+            sendRequestQueue.Enqueue(p);
+        }
+
+        public byte[] Pack() { return TryPackPacket(); }
+    }
+
+    [Fact]
+    public void BatchesStayUnderPackSizeAndKeepPacketsWhole()
+    {
+        Batcher net = new Batcher();
+        net.Queue(3000, 1); net.Queue(3000, 2); net.Queue(3000, 3); net.Queue(9000, 4);
+        byte[] batch = net.Pack();   // 3000+3000 join; the third would reach 9000
+        Assert.Equal(new[] { 6000, 1, 2 }, new[] { batch.Length, batch[2999], batch[3000] });
+        Assert.Equal(3000, net.Pack().Length);
+        Assert.Equal(9000, net.Pack().Length);   // a single packet goes whole even over the limit
+    }
+
+    [Fact]
+    public void ConnectWhileTheServerIsDownGivesTheErrorPath()
+    {
+        TestEnv.StopServer();
+        try
+        {
+            bool? ok = null;
+            NetMgr.Inst.ConnectAsync("127.0.0.1", TestEnv.TcpPort, delegate(bool b) { ok = b; });
+            Assert.True(EngineHost.RunUntil(() => ok != null));
+            Assert.False(ok.Value);
+            Assert.False(NetMgr.Inst.Connect("127.0.0.1", TestEnv.TcpPort));   // waits out its 8 s for the callback
+            EngineHost.Frame();
+            Assert.True(Logged("链接异常，请重试"));
+        }
+        finally
+        {
+            TestEnv.StartServer();
+        }
+    }
+}
