@@ -432,7 +432,17 @@ public class ComponentTests : IDisposable
         smooth.target = target;
         FaceTargetOb face = Add<FaceTargetOb>("Face");
         face.SetTarget(target.gameObject);
-        EngineHost.RunFrames(300);
+        AutoRoate fan = Add<AutoRoate>("Fan");
+        fan.speedZ = 2;
+        Float balloon = Add<Float>("Balloon");
+        float highest = 0;
+        for (int i = 0; i < 300; i++)
+        {
+            EngineHost.Frame();
+            highest = Mathf.Max(highest, balloon.transform.localPosition.y);
+        }
+        Assert.Equal(240, fan.transform.localEulerAngles.z, 1);
+        Assert.InRange(highest, 14.3f, 14.6f);
         Near(new Vector3(5, 3, -5), follow.transform.position);
         Near(new Vector3(0, 1, 15).normalized, follow.transform.forward);
         Near(new Vector3(-5, 5, 10), smooth.transform.position);

@@ -159,7 +159,11 @@ public class ImageTests : IDisposable
         Assert.True(Until("back ~= nil and back ~= camera"));
         Assert.False(((WebCamTexture)Global("camera")).isPlaying);
         Lua("CameraMgr.Inst:StopCamera()");
-        Assert.False(((WebCamTexture)Global("back")).isPlaying);
+        WebCamTexture back = (WebCamTexture)Global("back");
+        Assert.False(back.isPlaying);
+        Lua("CameraMgr.Inst:ReStartCamera((...).transform, LuaHelper.CustomAction(function(cam) restarted = cam end))", jingTou);
+        Assert.Same(back, Global("restarted"));
+        Assert.True(back.isPlaying);
     }
 
     [Fact]
