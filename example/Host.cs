@@ -95,7 +95,7 @@ public static class Host
 		shown = now;
 	}
 
-	// Arguments: [streamingAssetsPath] [persistentDataPath] [frame limit]
+	// Arguments: [streamingAssetsPath] [persistentDataPath] [frame limit] [Lua file run in the started game]
 	public static int Main(string[] args)
 	{
 		string baseDir = AppContext.BaseDirectory;
@@ -111,6 +111,12 @@ public static class Host
 			return 1;
 		}
 		Console.WriteLine("Host: the game has started");
+		if (args.Length > 3)
+		{
+			// As the game's own scripts would, then frames for its callbacks.
+			LuaScriptMgr.Instance.DoString(File.ReadAllText(args[3]));
+			EngineHost.RunFrames(300);
+		}
 
 		// F5 releases the game and brings level 0 back.
 		Input.PressKey(KeyCode.F5);
