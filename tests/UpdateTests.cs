@@ -108,16 +108,16 @@ public class UpdateTests
 		try
 		{
 			EngineHost.LoadLevel(0);
-			Assert.True(EngineHost.RunUntil(() => Popup() != null, 600));
+			Assert.True(EngineHost.RunUntil(() => Popup() != null));
 			Assert.Contains("1次", PopupText());
 			EngineHost.RunFrames(30);
 			Assert.False(Host.Started());
 
 			Press("Confirm");
-			Assert.True(EngineHost.RunUntil(() => Popup() != null, 600));
+			Assert.True(EngineHost.RunUntil(() => Popup() != null));
 			Assert.Contains("2次", PopupText());
 			Press("Confirm");
-			Assert.True(EngineHost.RunUntil(() => Popup() != null, 600));
+			Assert.True(EngineHost.RunUntil(() => Popup() != null));
 			Assert.Equal("陛下，奴婢实在是做不到啊", PopupText());
 			Assert.Equal(0, Application.QuitCount);
 			Press("Confirm");
@@ -135,7 +135,7 @@ public class UpdateTests
 		TestEnv.Fresh();
 		TestEnv.Serve("resource/Android/Version.txt", "1,2");
 		EngineHost.LoadLevel(0);
-		Assert.True(EngineHost.RunUntil(() => Popup() != null, 600));
+		Assert.True(EngineHost.RunUntil(() => Popup() != null));
 		Assert.Contains("版本太老了", PopupText());
 		Press("Confirm");
 		Assert.Equal("http://127.0.0.1:8080/file_server/download/android.html", Application.LastOpenedURL);
@@ -149,7 +149,7 @@ public class UpdateTests
 		Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
 		TestEnv.Serve("resource/Android/Version.txt", "2,1");
 		EngineHost.LoadLevel(0);
-		Assert.True(EngineHost.RunUntil(() => Popup() != null, 600));
+		Assert.True(EngineHost.RunUntil(() => Popup() != null));
 		Assert.Contains("wifi", PopupText());
 		Press("Refuse");
 		Assert.Equal(1, Application.QuitCount);
