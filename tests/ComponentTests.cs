@@ -69,7 +69,7 @@ public class ComponentTests : IDisposable
             Assert.True(NetMgr.Inst.Connect("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port));
             Socket peer = server.AcceptSocket();
             GUI.Press("CloseSocket");
-            Assert.True(EngineHost.RunUntil(() => peer.Available >= 6, 500));
+            Assert.True(EngineHost.RunUntil(() => peer.Available >= 6));
             byte[] got = new byte[6];
             peer.Receive(got);
             Assert.Equal(new byte[] { 0, 4, 0, 10062 >> 8, 10062 & 0xff, 1 }, got);
@@ -116,7 +116,7 @@ public class ComponentTests : IDisposable
         Texture2D photo = new Texture2D(3, 2);
         File.WriteAllBytes(Path.Combine(TestEnv.Persistent, "photo.png"), photo.EncodeToPNG());
         main.SendMessage("SetPhoto", "photo.png");
-        Assert.True(EngineHost.RunUntil(() => Got().EndsWith("photo 3"), 1000));
+        Assert.True(EngineHost.RunUntil(() => Got().EndsWith("photo 3")));
         Assert.Equal("fail,account a|p,info i,pay 1,qq 1,wx 0,photo 3", Got());
 
         Func<int, bool> hold = frames =>

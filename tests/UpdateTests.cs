@@ -175,14 +175,14 @@ public class UpdateTests
 
 		// Stopped: the first file in is dropped and nothing is kept.
 		LuaScriptMgr.Instance.DoString("stopped = 0 DownLoadMgr.Inst:DownLoadGame('5', LuaHelper.Action(function() stopped = 1 end)) DownLoadMgr.Inst.isStop = true");
-		Assert.True(EngineHost.RunUntil(() => !DownLoadMgr.Inst.isUpdate, 300));
+		Assert.True(EngineHost.RunUntil(() => !DownLoadMgr.Inst.isUpdate));
 		Assert.False(File.Exists(Writable("Game5/a.txt")));
 		Assert.Equal(0.0, (double)LuaScriptMgr.Instance.DoString("return stopped")[0]);
 
 		LuaScriptMgr.Instance.DoString("done = 0 DownLoadMgr.Inst:DownLoadGame('5', LuaHelper.Action(function() done = done + 1 end))");
 		// A second call while one runs is refused.
 		LuaScriptMgr.Instance.DoString("DownLoadMgr.Inst:DownLoadGame('3', LuaHelper.Action(function() done = 10 end))");
-		Assert.True(EngineHost.RunUntil(() => (double)LuaScriptMgr.Instance.DoString("return done")[0] > 0, 300));
+		Assert.True(EngineHost.RunUntil(() => (double)LuaScriptMgr.Instance.DoString("return done")[0] > 0));
 		Assert.Equal(1.0, (double)LuaScriptMgr.Instance.DoString("return done")[0]);
 		Assert.Equal(b, File.ReadAllBytes(Writable("Game5/b.txt")));
 		Assert.True(DownLoadMgr.Inst.CanPlayGame("5"));
