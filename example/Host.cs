@@ -2,6 +2,7 @@
 // from the scene files), sets the paths and runs frames.
 using System;
 using System.IO;
+using LuaInterface;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -99,8 +100,8 @@ public static class Host
 	public static int Main(string[] args)
 	{
 		string baseDir = AppContext.BaseDirectory;
-		string streaming = args.Length > 0 ? args[0] : Path.Combine(baseDir, "StreamingAssets");
-		string persistent = args.Length > 1 ? args[1] : Path.Combine(baseDir, "PersistentData");
+		string streaming = Path.GetFullPath(args.Length > 0 ? args[0] : Path.Combine(baseDir, "StreamingAssets"));
+		string persistent = Path.GetFullPath(args.Length > 1 ? args[1] : Path.Combine(baseDir, "PersistentData"));
 		int frames = args.Length > 2 ? int.Parse(args[2]) : 3000;
 		Setup(streaming, persistent);
 
@@ -113,8 +114,15 @@ public static class Host
 		Console.WriteLine("Host: the game has started");
 		if (args.Length > 3)
 		{
-			// As the game's own scripts would, then frames for its callbacks.
-			LuaScriptMgr.Instance.DoString(File.ReadAllText(args[3]));
+			// As the game's own scripts would (an error is logged and the game goes on), then frames for its callbacks.
+			try
+			{
+				LuaScriptMgr.Instance.DoString(File.ReadAllText(args[3]));
+			}
+			catch (LuaScriptException e)
+			{
+				Debug.LogError(e.Message);
+			}
 			EngineHost.RunFrames(300);
 		}
 

@@ -53,9 +53,9 @@ public class ComponentTests : IDisposable
             LogMgr.Inst.Init();
             GuiTextDebug overlay = main.AddComponent<GuiTextDebug>();
             Debug.Log("first line");
-            Debug.Log("second line");
+            lua.DoString("print('second', nil, 1)");
             EngineHost.Frame();
-            Assert.StartsWith("Box:second line\nfirst line\n", GUI.Shown.Find(l => l.StartsWith("Box:")));
+            Assert.StartsWith("Box:second\tnil\t1\nfirst line\n", GUI.Shown.Find(l => l.StartsWith("Box:")));
             GUI.Press("Clear");
             EngineHost.RunFrames(2);
             Assert.Contains("Box:", GUI.Shown);
@@ -371,6 +371,16 @@ public class ComponentTests : IDisposable
         EngineHost.RunFrames(60);
         Near(new Vector3(4, 2, 0), curve.transform.position);
         Assert.Equal(1, calls);
+        // Whatever the nudge and the angle, each curve lands and calls back.
+        int landed = 0;
+        for (int i = 0; i < 20; i++)
+        {
+            Curve c = Add<Curve>("Coin" + i);
+            c.to = new Vector3(i - 10, 3, 0);
+            c.AddCallback(o => landed++);
+        }
+        EngineHost.RunFrames(60);
+        Assert.Equal(20, landed);
 
         Text text = Add<Text>("Score");
         CurveMove move = text.gameObject.AddComponent<CurveMove>();

@@ -50,6 +50,23 @@ public class ImageTests : IDisposable
         return p;
     }
 
+    // The screen the host shows: every pixel tells its place (red, green: x, y mod 256; blue: x, y div 256).
+    static void ShowScreen()
+    {
+        Color32[] p = new Color32[Screen.width * Screen.height];
+        for (int y = 0; y < Screen.height; y++)
+            for (int x = 0; x < Screen.width; x++)
+                p[y * Screen.width + x] = new Color32((byte)x, (byte)y, (byte)((x >> 8) * 16 + (y >> 8)), 255);
+        EngineHost.ScreenImage = new Texture2D(Screen.width, Screen.height);
+        EngineHost.ScreenImage.SetPixels32(p);
+    }
+
+    static void PixelNear(Color32 expected, Color32 actual, int tolerance)
+    {
+        Assert.True(Math.Abs(expected.r - actual.r) <= tolerance && Math.Abs(expected.g - actual.g) <= tolerance
+            && Math.Abs(expected.b - actual.b) <= tolerance, "expected " + expected + ", got " + actual);
+    }
+
     static Sprite Placeholder()
     {
         Texture2D t = new Texture2D(4, 4);
@@ -180,6 +197,7 @@ public class ImageTests : IDisposable
     public void ScreenshotIsAJpegThatShareAndAvatarPickUpAndDesShotDeletes()
     {
         string path = TestEnv.Persistent + "/jietu.png";
+        ShowScreen();
         Lua(@"local path = ...
             function xiangCeEditCallBack(tex) touxiang = tex end
             ScreenshotsMgr.Inst:StartShare(path, LuaHelper.Action(function() shared = true end))
@@ -190,6 +208,7 @@ public class ImageTests : IDisposable
         Assert.Equal(new byte[] { 0xFF, 0xD8, 0xFF }, new[] { jpg[0], jpg[1], jpg[2] });
         Texture2D touxiang = (Texture2D)Global("touxiang");
         Assert.Equal(new[] { Screen.width, Screen.height }, new[] { touxiang.width, touxiang.height });
+        PixelNear(new Color32(100, 44, 1 * 16 + 1, 255), touxiang.GetPixel(356, 300), 12);
         Lua("ScreenshotsMgr.Inst:DesShot(...)", path);
         Assert.False(File.Exists(path));
     }
@@ -200,11 +219,17 @@ public class ImageTests : IDisposable
         GameObject cut = new GameObject("Cut", typeof(RectTransform));
         cut.transform.SetParent(GameObject.Find("Canvas").transform, false);
         cut.AddComponent<Image>();
+        ShowScreen();
         cut.AddComponent<CutPicture>();
         Lua("(...):GetComponent('CutPicture'):AddCallback(LuaHelper.CustomAction(function(sp) cutSprite = sp end))", cut);
         Assert.True(Until("cutSprite ~= nil"));
         Sprite sp = (Sprite)Global("cutSprite");
         Assert.Equal(new[] { 256, 256 }, new[] { sp.texture.width, sp.texture.height });
+        // The 256x256 square read is centred on the cut's place on the screen.
+        Vector3 centre = GameObject.Find("UICamera").GetComponent<Camera>().WorldToScreenPoint(cut.transform.position);
+        int left = (int)(centre.x - 128), bottom = (int)(centre.y - 128);
+        PixelNear(EngineHost.ScreenImage.GetPixel(left, bottom), sp.texture.GetPixel(0, 0), 0);
+        PixelNear(EngineHost.ScreenImage.GetPixel(left + 255, bottom + 255), sp.texture.GetPixel(255, 255), 0);
         Assert.Same(sp, cut.GetComponent<Image>().sprite);
         Assert.True(cut.GetComponent<Image>().enabled);
     }

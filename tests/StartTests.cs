@@ -1,4 +1,6 @@
+using System.Diagnostics;
 using System.IO;
+using System.IO.Compression;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -24,5 +26,43 @@ public class StartTests
 		Assert.True(EngineHost.RunUntil(() => GameObject.Find("Splash") != null, 100));
 		Assert.Null(GameObject.Find("GameMain"));
 		Assert.True(LuaHelper.Close);
+	}
+
+	// The host as a user starts it, from relative folders: the frames after its Lua file carry a game
+	// package's download and a texture load from it to their callbacks; the file's error is logged
+	// and the run goes on to F5.
+	[Fact]
+	public void HostRunsALuaFileFromRelativeFolders()
+	{
+		TestEnv.Fresh();
+		Texture2D pic = new Texture2D(4, 3);
+		using (ZipArchive zip = ZipFile.Open(Path.Combine(TestEnv.ServerRoot, "pic.zip"), ZipArchiveMode.Create))
+		using (Stream entry = zip.CreateEntry("pic.png").Open())
+			entry.Write(pic.EncodeToPNG());
+		byte[] bundle = File.ReadAllBytes(Path.Combine(TestEnv.ServerRoot, "pic.zip"));
+		foreach (string folder in new[] { "resource/Android/", "resource/Resources/Android/" })
+		{
+			Directory.CreateDirectory(Path.Combine(TestEnv.ServerRoot, folder, "Texture"));
+			File.WriteAllBytes(Path.Combine(TestEnv.ServerRoot, folder, "Texture/pic.assetbundle"), bundle);
+		}
+		File.AppendAllText(Path.Combine(TestEnv.ServerRoot, "resource/Android/MD5File.csv"), "\n" + UpdateTests.Row("Texture/pic.assetbundle", bundle, "7"));
+		TestEnv.Serve("resource/Android/Version.txt", "2,1");
+		string root = Path.GetDirectoryName(TestEnv.Streaming);
+		File.WriteAllText(Path.Combine(root, "play.lua"), @"
+			DownLoadMgr.Inst:DownLoadGame('7', LuaHelper.Action(function()
+				LoadMgr.Inst:LoadTexture('pic', LuaHelper.CustomAction(function(tex) print('texture', tex.width, tex.height) end))
+			end))
+			LoadMgr.Inst:LoadTexture(5, 6)");
+
+		ProcessStartInfo psi = new ProcessStartInfo("dotnet") { WorkingDirectory = root, RedirectStandardOutput = true };
+		foreach (string arg in new[] { Path.Combine(System.AppContext.BaseDirectory, "Host.dll"), "StreamingAssets", "PersistentData", "3000", "play.lua" })
+			psi.ArgumentList.Add(arg);
+		Process host = Process.Start(psi);
+		string output = host.StandardOutput.ReadToEnd();
+		host.WaitForExit();
+		Assert.Equal(0, host.ExitCode);
+		Assert.Contains("bad argument #3", output);
+		Assert.Contains("texture\t4\t3", output);
+		Assert.EndsWith("Host: F5 released the game, level 0 is loaded again", output.Trim());
 	}
 }

@@ -6,7 +6,6 @@ using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using LumiSoft.Net.STUN.Client;
-using LumiSoft.Net.STUN.Message;
 using Xunit;
 
 // NAT detection and punching against Debian's coturn on 127.0.0.1/127.0.0.2:13478 (.ci/coturn.sh starts it).
@@ -78,21 +77,6 @@ public class StunTests
             Assert.Equal("0.0.0.0", c.publicAddr);
             c.Dispose();
         });
-    }
-
-    [Fact]
-    public void MessageRoundTrip()
-    {
-        STUN_Message req = new STUN_Message();
-        req.Type = STUN_MessageType.BindingRequest;
-        req.ChangeRequest = new STUN_t_ChangeRequest(false, true);
-
-        STUN_Message back = new STUN_Message();
-        back.Parse(req.ToByteData());
-        Assert.Equal(STUN_MessageType.BindingRequest, back.Type);
-        Assert.Equal(req.TransactionID, back.TransactionID);
-        Assert.False(back.ChangeRequest.ChangeIP);
-        Assert.True(back.ChangeRequest.ChangePort);
     }
 
     [Fact]

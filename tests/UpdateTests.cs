@@ -15,7 +15,7 @@ public class UpdateTests
 		return BitConverter.ToString(MD5.HashData(data)).Replace("-", "").ToLower();
 	}
 
-	static string Row(string key, byte[] data, string list)
+	internal static string Row(string key, byte[] data, string list)
 	{
 		return key + "," + Md5(data) + ",," + list + "," + data.Length + "\n";
 	}

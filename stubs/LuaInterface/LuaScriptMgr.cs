@@ -34,14 +34,20 @@ public partial class LuaScriptMgr
 	// Helpers in Lua, run once per state: every C# function reaches Lua through wrap(), which turns
 	// the (false, message) a failed call returns into error(); class tables look up methods, then
 	// getters/setters (".get"/".set"), along the ".base" chain, and finally reflection (rget/rset).
+	// print goes to the engine's log (Debug.Log), its arguments joined as tostring gives them.
 	const string Prelude = @"
-local rget, rset, gc, tostr, invoke = ...
+local rget, rset, gc, tostr, invoke, log = ...
 local function chk(ok, ...)
 	if ok then return ... end
 	error((...), 2)
 end
 local function wrap(f) return function(...) return chk(f(...)) end end
 rget, rset, gc, tostr, invoke = wrap(rget), wrap(rset), wrap(gc), wrap(tostr), wrap(invoke)
+function print(...)
+	local t = table.pack(...)
+	for i = 1, t.n do t[i] = tostring(t[i]) end
+	log(table.concat(t, '\t'))
+end
 local function index(self, k)
 	local isClass = type(self) == 'table'
 	local c = isClass and self or getmetatable(self)
@@ -110,7 +116,8 @@ return wrap, class, {__index = index, __newindex = newindex}, class({__call = in
 		PushRaw(lua, Collect);
 		PushRaw(lua, ToText);
 		PushRaw(lua, InvokeDelegate);
-		if (lua.PCall(5, 10, 0) != KeraLua.LuaStatus.OK) throw new LuaScriptException(lua.ToString(-1, false));
+		PushRaw(lua, Print);
+		if (lua.PCall(6, 10, 0) != KeraLua.LuaStatus.OK) throw new LuaScriptException(lua.ToString(-1, false));
 		for (int i = 3; i >= 0; i--) valueRefs[i] = lua.Ref(LuaRegistry.Index);
 		tracebackRef = lua.Ref(LuaRegistry.Index);
 		cacheRef = lua.Ref(LuaRegistry.Index);
@@ -493,6 +500,12 @@ return wrap, class, {__index = index, __newindex = newindex}, class({__call = in
 		for (Type b = t; b != null; b = b.BaseType)
 			if (classRefs.TryGetValue(b, out cls)) return cls;
 		return reflectRef;
+	}
+
+	static int Print(IntPtr L)
+	{
+		Debug.Log(State(L).ToString(1, false));
+		return 0;
 	}
 
 	static int Collect(IntPtr L)

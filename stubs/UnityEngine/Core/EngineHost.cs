@@ -14,6 +14,9 @@ namespace UnityEngine
 		// Each frame's Time.deltaTime.
 		public static float FrameTime = 1f / 30f;
 
+		// What the screen shows, for ReadPixels (no renderer draws it); null is a black screen.
+		public static Texture2D ScreenImage;
+
 		// Application.LoadLevel(index) clears the scene, then calls build.
 		public static void RegisterLevel(int index, Action build) { s_Levels[index] = build; }
 
@@ -66,7 +69,8 @@ namespace UnityEngine
 			if (s_PendingLevel >= 0) LoadLevel(s_PendingLevel);
 		}
 
-		public static void RunFrames(int n) { for (int i = 0; i < n; i++) Frame(); }
+		// Runs n frames, ~1 ms apart so that WWW and sockets progress.
+		public static void RunFrames(int n) { RunUntil(() => false, n); }
 
 		// Runs frames until done() (checked before each frame); sleeps ~1 ms per frame so WWW and sockets progress.
 		public static bool RunUntil(Func<bool> done, int maxFrames = 3000)
@@ -85,7 +89,7 @@ namespace UnityEngine
 		public static void Pause(bool paused) { Scene.Broadcast("OnApplicationPause", paused); }
 		public static void Focus(bool focused) { Scene.Broadcast("OnApplicationFocus", focused); }
 
-		// Destroys every object and clears scene, time, input, GUI, Application records and the PlayerPrefs cache (for tests).
+		// Destroys every object and clears scene, time, input, GUI, Application records, the screen image and the PlayerPrefs cache (for tests).
 		public static void Reset()
 		{
 			Scene.Clear();
@@ -96,6 +100,7 @@ namespace UnityEngine
 			Application.Reset();
 			PlayerPrefs.Reset();
 			TouchScreenKeyboard.last = null;
+			ScreenImage = null;
 		}
 	}
 

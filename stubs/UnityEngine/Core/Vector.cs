@@ -54,19 +54,27 @@ namespace UnityEngine
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		// Spherical: the direction turns along the arc, the length is interpolated.
+		// Spherical: the direction turns along the arc, the length is interpolated. Worked in double,
+		// so that t = 1 lands on b whatever the angle.
 		public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
 		{
 			t = Mathf.Clamp01(t);
-			float ma = a.magnitude, mb = b.magnitude;
-			if (ma < 1e-6f || mb < 1e-6f) return Lerp(a, b, t);
-			Vector3 na = a / ma, nb = b / mb;
-			float dot = Mathf.Clamp(Dot(na, nb), -1f, 1f);
-			float theta = (float)Math.Acos(dot) * t;
-			Vector3 rel = nb - na * dot;
-			if (rel.sqrMagnitude < 1e-12f) return Lerp(a, b, t);
-			rel = rel.normalized;
-			return (na * (float)Math.Cos(theta) + rel * (float)Math.Sin(theta)) * Mathf.Lerp(ma, mb, t);
+			double[] u = { a.x, a.y, a.z }, v = { b.x, b.y, b.z }, rel = new double[3];
+			double ma = Math.Sqrt(u[0] * u[0] + u[1] * u[1] + u[2] * u[2]), mb = Math.Sqrt(v[0] * v[0] + v[1] * v[1] + v[2] * v[2]);
+			if (ma < 1e-6 || mb < 1e-6) return Lerp(a, b, t);
+			double dot = (u[0] * v[0] + u[1] * v[1] + u[2] * v[2]) / (ma * mb), sin = 0;
+			for (int i = 0; i < 3; i++)
+			{
+				rel[i] = v[i] / mb - u[i] / ma * dot;
+				sin += rel[i] * rel[i];
+			}
+			sin = Math.Sqrt(sin);
+			if (sin < 1e-12) return Lerp(a, b, t);
+			double theta = Math.Atan2(sin, dot) * t, m = ma + (mb - ma) * t;
+			float[] r = new float[3];
+			for (int i = 0; i < 3; i++)
+				r[i] = (float)((u[i] / ma * Math.Cos(theta) + rel[i] / sin * Math.Sin(theta)) * m);
+			return new Vector3(r[0], r[1], r[2]);
 		}
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }

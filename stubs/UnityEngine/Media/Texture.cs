@@ -104,17 +104,20 @@ namespace UnityEngine
 		public bool Resize(int width, int height) { Allocate(width, height); return true; }
 		public bool Resize(int width, int height, TextureFormat format, bool hasMipMap) { m_Format = format; Allocate(width, height); return true; }
 
-		// There is no renderer, so the frame read is blank (opaque black).
+		// There is no renderer: the screen is the image the host sets (EngineHost.ScreenImage, rows
+		// bottom-up as the screen's), opaque black where there is none.
 		public void ReadPixels(Rect source, int destX, int destY) { ReadPixels(source, destX, destY, true); }
 		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
 		{
+			Texture2D screen = EngineHost.ScreenImage;
 			int w = (int)source.width, h = (int)source.height;
 			for (int j = 0; j < h; j++)
 				for (int i = 0; i < w; i++)
 				{
-					int x = destX + i, y = destY + j;
+					int x = destX + i, y = destY + j, sx = (int)source.x + i, sy = (int)source.y + j;
 					if (x >= 0 && y >= 0 && x < m_Width && y < m_Height)
-						m_Pixels[y * m_Width + x] = new Color32(0, 0, 0, 255);
+						m_Pixels[y * m_Width + x] = screen != null && sx >= 0 && sy >= 0 && sx < screen.m_Width && sy < screen.m_Height
+							? screen.m_Pixels[sy * screen.m_Width + sx] : new Color32(0, 0, 0, 255);
 				}
 		}
 
