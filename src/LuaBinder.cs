@@ -13,6 +13,7 @@ public static class LuaBinder
 		BlurWrap.Register(L);
 		CameraFollowTagetWrap.Register(L);
 		CameraMgrWrap.Register(L);
+		CldBoxWrap.Register(L);
 		ColliderCheckWrap.Register(L);
 		DisconnectMgrWrap.Register(L);
 		DownLoadMgrWrap.Register(L);
@@ -34,6 +35,7 @@ public static class LuaBinder
 		MathUtilWrap.Register(L);
 		MicPhoneMgrWrap.Register(L);
 		NetMgrWrap.Register(L);
+		PackStreamWrap.Register(L);
 		PathMgrWrap.Register(L);
 		PhysicTriggerListenerWrap.Register(L);
 		PlatFormMgrWrap.Register(L);

@@ -633,7 +633,8 @@ public class NetMgr : ITick
 
 
     /// <summary>
-    /// Only the command and object are stored; TryPackPacket reads only dataByte.
+    /// The body is a Lua string or a byte array; the queued PackageOut's dataByte is the frame of
+    /// the command and body, so it can be batched with SendByte's frames.
     /// </summary>
     public void Send(short cmdCode, object proto)
     {

@@ -206,7 +206,7 @@ public class NetMgrWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		NetMgr obj = (NetMgr)LuaScriptMgr.GetNetObjectSelf(L, 1, "NetMgr");
-		// The payload must be a PackStream object created on the .NET side.
+		// The payload is a PackStream (Lua makes one with PackStream.New).
 		PackStream arg0 = (PackStream)LuaScriptMgr.GetNetObject(L, 2, typeof(PackStream));
 		obj.SendByte(arg0);
 		return 0;

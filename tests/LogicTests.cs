@@ -53,6 +53,24 @@ public class CollisionTests
         }
     }
 
+    // From Lua in the started game: boxes made with CldBox.New go into a ColliderCheck and its queries find them.
+    [Fact]
+    public void BoxesMadeInLuaAreFoundByTheQueries()
+    {
+        TestEnv.Fresh();
+        Assert.True(TestEnv.StartGame());
+        object[] r = LuaScriptMgr.Instance.DoString(@"
+            local cc = ColliderCheck.New('lua')
+            cc:Insert('rock', CldBox.New({x = 0, y = 0, z = 0}, {x = 1, y = 1, z = 1}))
+            cc:InsertStatic('wall', CldBox.New({x = 5, y = 0, z = 0}, {x = 6, y = 1, z = 1}))
+            local probe = CldBox.New({x = 0.5, y = 0, z = 0}, {x = 0.6, y = 1, z = 1})
+            local near = cc:GetCldList(probe, {x = 0, y = 0, z = 0})
+            probe.max = {x = 5.5, y = 1, z = 1}
+            local both = cc:GetCldList(probe, {x = 1, y = 0, z = 0})
+            return near.Length, near[0].data, both.Length, both[1].data, probe.max.x");
+        Assert.Equal(new object[] { 1.0, "rock", 2.0, "wall", 5.5 }, r);
+    }
+
     [Fact]
     public void BoxRules()
     {

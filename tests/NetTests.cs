@@ -79,6 +79,61 @@ public class NetTests : IDisposable
         Assert.NotSame(old, NetMgr.Inst);
     }
 
+    // The started game's Lua connects to port and collects what comes back to the listeners of 10070 and 10071.
+    static LuaScriptMgr StartAndListen(int port)
+    {
+        Assert.True(TestEnv.StartGame());
+        LuaScriptMgr lua = LuaScriptMgr.Instance;
+        lua.DoString(@"got = ''
+            local function listen(cmd, buf) got = got .. cmd .. ':' .. table.concat({string.byte(buf, 1, -1)}, ',') .. ';' end
+            NetMgr.Inst:AddListener(10070, LuaHelper.NetAction(listen))
+            NetMgr.Inst:AddListener(10071, LuaHelper.NetAction(listen))
+            assert(NetMgr.Inst:Connect('127.0.0.1', " + port + "))");
+        return lua;
+    }
+
+    [Fact]
+    public void PackStreamAndSendFromLuaComeBackFromTheEchoServer()
+    {
+        LuaScriptMgr lua = StartAndListen(TestEnv.TcpPort);
+        lua.DoString(@"local ps = PackStream.New()
+            ps:WriteUint16(5) ps:WriteUint8(0) ps:WriteUint16(10070) ps:WriteInt8(-1) ps:WriteUint8(200)
+            NetMgr.Inst:SendByte(ps)
+            NetMgr.Inst:Send(10071, 'body')");
+        Assert.True(EngineHost.RunUntil(() => ((string)lua.DoString("return got")[0]).EndsWith("10071:98,111,100,121;")));
+        Assert.Equal("10070:255,200;10071:98,111,100,121;", lua.DoString("return got")[0]);
+    }
+
+    // Sends made while a big one is still going out wait in the queue and leave as one batch; Send
+    // frames its body (a Lua string or a byte array) as SendByte's frames are framed.
+    [Fact]
+    public void SendsQueuedBehindAPendingSendLeaveBatchedAndComeBackEachToItsListener()
+    {
+        TcpListener peer = new TcpListener(IPAddress.Loopback, 0);
+        peer.Server.ReceiveBufferSize = 4096;   // a server that reads nothing yet holds the big frame back
+        peer.Start();
+        LuaScriptMgr lua = StartAndListen(((IPEndPoint)peer.LocalEndpoint).Port);
+        Socket s = peer.AcceptSocket();
+        lua.DoString(@"NetMgr.Inst:AddListener(10072, LuaHelper.NetAction(function(cmd, buf) got = got .. cmd .. ':' .. #buf .. ';' end))
+            NetMgr.Inst:Send(10072, string.rep('x', 60000))
+            local ps = PackStream.New()
+            ps:WriteUint16(4) ps:WriteUint8(0) ps:WriteUint16(10070) ps:WriteUint8(1)
+            local body = PackStream.New()
+            body:WriteUint16(258)
+            NetMgr.Inst:Send(10071, 'a')
+            NetMgr.Inst:SendByte(ps)
+            NetMgr.Inst:Send(10071, body:ToArray())");
+        byte[] buf = new byte[65536];
+        Assert.True(EngineHost.RunUntil(() =>
+        {
+            while (s.Available > 0) s.Send(buf, s.Receive(buf), SocketFlags.None);   // now it echoes, as the game server does
+            return ((string)lua.DoString("return got")[0]).Split(';').Length > 4;
+        }));
+        Assert.Equal("10072:60000;10071:97;10070:1;10071:1,2;", lua.DoString("return got")[0]);
+        s.Close();
+        peer.Stop();
+    }
+
     [Fact]
     public void FramesAreCutFromTheStreamAndBadLengthsResync()
     {
