@@ -121,11 +121,17 @@ public partial class LuaScriptMgr
 		if (l.Type(index) != LuaType.Table) throw new LuaScriptException(t.Name + " expected, got " + TypeName(l, index));
 		index = l.AbsIndex(index);
 		object v = Activator.CreateInstance(t);
-		foreach (string key in valueKeys[Array.IndexOf(valueTypes, t)])
+		string[] keys = valueKeys[Array.IndexOf(valueTypes, t)];
+		for (int i = 0; i < keys.Length; i++)
 		{
-			l.PushString(key);
-			l.RawGet(index);
-			t.GetField(key).SetValue(v, (float)l.ToNumber(-1));
+			// {x = 1, y = 2} or the numbers in order, {1, 2}
+			l.PushString(keys[i]);
+			if (l.RawGet(index) == LuaType.Nil)
+			{
+				l.Pop(1);
+				l.RawGetInteger(index, i + 1);
+			}
+			t.GetField(keys[i]).SetValue(v, (float)l.ToNumber(-1));
 			l.Pop(1);
 		}
 		return v;
@@ -200,11 +206,12 @@ public partial class LuaScriptMgr
 		return (LuaFunction)ToVar(l, index);
 	}
 
-	// A C# object of type t (nil gives null).
+	// A C# object of type t (nil gives null); a Lua function where t is a delegate type becomes one.
 	public static object GetNetObject(IntPtr L, int index, Type t)
 	{
 		Lua l = State(L);
 		if (l.IsNoneOrNil(index)) return null;
+		if (l.Type(index) == LuaType.Function && typeof(Delegate).IsAssignableFrom(t)) return MakeDelegate(t, (LuaFunction)ToVar(l, index));
 		object o = ToNetObjectRaw(l, index);
 		if (o == null || !t.IsInstanceOfType(o)) throw new LuaScriptException("bad argument #" + index + " (" + t.Name + " expected, got " + (o == null ? TypeName(l, index) : o.GetType().Name) + ")");
 		return o;

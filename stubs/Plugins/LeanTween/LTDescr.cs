@@ -1,4 +1,5 @@
-// Stand-in for LeanTween: LTDescr, one tween's description; every set* keeps its value and returns this (nothing animates).
+// Stand-in for LeanTween: LTDescr, one tween: every set* keeps its value and returns this; each frame LeanTween.update
+// advances it, its value going linearly (no easing) from its start to its end, applied to its target by its kind.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -60,6 +61,9 @@ public class LTDescr
 	private bool orientToPath;
 	private bool orientToPath2d;
 	private float frameRate;
+	private bool fromGiven;
+	private float fromAlpha;
+	private float toAlpha;
 
 	public LTDescr()
 	{
@@ -84,6 +88,8 @@ public class LTDescr
 		direction = directionLast = 1f;
 		loopCount = 0;
 		loopType = LeanTweenType.once;
+		fromGiven = false;
+		fromAlpha = toAlpha = 1f;
 		trans = null;
 		ltRect = null;
 		rectTransform = null;
@@ -107,20 +113,39 @@ public class LTDescr
 		onStart = null;
 	}
 
+	// The start: from as setFrom gave it, else what the target shows now; a single-axis tween keeps
+	// the other axes where they are.
 	public void init()
 	{
 		hasInitiliazed = true;
+		if (!fromGiven)
+			readFrom();
+		if (trans != null)
+			origRotation = type == TweenAction.ROTATE_AROUND_LOCAL ? trans.localRotation : trans.rotation;
+		int axisMoved = singleAxis();
+		if (axisMoved >= 0)
+			to = new Vector3(axisMoved == 0 ? to.x : from.x, axisMoved == 1 ? to.x : from.y, axisMoved == 2 ? to.x : from.z);
 	}
 
 	public LTDescr setFromColor(Color col)
 	{
 		from = new Vector3(col.r, col.g, col.b);
+		fromAlpha = col.a;
+		fromGiven = true;
+		return this;
+	}
+
+	internal LTDescr setToColor(Color col)
+	{
+		to = new Vector3(col.r, col.g, col.b);
+		toAlpha = col.a;
 		return this;
 	}
 
 	public LTDescr pause()
 	{
-		directionLast = direction;
+		if (direction != 0f)
+			directionLast = direction;
 		direction = 0f;
 		return this;
 	}
@@ -138,8 +163,8 @@ public class LTDescr
 	public LTDescr setOvershoot(float overshoot) { this.overshoot = overshoot; return this; }
 	public LTDescr setPeriod(float period) { this.period = period; return this; }
 	public LTDescr setTo(Vector3 to) { this.to = to; return this; }
-	public LTDescr setFrom(float from) { this.from = new Vector3(from, 0f, 0f); return this; }
-	public LTDescr setFrom(Vector3 from) { this.from = from; return this; }
+	public LTDescr setFrom(float from) { return setFrom(new Vector3(from, 0f, 0f)); }
+	public LTDescr setFrom(Vector3 from) { this.from = from; fromGiven = true; return this; }
 	public LTDescr setDiff(Vector3 diff) { this.diff = diff; return this; }
 	public LTDescr setHasInitialized(bool has) { hasInitiliazed = has; return this; }
 	public LTDescr setId(uint id) { _id = id; return this; }
@@ -189,4 +214,210 @@ public class LTDescr
 	public LTDescr setSprites(Sprite[] sprites) { this.sprites = sprites; return this; }
 	public LTDescr setFrameRate(float frameRate) { this.frameRate = frameRate; return this; }
 	public LTDescr setOnStart(Action onStart) { this.onStart = onStart; return this; }
+
+	// One frame: the delay counts down first, then the tween starts (init, onStart) and its time
+	// passes. At the end of its time a clamp loop starts again and a pingPong loop turns round (a
+	// pingPong loop is there and back); loopCount counts the loops left, 0 or less for ever. True once
+	// the last loop has ended.
+	internal bool advance()
+	{
+		float dt = useFrames ? 1f : useManualTime ? LeanTween.dtManual : Time.deltaTime;
+		if (delay > 0f)
+		{
+			delay -= dt;
+			return false;
+		}
+		if (!hasInitiliazed)
+		{
+			init();
+			if (onStart != null)
+				onStart();
+			if (onCompleteOnStart)
+				complete();
+		}
+		passed += dt;
+		float ratio = time > 0f ? Mathf.Clamp01(passed / time) : 1f;
+		if (direction < 0f)
+			ratio = 1f - ratio;
+		apply(from + (to - from) * ratio, ratio);
+		if (passed < time)
+			return false;
+		bool loopEnded = loopType != LeanTweenType.pingPong || direction < 0f;
+		if ((loopType != LeanTweenType.clamp && loopType != LeanTweenType.pingPong) || (loopEnded && loopCount == 1))
+			return true;
+		if (loopEnded && loopCount > 1)
+			loopCount--;
+		if (loopType == LeanTweenType.pingPong)
+			direction = -direction;
+		passed = 0f;
+		if (loopEnded && onCompleteOnRepeat)
+			complete();
+		return false;
+	}
+
+	internal void complete()
+	{
+		if (onComplete != null)
+			onComplete();
+		if (onCompleteObject != null)
+			onCompleteObject(onCompleteParam);
+	}
+
+	// What the target shows now, where the tween starts; the path and rotateAround kinds count from 0
+	// and the others keep from as their creator set it.
+	private void readFrom()
+	{
+		switch (wholeKind())
+		{
+			case TweenAction.MOVE:
+				from = trans.position;
+				break;
+			case TweenAction.MOVE_LOCAL:
+				from = trans.localPosition;
+				break;
+			case TweenAction.CANVAS_MOVE:
+				from = new Vector3(rectTransform.anchoredPosition.x, rectTransform.anchoredPosition.y, rectTransform.localPosition.z);
+				break;
+			case TweenAction.SCALE:
+				from = trans.localScale;
+				break;
+			case TweenAction.ROTATE:
+				from = trans.eulerAngles;
+				break;
+			case TweenAction.ROTATE_LOCAL:
+				from = trans.localEulerAngles;
+				break;
+			case TweenAction.ROTATE_AROUND:
+			case TweenAction.ROTATE_AROUND_LOCAL:
+			case TweenAction.MOVE_CURVED:
+			case TweenAction.MOVE_CURVED_LOCAL:
+			case TweenAction.MOVE_SPLINE:
+			case TweenAction.MOVE_SPLINE_LOCAL:
+				from = Vector3.zero;
+				break;
+			case TweenAction.ALPHA:
+			case TweenAction.ALPHA_VERTEX:
+			case TweenAction.TEXT_ALPHA:
+				foreach (Graphic graphic in graphics())
+					from = new Vector3(graphic.color.a, 0f, 0f);
+				break;
+			case TweenAction.COLOR:
+			case TweenAction.TEXT_COLOR:
+				foreach (Graphic graphic in graphics())
+					setFromColor(graphic.color);
+				break;
+			case TweenAction.GUI_MOVE:
+				from = ltRect.rect.position;
+				break;
+			case TweenAction.GUI_SCALE:
+				from = ltRect.rect.size;
+				break;
+		}
+	}
+
+	// The UI graphics (the engine's only coloured things) an alpha or colour tween paints: the
+	// target's Texts for the text kinds, all its Graphics for the others.
+	private Graphic[] graphics()
+	{
+		if (type == TweenAction.TEXT_ALPHA || type == TweenAction.TEXT_COLOR)
+			return trans.GetComponents<Text>();
+		return trans.GetComponents<Graphic>();
+	}
+
+	// The axis (0 to 2) a single-axis kind moves, whose target its creator put in to.x; -1 for the
+	// other kinds. In TweenAction each single-axis kind follows its whole-vector kind, in x, y, z order.
+	private int singleAxis()
+	{
+		foreach (TweenAction whole in new TweenAction[] { TweenAction.MOVE, TweenAction.MOVE_LOCAL, TweenAction.CANVAS_MOVE, TweenAction.SCALE, TweenAction.ROTATE })
+		{
+			if (type > whole && type <= whole + 3)
+				return type - whole - 1;
+		}
+		return -1;
+	}
+
+	// The kind whose whole vector a single-axis kind moves; the other kinds are their own.
+	private TweenAction wholeKind()
+	{
+		return type - (singleAxis() + 1);
+	}
+
+	// Sets the value on the target by the tween's kind, then hands it to the onUpdate callbacks. The
+	// kinds without a target here (callbacks, values, sounds, sprites, an LTRect's margin, rotation
+	// and alpha, which LTRect does not keep) only call back.
+	private void apply(Vector3 value, float ratio)
+	{
+		Color color = new Color(value.x, value.y, value.z, Mathf.Lerp(fromAlpha, toAlpha, ratio));
+		switch (wholeKind())
+		{
+			case TweenAction.MOVE:
+				trans.position = value;
+				break;
+			case TweenAction.MOVE_LOCAL:
+				trans.localPosition = value;
+				break;
+			case TweenAction.MOVE_CURVED:
+				trans.position = path.point(value.x);
+				break;
+			case TweenAction.MOVE_CURVED_LOCAL:
+				trans.localPosition = path.point(value.x);
+				break;
+			case TweenAction.MOVE_SPLINE:
+				trans.position = spline.point(value.x);
+				break;
+			case TweenAction.MOVE_SPLINE_LOCAL:
+				trans.localPosition = spline.point(value.x);
+				break;
+			case TweenAction.CANVAS_MOVE:
+				rectTransform.localPosition = new Vector3(0f, 0f, value.z);
+				rectTransform.anchoredPosition = value;
+				break;
+			case TweenAction.SCALE:
+				trans.localScale = value;
+				break;
+			case TweenAction.ROTATE:
+				trans.eulerAngles = value;
+				break;
+			case TweenAction.ROTATE_LOCAL:
+				trans.localEulerAngles = value;
+				break;
+			case TweenAction.ROTATE_AROUND:
+				trans.rotation = Quaternion.AngleAxis(value.x, axis) * origRotation;
+				break;
+			case TweenAction.ROTATE_AROUND_LOCAL:
+				trans.localRotation = origRotation * Quaternion.AngleAxis(value.x, axis);
+				break;
+			case TweenAction.ALPHA:
+			case TweenAction.ALPHA_VERTEX:
+			case TweenAction.TEXT_ALPHA:
+				foreach (Graphic graphic in graphics())
+					graphic.color = new Color(graphic.color.r, graphic.color.g, graphic.color.b, value.x);
+				break;
+			case TweenAction.COLOR:
+			case TweenAction.TEXT_COLOR:
+				foreach (Graphic graphic in graphics())
+					graphic.color = color;
+				break;
+			case TweenAction.GUI_MOVE:
+				ltRect.rect.position = value;
+				break;
+			case TweenAction.GUI_SCALE:
+				ltRect.rect.size = value;
+				break;
+		}
+		if (onUpdateFloat != null)
+			onUpdateFloat(value.x);
+		if (onUpdateFloatRatio != null)
+			onUpdateFloatRatio(value.x, ratio);
+		if (onUpdateFloatObject != null)
+			onUpdateFloatObject(value.x, onUpdateParam);
+		if (onUpdateVector2 != null)
+			onUpdateVector2(value);
+		if (onUpdateVector3 != null)
+			onUpdateVector3(value);
+		if (onUpdateVector3Object != null)
+			onUpdateVector3Object(value, onUpdateParam);
+		if (onUpdateColor != null)
+			onUpdateColor(color);
+	}
 }

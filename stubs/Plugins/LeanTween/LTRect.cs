@@ -1,4 +1,4 @@
-// Stand-in for LeanTween: LTRect, a GUI rect that tweens can target.
+// Stand-in for LeanTween: LTRect, a GUI rect that tweens can target (move and scale change its rect).
 using UnityEngine;
 
 public class LTRect
