@@ -13,7 +13,7 @@ public class PackageOut
 
     public byte[] dataByte
     {
-        get { return frame ?? Frame(); }
+        get { return frame ?? (frame = Frame()); }
         set { frame = value; }
     }
 

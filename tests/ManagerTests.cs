@@ -57,12 +57,13 @@ public class ManagerTests : IDisposable
         Assert.False(FileMgr.Inst.SaveFile(dir + "/file/under.txt", "x"));
     }
 
-    static void Zip(string file, string entry, string text)
+    // A bundle as the stand-in reads one: a zip of one entry.
+    internal static void Zip(string file, string entry, byte[] data)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(file));
         using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
-        using (StreamWriter w = new StreamWriter(zip.CreateEntry(entry).Open()))
-            w.Write(text);
+        using (Stream w = zip.CreateEntry(entry).Open())
+            w.Write(data);
     }
 
     static void ResetPathMgr()
@@ -85,9 +86,9 @@ public class ManagerTests : IDisposable
     public void FontAndLuaBundleLoadThroughLoadMgr()
     {
         UseStreamingAssets();
-        Zip(dir + "/Resources/Android/Font/fzzy.assetbundle", "fzzy.ttf", "");
-        Zip(dir + "/Resources/Android/Font/hkhb.assetbundle", "hkhb.ttf", "");
-        Zip(dir + "/Resources/Android/Scripts/Lua.assetbundle", "LuaMain.lua", "x = 1");
+        Zip(dir + "/Resources/Android/Font/fzzy.assetbundle", "fzzy.ttf", new byte[0]);
+        Zip(dir + "/Resources/Android/Font/hkhb.assetbundle", "hkhb.ttf", new byte[0]);
+        Zip(dir + "/Resources/Android/Scripts/Lua.assetbundle", "LuaMain.lua", System.Text.Encoding.UTF8.GetBytes("x = 1"));
         List<string> order = new List<string>();
         AssetBundle lua = null;
 
@@ -255,7 +256,7 @@ public class ManagerTests : IDisposable
         {
             LuaHelper.Close = false;
             UseStreamingAssets();
-            Zip(dir + "/Resources/Android/Font/fzzy.assetbundle", "fzzy.ttf", "");
+            Zip(dir + "/Resources/Android/Font/fzzy.assetbundle", "fzzy.ttf", new byte[0]);
             LogMgr.Inst.Init();
             MicPhoneMgr.Inst.Start();
             Microphone.AddSamples(new float[200]);

@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.IO;
-using System.IO.Compression;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -35,16 +34,10 @@ public class StartTests
 	public void HostRunsALuaFileFromRelativeFolders()
 	{
 		TestEnv.Fresh();
-		Texture2D pic = new Texture2D(4, 3);
-		using (ZipArchive zip = ZipFile.Open(Path.Combine(TestEnv.ServerRoot, "pic.zip"), ZipArchiveMode.Create))
-		using (Stream entry = zip.CreateEntry("pic.png").Open())
-			entry.Write(pic.EncodeToPNG());
-		byte[] bundle = File.ReadAllBytes(Path.Combine(TestEnv.ServerRoot, "pic.zip"));
+		byte[] png = new Texture2D(4, 3).EncodeToPNG();
 		foreach (string folder in new[] { "resource/Android/", "resource/Resources/Android/" })
-		{
-			Directory.CreateDirectory(Path.Combine(TestEnv.ServerRoot, folder, "Texture"));
-			File.WriteAllBytes(Path.Combine(TestEnv.ServerRoot, folder, "Texture/pic.assetbundle"), bundle);
-		}
+			ManagerTests.Zip(Path.Combine(TestEnv.ServerRoot, folder, "Texture/pic.assetbundle"), "pic.png", png);
+		byte[] bundle = File.ReadAllBytes(Path.Combine(TestEnv.ServerRoot, "resource/Android/Texture/pic.assetbundle"));
 		File.AppendAllText(Path.Combine(TestEnv.ServerRoot, "resource/Android/MD5File.csv"), "\n" + UpdateTests.Row("Texture/pic.assetbundle", bundle, "7"));
 		TestEnv.Serve("resource/Android/Version.txt", "2,1");
 		string root = Path.GetDirectoryName(TestEnv.Streaming);
