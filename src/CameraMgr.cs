@@ -91,6 +91,7 @@ public class CameraMgr
 
     public void StartCamera(Transform trans, Action<UnityEngine.Object> callbackSuccess, Action callbackFail)
     {
+        currentCheckTime = 3;
         ticker.StartCoroutine(DoStartCamera(trans, callbackSuccess, callbackFail));
     }
 
@@ -152,10 +153,12 @@ public class CameraMgr
     {
         if (isFrontFacing && backWebCamTexture != null)
         {
+            backCheckTime = 3;
             ticker.StartCoroutine(DoChangeToBack(trans, callback));
         }
         else if (frontWebCamTexture != null)
         {
+            frontCheckTime = 3;
             ticker.StartCoroutine(DoChangeToFront(trans, callback));
         }
     }
@@ -204,7 +207,7 @@ public class CameraMgr
 
         int kuangSize = Math.Min(currentWebCamTexture.width, currentWebCamTexture.height);
         ResizeCanvas(tp, kuangSize, kuangSize);
-        Rotate(tp, 360 - angle);
+        Rotate(tp, (360 - angle) % 360);
         tp.Apply();
         angle = 0;
         flipAngle = 0;

@@ -167,9 +167,15 @@ public class ImageTests : IDisposable
         Texture2D photo = (Texture2D)Global("photo");
         Assert.Equal(new[] { 24, 24 }, new[] { photo.width, photo.height });
         Color32[] got = photo.GetPixels32();
+        // A second photo without a restart: the view is turned back, so the square comes unturned.
+        Lua("CameraMgr.Inst:TakePhoto((...).transform, LuaHelper.CustomAction(function(p) photo2 = p end))", jingTou);
+        Color32[] again = ((Texture2D)Global("photo2")).GetPixels32();
         for (int v = 0; v < 24; v++)
             for (int u = 0; u < 24; u++)
+            {
                 Assert.Equal(frame[(23 - u) * 40 + 8 + v], got[v * 24 + u]);
+                Assert.Equal(frame[v * 40 + 8 + u], again[v * 24 + u]);
+            }
 
         Lua(@"local jingTou = ...
             CameraMgr.Inst:ChangeCamera(jingTou.transform, LuaHelper.CustomAction(function(cam) back = cam end))", jingTou);
@@ -181,6 +187,23 @@ public class ImageTests : IDisposable
         Lua("CameraMgr.Inst:ReStartCamera((...).transform, LuaHelper.CustomAction(function(cam) restarted = cam end))", jingTou);
         Assert.Same(back, Global("restarted"));
         Assert.True(back.isPlaying);
+    }
+
+    // A camera under 20 pixels wide is not ready yet: checked again each second, three times a start.
+    [Fact]
+    public void SlowCameraStartedAgainHasItsChecksAgain()
+    {
+        WebCamTexture.SetHostFrame(Pattern(8, 8), 8, 8);
+        const string start = @"slowFailed = nil
+            CameraMgr.Inst:StartCamera((...).transform, LuaHelper.CustomAction(function(cam) slowCam = cam end),
+            LuaHelper.Action(function() slowFailed = true end))";
+        Lua(start, CameraView());
+        Assert.True(Until("slowFailed"));
+        Lua(start, CameraView());
+        EngineHost.RunFrames(10);
+        WebCamTexture.SetHostFrame(Pattern(40, 24), 40, 24);
+        Assert.True(Until("slowCam ~= nil or slowFailed"));
+        Assert.NotNull(Global("slowCam"));
     }
 
     [Fact]
