@@ -69,6 +69,7 @@ public class ScreenshotsMgr
         string filename = Application.persistentDataPath + "/jietu.png";
         // Written as JPEG at quality 40 even though the name ends in .png.
         File.WriteAllBytes(filename, screenShot.EncodeToJPG(40));
+        UnityEngine.Object.Destroy(screenShot);
     }
 
 
@@ -88,6 +89,7 @@ public class ScreenshotsMgr
         WWW wwwTexture = new WWW("file://" + path);
         yield return wwwTexture;
         Texture touxiang = wwwTexture.texture;
+        wwwTexture.Dispose();
         Debug.Log("储存好了头像" + touxiang.name);
         LuaInterface.LuaFunction func = LuaScriptMgr.Instance.GetLuaFunction("xiangCeEditCallBack");
         if (func != null)

@@ -221,11 +221,15 @@ public class ImageTests : IDisposable
     {
         string path = TestEnv.Persistent + "/jietu.png";
         ShowScreen();
+        Texture2D[] before = Resources.FindObjectsOfTypeAll<Texture2D>();
         Lua(@"local path = ...
             function xiangCeEditCallBack(tex) touxiang = tex end
             ScreenshotsMgr.Inst:StartShare(path, LuaHelper.Action(function() shared = true end))
             ScreenshotsMgr.Inst:SetTouxiang('jietu.png')
             ScreenshotsMgr.Inst:StartCapScreenshot()", path);
+        Assert.True(EngineHost.RunUntil(() => File.Exists(path)));
+        // The screen-sized texture read for the JPEG is released once the file is written.
+        Assert.DoesNotContain(Resources.FindObjectsOfTypeAll<Texture2D>(), t => Array.IndexOf(before, t) < 0);
         Assert.True(Until("shared and touxiang ~= nil"));
         byte[] jpg = File.ReadAllBytes(path);
         Assert.Equal(new byte[] { 0xFF, 0xD8, 0xFF }, new[] { jpg[0], jpg[1], jpg[2] });
