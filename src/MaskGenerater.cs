@@ -14,7 +14,7 @@ public class MaskGenerater
         {
             for (int j = 0; j < srcH; j++)
             {
-                int index = i + j * srcH;
+                int index = i + j * srcW;
                 Color bBase = baseColor[index];
                 Color bEast = eastColor[index];
                 Color bSouth = southColor[index];
@@ -28,7 +28,7 @@ public class MaskGenerater
                 {
                     if (bBase == Color.black)
                     {
-                        tex.SetPixel(i, j, BLUE);
+                        color[i + j * srcW] = BLUE;
                         continue;
                     }
                 }

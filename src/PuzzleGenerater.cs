@@ -54,7 +54,7 @@ public class PuzzleGenerater
             for (int j = 0; j < srcH; j++)
             {
                 
-                int index = i + j * srcH;
+                int index = i + j * srcW;
                 Color bBase = bPixels[index];
                 Color bEast = ePixels[index];
                 Color bSouth = sPixels[index];
@@ -64,7 +64,7 @@ public class PuzzleGenerater
                 {
                     if (bBase == Color.black)
                     {     
-                        color[i + j * srcH] = Color.black;
+                        color[i + j * srcW] = Color.black;
                         continue;
                     }
                 }
@@ -91,18 +91,18 @@ public class PuzzleGenerater
                 }
                 if (result.r != compColor.r)
                 {
-                    color[i + j * srcH] = new Color(1f, 1f, 1f, 0f);
+                    color[i + j * srcW] = new Color(1f, 1f, 1f, 0f);
                 }
                 else if (result.g == compColor.g)
                 {
-                    color[i + j * srcH] = Color.black;
+                    color[i + j * srcW] = Color.black;
                 }
                 else
                 {
                     int posX = pixelWidthLength * maskCol + i + offsetX;
                     int posY = pixelHeightLength * (_rowNum - maskRow - 1) + j+offsetY + 1024-670;
                     int posIndex = posX + posY * _srcImg.width;
-                    color[i + j * srcH] = srcPixels[posIndex];
+                    color[i + j * srcW] = srcPixels[posIndex];
                 }
                
             }

@@ -138,6 +138,28 @@ public class PuzzleTests
         Assert.True(err == null);
     }
 
+    // Masks 3 wide and 2 high: every pixel stays in its place; a black pixel shared with a side mask is marked blue.
+    [Fact]
+    public void WideMasksKeepTheirPixelsAndMarkSharedBlackEdges()
+    {
+        const int w = 3, h = 2;
+        Color[] bas = new Color[w * h], east = new Color[w * h], red = new Color[w * h];
+        Color32[] expected = new Color32[w * h];
+        for (int k = 0; k < w * h; k++) { bas[k] = expected[k] = new Color32(0, 255, (byte)(40 * k), 255); east[k] = red[k] = Red; }
+        bas[4] = east[4] = Black;
+        expected[4] = MaskGenerater.BLUE;
+        Assert.Equal(expected, MaskGenerater.generate(new PuzzleVO(0, 0), bas, east, red, red, red, w, h).GetPixels32());
+
+        // The piece takes the source where the mask says; the source's window starts at row 1024 - 670.
+        PuzzleGenerater gen = new PuzzleGenerater(1, 1, w, h);
+        gen.Init(Tex(w, 354 + h, (x, y) => new Color32((byte)x, (byte)(y & 255), (byte)(200 + (y >> 8)), 255)), bas, east, red, red, red);
+        gen.SetMatrix(new PuzzleMatrix(1, 1, 1, 1));
+        Color32[] piece = gen.generater(0, 0, 0, 0, 0, 0, Color.blue).GetPixels32();
+        for (int k = 0; k < w * h; k++)
+            if (k == 4) Assert.Equal(Black, piece[k]);
+            else Assert.Equal((0, 354), Origin(piece[k], k % w, k / w));
+    }
+
     [Fact]
     public void SameSeedGivesSamePieces()
     {
