@@ -12,6 +12,7 @@ public class Main : MonoBehaviour
     int _east;
     int _south;
     int _eastError;
+    int _southError;
     int _errorCnt;
     GameObject[] piecesObjArray;
     GameObject[] errorObjArray;
@@ -48,7 +49,7 @@ public class Main : MonoBehaviour
         int num = 0;
         while(num == 0)
         {
-            num = UnityEngine.Random.Range(-1, 1);
+            num = UnityEngine.Random.Range(-1, 2);
         }
         return num;
     }
@@ -62,6 +63,7 @@ public class Main : MonoBehaviour
         this._east = e;
         this._south = s;
         this._eastError = eError;
+        this._southError = sError;
         this.parentName = this.transform.parent;
         this._space = space;
         this._errorCnt = errorCnt;
@@ -71,7 +73,7 @@ public class Main : MonoBehaviour
     {
         this.transform.SetParent(this.transform.parent.parent);
         PuzzleMatrix matrix = new PuzzleMatrix(_col, _row, _east, _south);
-        PuzzleMatrix errorMatrix = new PuzzleMatrix(_col, _row, _eastError, -_south);
+        PuzzleMatrix errorMatrix = new PuzzleMatrix(_col, _row, _eastError, _southError);
 
         this.piecesObjArray = new GameObject[_col * _row];
         this.errorObjArray = new GameObject[_col * _row];

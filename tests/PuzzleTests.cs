@@ -118,7 +118,7 @@ public class PuzzleTests
         Assert.Equal(7, main.transform.childCount);
         Assert.Equal("panel", main.transform.parent.name);
 
-        PuzzleMatrix matrix = new PuzzleMatrix(Col, Row, 1, 1), errors = new PuzzleMatrix(Col, Row, -1, -1);
+        PuzzleMatrix matrix = new PuzzleMatrix(Col, Row, 1, 1), errors = new PuzzleMatrix(Col, Row, -1, 1);
         // The seed picks the window: x in [0, 48 - 8 * 3.5), y in the top 670 rows less 8 * 2.5.
         UnityEngine.Random.seed = 7;
         int offX = UnityEngine.Random.Range(0, SrcW - 28), offY = UnityEngine.Random.Range(0, 650);
