@@ -276,10 +276,14 @@ public class ColliderCheck
         {
             this.RemoveLeaf(v);
         }
+        // A removed node that was also queued for update stays out of the tree.
+        dirty.RemoveAll(free.Contains);
         free.Clear();
         foreach (var v in dirty)
         {
-            this.UpdateLeaf(v, v.volume);
+            // The node's box has already changed, so it is reinserted without UpdateLeaf's
+            // unchanged-box check.
+            this.InsertLeaf(this.RemoveLeaf(v), v);
         }
         dirty.Clear();
     }

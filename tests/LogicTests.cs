@@ -35,6 +35,13 @@ public class CollisionTests
         Assert.Empty(cc.GetCldList(Box(0, 6), Vector3.right));
         Assert.Equal(new object[] { "b" }, cc.GetCldList(Box(19, 20.5f), Vector3.right).Select(n => n.data).ToArray());
         Assert.Equal(new object[] { "s" }, cc.GetCldList(Box(10.5f, 10.6f), Vector3.zero).Select(n => n.data).ToArray());
+
+        // A box changed in place and queued with Update is found at its new place.
+        CldCheckNode c = cc.Insert("c", Box(0, 1));
+        c.volume = Box(40, 41);
+        cc.Update(c);
+        cc.UpdateAll();
+        Assert.Equal(new object[] { "c" }, cc.GetCldList(Box(40, 40.5f), Vector3.right).Select(n => n.data).ToArray());
     }
 
     [Fact]
