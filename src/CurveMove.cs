@@ -71,11 +71,12 @@ public class CurveMove : MonoBehaviour {
         {
             current = current + Time.deltaTime;
 
-            // The step grows with elapsed time and is added to the current position each frame.
-            // Example: at current 0.5 with the defaults, the y step is 12*0.5 - 30*0.25/2 = 2.25.
-            float tempx = this.gameObject.transform.localPosition.x + inSpeed.x * current;
-            float tempy = this.gameObject.transform.localPosition.y + inSpeed.y * current + Acceleration * Mathf.Pow(current, 2) / 2;
-            float tempz = this.gameObject.transform.localPosition.z + inSpeed.z * current;
+            // The step is the throw's displacement from current - deltaTime to current, so the path
+            // is the same at any frame rate. Example: from 0.5 to 0.52 with the defaults, the y step
+            // is 12*0.02 + (-30)*(0.52*0.52 - 0.5*0.5)/2 = -0.066.
+            float tempx = this.gameObject.transform.localPosition.x + inSpeed.x * Time.deltaTime;
+            float tempy = this.gameObject.transform.localPosition.y + inSpeed.y * Time.deltaTime + Acceleration * (Mathf.Pow(current, 2) - Mathf.Pow(current - Time.deltaTime, 2)) / 2;
+            float tempz = this.gameObject.transform.localPosition.z + inSpeed.z * Time.deltaTime;
 
 
             this.gameObject.transform.localPosition = new Vector3(tempx, tempy, tempz);

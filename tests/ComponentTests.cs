@@ -390,7 +390,8 @@ public class ComponentTests : IDisposable
         int ends = 0;
         move.AddCallback(o => ends++);
         EngineHost.RunFrames(15);
-        Assert.True(text.transform.localPosition.y > 10);
+        // Thrown up at 12 and pulled at -30: 12*0.5 - 30*0.5*0.5/2 = 2.25 at the end of the throw.
+        Assert.Equal(2.25f, text.transform.localPosition.y, 2);
         EngineHost.RunFrames(5);
         Assert.InRange(text.color.a, 0.3f, 0.6f);
         Assert.Equal(0, ends);
