@@ -21,8 +21,8 @@ public interface IRenderTick
 }
 
 /// <summary>
-/// Dispatches ITick objects in FixedUpdate and LateUpdate and IRenderTick objects in Update. Init
-/// must run before anything registers, or the lists are null.
+/// Dispatches ITick objects in FixedUpdate and LateUpdate and IRenderTick objects in Update. Awake
+/// makes the lists; Init makes them anew, empty.
 /// </summary>
 public class TickMgr:MonoBehaviour
 { 
@@ -38,9 +38,9 @@ public class TickMgr:MonoBehaviour
 
     public static TickMgr Inst
     {
-        // Awake sets the instance from the scene component; creating one with new would not
-        // receive Unity callbacks.
-        get { return _inst == null ? _inst = new TickMgr() : _inst; }
+        // Awake sets the instance from the scene component; before one has woken, one is added to
+        // a new object, so that it receives Unity callbacks.
+        get { return _inst == null ? _inst = new GameObject("TickMgr").AddComponent<TickMgr>() : _inst; }
     }
 
     public void AddLateUpdate( ITick tick)
@@ -158,6 +158,7 @@ public class TickMgr:MonoBehaviour
     {
         lastUpdateTime = Time.time;
 		_inst = this;
+		Init();
     }
 
     public void Init()

@@ -181,6 +181,9 @@ public class TickTests
     public void TicksRunInFixedUpdateLateUpdateAndUpdate()
     {
         EngineHost.Reset();
+        // Reached before any scene component has woken, Inst makes one that runs its ticks.
+        Counter early = new Counter();
+        TickMgr.Inst.AddTick(early);
         GameObject go = new GameObject("GameMain");
         TickMgr tick = go.AddComponent<TickMgr>();
         tick.Init();
@@ -195,6 +198,7 @@ public class TickTests
         EngineHost.RunFrames(2);
 
         Assert.True(fixedTick.calls.Count >= 2);
+        Assert.Equal(fixedTick.calls, early.calls);
         Assert.All(fixedTick.calls, c => Assert.Equal("1:" + Time.fixedDeltaTime, c));
         Assert.Equal(new[] { "1:0", "1:0" }, late.calls);
         Assert.Equal(2, render.calls.Count);
