@@ -783,8 +783,8 @@ public class LeanTweenWrap
 
 	/// <summary>
 	/// Every form takes three arguments ending with a time. The type of argument 2 picks the path:
-	/// LTSpline, a Vector2 for LTRect, a Vector3 for RectTransform, LTBezierPath, a Vector3 for
-	/// GameObject, or an array of Vector3 for GameObject. Because checks run in order, LTRect and
+	/// LTSpline, a Vector2 for LTRect, a Vector3 for RectTransform, LTBezierPath, a Vector3 or Vector2
+	/// for GameObject, or an array of Vector3 for GameObject. Because checks run in order, LTRect and
 	/// RectTransform targets are matched before the GameObject table forms.
 	/// </summary>
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -827,7 +827,7 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o4);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(float)))
+		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(UnityEngine.Vector3), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			UnityEngine.Vector3 pos2 = LuaScriptMgr.GetVector3(L, 2);
@@ -836,7 +836,7 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o5);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(float)))
+		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(UnityEngine.Vector2), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			UnityEngine.Vector2 vec2 = LuaScriptMgr.GetVector2(L, 2);
@@ -1304,15 +1304,15 @@ public class LeanTweenWrap
 
 	/// <summary>
 	/// Four-argument forms tween between two values with no callback. Five-argument forms put a
-	/// callback at index 2. The callback's delegate type selects how the from/to tables are read:
-	/// as Vector3, Vector2 or Color. Among the numeric forms, Action&lt;float, object&gt; is tested
+	/// callback at index 2. The from/to tables' fields select how they are read: with z as Vector3,
+	/// with a as Color, else as Vector2. Among the numeric forms, Action&lt;float, object&gt; is tested
 	/// before Action&lt;float&gt;.
 	/// </summary>
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int value(IntPtr L)
 	{
 		int num = LuaDLL.lua_gettop(L);
-		if (num == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(LuaTable), typeof(float)))
+		if (num == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(UnityEngine.Vector3), typeof(UnityEngine.Vector3), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			UnityEngine.Vector3 from = LuaScriptMgr.GetVector3(L, 2);
@@ -1322,7 +1322,7 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(LuaTable), typeof(float)))
+		if (num == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(UnityEngine.Color), typeof(UnityEngine.Color), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			UnityEngine.Color from2 = LuaScriptMgr.GetColor(L, 2);
@@ -1342,7 +1342,7 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o3);
 			return 1;
 		}
-		if (num == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(LuaTable), typeof(float)))
+		if (num == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(UnityEngine.Vector2), typeof(UnityEngine.Vector2), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			UnityEngine.Vector2 from4 = LuaScriptMgr.GetVector2(L, 2);
@@ -1352,7 +1352,7 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o4);
 			return 1;
 		}
-		if (num == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<UnityEngine.Vector3>), typeof(LuaTable), typeof(LuaTable), typeof(float)))
+		if (num == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<UnityEngine.Vector3>), typeof(UnityEngine.Vector3), typeof(UnityEngine.Vector3), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			// Lua functions are converted to the requested delegate type here. The delegate then
@@ -1376,7 +1376,7 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o6);
 			return 1;
 		}
-		if (num == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<UnityEngine.Vector2>), typeof(LuaTable), typeof(LuaTable), typeof(float)))
+		if (num == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<UnityEngine.Vector2>), typeof(UnityEngine.Vector2), typeof(UnityEngine.Vector2), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			Action<UnityEngine.Vector2> action3 = (Action<UnityEngine.Vector2>)LuaScriptMgr.GetNetObject(L, 2, typeof(Action<UnityEngine.Vector2>));
@@ -1398,7 +1398,7 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o8);
 			return 1;
 		}
-		if (num == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<UnityEngine.Color>), typeof(LuaTable), typeof(LuaTable), typeof(float)))
+		if (num == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<UnityEngine.Color>), typeof(UnityEngine.Color), typeof(UnityEngine.Color), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			Action<UnityEngine.Color> action5 = (Action<UnityEngine.Color>)LuaScriptMgr.GetNetObject(L, 2, typeof(Action<UnityEngine.Color>));

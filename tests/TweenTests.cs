@@ -85,6 +85,22 @@ public class TweenTests : IDisposable
 		Assert.Equal(true, r[3]);
 	}
 
+	// A table's fields pick the overload: colours keep their alpha, a Vector2 keeps z.
+	[Fact]
+	public void ColourAndVector2TablesReachTheirOverloads()
+	{
+		GameObject box = new GameObject("box");
+		box.transform.position = new Vector3(0f, 0f, 5f);
+		Lua(@"local box = ...
+			LeanTween.value(box, {r = 1, g = 0, b = 0, a = 1}, {r = 1, g = 0, b = 0, a = 0.5}, 0.1):setOnUpdateColor(function(c) alpha = c.a end)
+			LeanTween.value(box, function(v) z = tostring(v.z) end, {x = 0, y = 0}, {x = 1, y = 1}, 0.1)
+			LeanTween.move(box, {x = 1, y = 2}, 0.1)", box);
+
+		Assert.True(EngineHost.RunUntil(() => LeanTween.tweensRunning == 0));
+		Near(new Vector3(1f, 2f, 5f), box.transform.position);
+		Assert.Equal(new object[] { 0.5, "nil" }, LuaScriptMgr.Instance.DoString("return alpha, z"));
+	}
+
 	// Pause holds a tween, cancel stops it before its end, a tween whose object is destroyed goes too,
 	// and releasing the game (F5) cancels the rest.
 	[Fact]

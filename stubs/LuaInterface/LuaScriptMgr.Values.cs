@@ -260,13 +260,28 @@ public partial class LuaScriptMgr
 		if (n != count) throw new LuaScriptException("no overload takes " + n + " arguments (expected " + count + ")");
 	}
 
-	// Whether the arguments from begin on can be read as these types.
+	// Whether the arguments from begin on can be read as these types. A table read as Vector2,
+	// Vector3, Color or Quaternion needs its last field (y, z, a or w, by name or place), so that
+	// overloads tell {x, y}, {x, y, z} and {r, g, b, a} apart.
 	public static bool CheckTypes(IntPtr L, int begin, params Type[] types)
 	{
 		Lua l = State(L);
 		for (int i = 0; i < types.Length; i++)
-			if (!Matches(l, begin + i, types[i])) return false;
+			if (!Matches(l, begin + i, types[i]) || !HasLastField(l, begin + i, types[i])) return false;
 		return true;
+	}
+
+	static bool HasLastField(Lua l, int index, Type t)
+	{
+		int kind = Array.IndexOf(valueTypes, t);
+		if (kind < 0 || l.Type(index) != LuaType.Table) return true;
+		string[] keys = valueKeys[kind];
+		index = l.AbsIndex(index);
+		l.PushString(keys[keys.Length - 1]);
+		bool named = l.RawGet(index) != LuaType.Nil;
+		bool placed = l.RawGetInteger(index, keys.Length) != LuaType.Nil;
+		l.Pop(2);
+		return named || placed;
 	}
 
 	static bool IsNumeric(Type t)

@@ -235,7 +235,7 @@ public class LeanTween : MonoBehaviour
 	public static LTDescr move(RectTransform rectTransform, Vector3 to, float time) { return tween(rectTransform, to, time, TweenAction.CANVAS_MOVE); }
 	public static LTDescr move(GameObject gameObject, LTBezierPath path, float time) { return tween(gameObject, Vector3.right, time, TweenAction.MOVE_CURVED).setPath(path); }
 	public static LTDescr move(GameObject gameObject, Vector3 to, float time) { return tween(gameObject, to, time, TweenAction.MOVE); }
-	public static LTDescr move(GameObject gameObject, Vector2 to, float time) { return tween(gameObject, (Vector3)to, time, TweenAction.MOVE); }
+	public static LTDescr move(GameObject gameObject, Vector2 to, float time) { return tween(gameObject, new Vector3(to.x, to.y, gameObject.transform.position.z), time, TweenAction.MOVE); }
 	public static LTDescr move(GameObject gameObject, Vector3[] to, float time) { return move(gameObject, new LTBezierPath(to), time); }
 	public static LTDescr moveSpline(GameObject gameObject, Vector3[] to, float time) { return move(gameObject, new LTSpline(to), time); }
 	public static LTDescr moveSplineLocal(GameObject gameObject, Vector3[] to, float time) { return moveLocal(gameObject, new LTSpline(to), time); }
