@@ -151,7 +151,7 @@ public static class GameUITools
 
         // Removes the leading "/" so the path suits Transform lookup. An empty path means no match
         // was found.
-        if (path.Length > 2)
+        if (path.Length > 1)
         {
             return FindChild(tag, path.Substring(1));
         }

@@ -24,6 +24,7 @@ public class InputController : MonoBehaviour {
 	public void  OnClickDuihua (){
 		if(!isBoadrOpen){
 			keyboard = TouchScreenKeyboard.Open (tempStr, TouchScreenKeyboardType.Default,false,false,false,false,string.Empty);
+			isBoadrOpen = true;
 		}
 	}
 }

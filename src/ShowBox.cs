@@ -26,7 +26,7 @@ public class ShowBox : MonoBehaviour {
 			Gizmos.DrawLine(Vector3.zero, Vector3.zero);
 			return;
 		}
-		Gizmos.color = new Color(93, 255, 150,1);
+		Gizmos.color = new Color(93 / 255f, 1, 150 / 255f,1);
 		Gizmos.DrawCube((min + max)/2, (max - min));
 	}
 }
