@@ -3,4 +3,5 @@
 /// </summary>
 public interface ISocketHandler
 {
+    void Handle(int cmdCode, byte[] data);
 }

@@ -25,7 +25,8 @@ public class NetMgr : ITick
     private const int PACK_PACKAT_SIZE = 8000;
 
     /// <summary>
-    /// Static count of queued requests not yet sent, across queue swaps; reset only by Release.
+    /// Static count of queued requests not yet sent, across queue swaps; reset by Release and by a
+    /// Close that stops a send.
     /// </summary>
     static int sendRequestCounter;
     bool isInSend;
@@ -193,11 +194,13 @@ public class NetMgr : ITick
 
     public void Close()
     {
-        // Stops the send coroutine so it does not keep using the socket after disconnect.
+        // Stops the send coroutine so it does not keep using the socket after disconnect; the
+        // static count of its unsent requests goes with it.
         if(isInSend&&sendCoroutine!=null)
         {
             TickMgr.Inst.StopCoroutine(sendCoroutine);
             sendCoroutine = null;
+            sendRequestCounter = 0;
         }
 
         DisConnect();
@@ -312,12 +315,17 @@ public class NetMgr : ITick
             Socket socket = state.WorkSocket;
             // Read data from the remote device. 
             int bytesRead = socket.EndReceive(ar);
-            // A zero-byte read means the peer closed or the socket was disconnected; reading stops.
+            // A zero-byte read means the peer closed or the socket was disconnected; reading stops
+            // and the socket is disconnected, so Connected() reports it.
             if (bytesRead > 0)
             {
                 state.MS.Write(state.Buffer, 0, bytesRead);
                 state.Manager.handleReceive(state);
                 socket.BeginReceive(state.Buffer, 0, 256, 0, new AsyncCallback(ReceiveCallback), state);
+            }
+            else
+            {
+                state.Manager.DisConnect();
             }
         }
         catch (Exception e)
@@ -441,6 +449,17 @@ public class NetMgr : ITick
                 {
                     Action<int, LuaStringBuffer> func = luaCallBacks[cmd];
                     func(cmd, new LuaStringBuffer(data));
+                }
+                catch (Exception e)
+                {
+                    Debug.LogWarning(cmd + " Socket Handle : " + e);
+                }
+            }
+            else if (callBacks.ContainsKey(cmd))
+            {
+                try
+                {
+                    callBacks[cmd].Handle(cmd, data);
                 }
                 catch (Exception e)
                 {

@@ -134,11 +134,20 @@ public class NetTests : IDisposable
         peer.Stop();
     }
 
+    class Handler : ISocketHandler
+    {
+        public List<string> got = new List<string>();
+        public void Handle(int cmd, byte[] data) { got.Add(cmd + ":" + Encoding.ASCII.GetString(data)); }
+    }
+
+    // Also: a C# handler of RegisterListener gets its command, and the server closing is noticed.
     [Fact]
     public void FramesAreCutFromTheStreamAndBadLengthsResync()
     {
         List<string> got = new List<string>();
         NetMgr.Inst.AddListener(7, delegate(int cmd, LuaStringBuffer b) { got.Add(Encoding.ASCII.GetString(b.buffer)); });
+        Handler handler = new Handler();
+        NetMgr.Inst.RegisterListener(9, handler);
         TcpListener peer = new TcpListener(IPAddress.Loopback, 0);
         peer.Start();
         Assert.True(NetMgr.Inst.Connect("127.0.0.1", ((IPEndPoint)peer.LocalEndpoint).Port));
@@ -160,9 +169,43 @@ public class NetTests : IDisposable
         byte[] d = Frame(7, "d"), x = Frame(8, "x");
         s.Send(d);
         s.Send(x);
-        Assert.True(EngineHost.RunUntil(() => got.Count == 4 && Logged("收到没有注册处理函数的消息8")));
+        s.Send(Frame(9, "y"));
+        Assert.True(EngineHost.RunUntil(() => got.Count == 4 && Logged("收到没有注册处理函数的消息8") && handler.got.Count == 1));
         Assert.Equal(new[] { "a", "bb", "ccc", "d" }, got);
+        Assert.Equal("9:y", handler.got[0]);
+        Assert.False(Logged("收到没有注册处理函数的消息9"));
         s.Close();
+        Assert.True(EngineHost.RunUntil(() => !NetMgr.Inst.Connected(), 1000));
+        peer.Stop();
+    }
+
+    // Close while a batch is going out, then a new connection sends: the send loop ends after its
+    // batch (a log that throws ends a loop that would run on over an empty queue).
+    [Fact]
+    public void CloseDuringASendLeavesTheNextConnectionsSendLoopWhole()
+    {
+        TcpListener peer = new TcpListener(IPAddress.Loopback, 0);
+        peer.Server.ReceiveBufferSize = 4096;   // reads nothing, so the big frame stays in flight
+        peer.Start();
+        Assert.True(NetMgr.Inst.Connect("127.0.0.1", ((IPEndPoint)peer.LocalEndpoint).Port));
+        NetMgr.Inst.Send(10072, new byte[60000]);
+        EngineHost.RunFrames(3);
+        NetMgr.Inst.Close();
+
+        List<string> got = new List<string>();
+        NetMgr.Inst.AddListener(7, delegate(int cmd, LuaStringBuffer b) { got.Add(Encoding.ASCII.GetString(b.buffer)); });
+        Assert.True(NetMgr.Inst.Connect("127.0.0.1", TestEnv.TcpPort));
+        Application.LogCallback stop = delegate(string condition, string stackTrace, LogType type)
+        {
+            if (type == LogType.Log && condition.Contains("不应该出现Queue为空")) throw new InvalidOperationException(condition);
+        };
+        Application.logMessageReceivedThreaded += stop;
+        NetMgr.Inst.Send(7, "z");
+        bool echoed = EngineHost.RunUntil(() => got.Count == 1);
+        Application.logMessageReceivedThreaded -= stop;
+        NetMgr.Inst.Release();   // clears the static count, so a fault here reaches no later test
+        Assert.True(echoed);
+        Assert.False(Logged("不应该出现Queue为空"));
         peer.Stop();
     }
 
