@@ -130,10 +130,10 @@ public class NetMgr : ITick
                 // Blocks the calling thread up to 8 seconds waiting for ConnectCallback to signal.
                 bool connectSuccess = connectDone.WaitOne(8000, false);
                 mSocket.SendBufferSize = ALLOWED_MAX_PACKET_LEN;
-                if (!connectSuccess)
+                if (!connectSuccess || !isConnect)
                 {
-                    // isConnect is set at the start of ConnectCallback, so a callback still
-                    // running at the timeout counts as success.
+                    // A failed connect signals with isConnect false; one that completes just
+                    // after the timeout counts as success.
                     if(!isConnect)
                     {
                         SetErrorCode(1);
@@ -162,10 +162,9 @@ public class NetMgr : ITick
     {
         try
         {
-            // Set before EndConnect; a failing EndConnect sets it back to false below.
-            isConnect = true;
             Socket client = (Socket)ar.AsyncState;
             client.EndConnect(ar);
+            isConnect = true;
             connectDone.Set();
         }
         catch (Exception e)
@@ -173,6 +172,7 @@ public class NetMgr : ITick
             isConnect = false;
             SetErrorCode(2);
             Debug.Log("ConnectCallback Exception !" + e);
+            connectDone.Set();
         }
     }
     void SetErrorCode(int errCode)

@@ -243,7 +243,7 @@ public class NetTests : IDisposable
             NetMgr.Inst.ConnectAsync("127.0.0.1", TestEnv.TcpPort, delegate(bool b) { ok = b; });
             Assert.True(EngineHost.RunUntil(() => ok != null));
             Assert.False(ok.Value);
-            Assert.False(NetMgr.Inst.Connect("127.0.0.1", TestEnv.TcpPort));   // waits out its 8 s for the callback
+            Assert.False(NetMgr.Inst.Connect("127.0.0.1", TestEnv.TcpPort));   // the failing callback ends the wait
             EngineHost.Frame();
             Assert.True(Logged("链接异常，请重试"));
         }
