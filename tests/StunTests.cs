@@ -113,6 +113,49 @@ public class StunTests
         });
     }
 
+    // Punch frames queued from two peers go each to its own peer; a sender the receive loop does
+    // not trust (127.0.0.10: public, and a peer added after the loop started) is dropped.
+    [Fact]
+    public void PunchedEndPointsGoEachToTheirPeerAndUntrustedSendersAreDropped()
+    {
+        OnLoopback(() =>
+        {
+            TickMgr.Inst.Init();
+            STUN_Client b = DetectWithCoturn();
+            Func<int, string, UdpClient> peer = (id, addr) =>
+            {
+                UdpClient p = new UdpClient(new IPEndPoint(IPAddress.Parse(addr), 0));
+                int port = ((IPEndPoint)p.Client.LocalEndPoint).Port;
+                b.AddClientInfo(id, 2, STUN_NetType.Symmetric, addr, port, addr, port, 0);
+                return p;
+            };
+            UdpClient[] peers = { null, peer(1, "127.0.0.1"), peer(2, "127.0.0.2"), null };
+            b.StartReceive();
+            peers[3] = peer(3, "127.0.0.10");
+
+            byte[] frame = { 0, 3, 0, 15059 >> 8, 15059 & 255 };
+            IPEndPoint to = new IPEndPoint(IPAddress.Parse(b.localAddr), b.localPort);
+            for (int id = 3; id >= 1; id--)
+                peers[id].Send(frame, frame.Length, to);
+            string punched = null;
+            Assert.True(SpinWait.SpinUntil(() =>
+            {
+                b.OneDirectPunchingOK(0, 1, (from, target, addr, port) => punched = addr + ":" + port);
+                return punched != null;
+            }, 5000), "no punch frame for peer 1");
+            Assert.Equal(peers[1].Client.LocalEndPoint.ToString(), punched);
+            punched = null;
+            b.OneDirectPunchingOK(0, 2, (from, target, addr, port) => punched = addr + ":" + port);
+            Assert.Equal(peers[2].Client.LocalEndPoint.ToString(), punched);
+            punched = null;
+            b.OneDirectPunchingOK(0, 3, (from, target, addr, port) => punched = addr + ":" + port);
+            Assert.Null(punched);
+            b.Dispose();
+            for (int id = 1; id <= 3; id++)
+                peers[id].Close();
+        });
+    }
+
     [Fact]
     public void StopGuessTargetPortEndsGuessing()
     {

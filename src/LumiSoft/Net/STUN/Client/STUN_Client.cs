@@ -393,7 +393,20 @@ namespace LumiSoft.Net.STUN.Client
                 {
                     lock (syncObj)
                     {
-                        EndPoint ep = this.tmpSymmetricClientEP.Dequeue();
+                        // Takes the first endpoint queued from this peer's address; other peers' stay queued.
+                        EndPoint ep = null;
+                        for (int i = this.tmpSymmetricClientEP.Count; i > 0; i--)
+                        {
+                            EndPoint tmp = this.tmpSymmetricClientEP.Dequeue();
+                            if (ep == null && ((IPEndPoint)tmp).Address.Equals(this.remoteClients[symmetricUserID].remoteEndPoint.Address))
+                            {
+                                ep = tmp;
+                            }
+                            else
+                            {
+                                this.tmpSymmetricClientEP.Enqueue(tmp);
+                            }
+                        }
                         if (callback != null)
                         {
                             callback(fromUserID, symmetricUserID, ((IPEndPoint)ep).Address.ToString(), ((IPEndPoint)ep).Port);
@@ -874,10 +887,10 @@ namespace LumiSoft.Net.STUN.Client
 
             uint result = 0;
 
-            result = ((uint)bytes[3]) << 24;
-            result += ((uint)bytes[2]) << 16;
-            result += ((uint)bytes[1]) << 8;
-            result += (uint)bytes[0];
+            result = ((uint)bytes[0]) << 24;
+            result += ((uint)bytes[1]) << 16;
+            result += ((uint)bytes[2]) << 8;
+            result += (uint)bytes[3];
 
             return result;
         }
