@@ -151,7 +151,8 @@ namespace LumiSoft.Net.STUN.Client
                 e.stunClient = this;
 
                 e.tranverseFromPort = guessFromPort + slice * (i - 1);
-                e.tranverseToPort = guessFromPort + slice * i;
+                // Ends are exclusive, so a slice reaches the next one's start and the last reaches guessToPort.
+                e.tranverseToPort = i == guessThreadCount ? guessToPort : guessFromPort + slice * i + 1;
 
                 if (remoteClient.isInner)
                 {
@@ -827,7 +828,7 @@ namespace LumiSoft.Net.STUN.Client
         private bool IsValidAddress(string ip)
         {
             IPAddress address = new IPAddress(0);
-            return IPAddress.TryParse(ip, out address);
+            return IPAddress.TryParse(ip, out address) && address.AddressFamily == AddressFamily.InterNetwork;
         }
 
         //获得公网IP
@@ -840,6 +841,7 @@ namespace LumiSoft.Net.STUN.Client
 				Stream s = webreq.GetResponse().GetResponseStream();
 				StreamReader sr = new StreamReader(s, System.Text.Encoding.Default);
 				string all = sr.ReadToEnd();
+				sr.Close();
 				int start = all.IndexOf("[") + 1;
 				string tempip = all.Substring(start, 15);
 				string realip = tempip.Replace("]", "").Replace(" ", "").Replace("<", "");
