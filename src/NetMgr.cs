@@ -25,7 +25,8 @@ public class NetMgr : ITick
     private const int PACK_PACKAT_SIZE = 8000;
 
     /// <summary>
-    /// Static count of queued requests not yet sent, across queue swaps; reset only by Release.
+    /// Static count of queued requests not yet sent, across queue swaps; reset by Release and by a
+    /// Close that stops a send.
     /// </summary>
     static int sendRequestCounter;
     bool isInSend;
@@ -129,10 +130,10 @@ public class NetMgr : ITick
                 // Blocks the calling thread up to 8 seconds waiting for ConnectCallback to signal.
                 bool connectSuccess = connectDone.WaitOne(8000, false);
                 mSocket.SendBufferSize = ALLOWED_MAX_PACKET_LEN;
-                if (!connectSuccess)
+                if (!connectSuccess || !isConnect)
                 {
-                    // isConnect is set at the start of ConnectCallback, so a callback still
-                    // running at the timeout counts as success.
+                    // A failed connect signals with isConnect false; one that completes just
+                    // after the timeout counts as success.
                     if(!isConnect)
                     {
                         SetErrorCode(1);
@@ -161,10 +162,9 @@ public class NetMgr : ITick
     {
         try
         {
-            // Set before EndConnect; a failing EndConnect sets it back to false below.
-            isConnect = true;
             Socket client = (Socket)ar.AsyncState;
             client.EndConnect(ar);
+            isConnect = true;
             connectDone.Set();
         }
         catch (Exception e)
@@ -172,6 +172,7 @@ public class NetMgr : ITick
             isConnect = false;
             SetErrorCode(2);
             Debug.Log("ConnectCallback Exception !" + e);
+            connectDone.Set();
         }
     }
     void SetErrorCode(int errCode)
@@ -193,11 +194,13 @@ public class NetMgr : ITick
 
     public void Close()
     {
-        // Stops the send coroutine so it does not keep using the socket after disconnect.
+        // Stops the send coroutine so it does not keep using the socket after disconnect; the
+        // static count of its unsent requests goes with it.
         if(isInSend&&sendCoroutine!=null)
         {
             TickMgr.Inst.StopCoroutine(sendCoroutine);
             sendCoroutine = null;
+            sendRequestCounter = 0;
         }
 
         DisConnect();
@@ -312,12 +315,17 @@ public class NetMgr : ITick
             Socket socket = state.WorkSocket;
             // Read data from the remote device. 
             int bytesRead = socket.EndReceive(ar);
-            // A zero-byte read means the peer closed or the socket was disconnected; reading stops.
+            // A zero-byte read means the peer closed or the socket was disconnected; reading stops
+            // and the socket is disconnected, so Connected() reports it.
             if (bytesRead > 0)
             {
                 state.MS.Write(state.Buffer, 0, bytesRead);
                 state.Manager.handleReceive(state);
                 socket.BeginReceive(state.Buffer, 0, 256, 0, new AsyncCallback(ReceiveCallback), state);
+            }
+            else
+            {
+                state.Manager.DisConnect();
             }
         }
         catch (Exception e)
@@ -441,6 +449,17 @@ public class NetMgr : ITick
                 {
                     Action<int, LuaStringBuffer> func = luaCallBacks[cmd];
                     func(cmd, new LuaStringBuffer(data));
+                }
+                catch (Exception e)
+                {
+                    Debug.LogWarning(cmd + " Socket Handle : " + e);
+                }
+            }
+            else if (callBacks.ContainsKey(cmd))
+            {
+                try
+                {
+                    callBacks[cmd].Handle(cmd, data);
                 }
                 catch (Exception e)
                 {

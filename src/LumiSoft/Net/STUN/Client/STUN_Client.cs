@@ -151,7 +151,8 @@ namespace LumiSoft.Net.STUN.Client
                 e.stunClient = this;
 
                 e.tranverseFromPort = guessFromPort + slice * (i - 1);
-                e.tranverseToPort = guessFromPort + slice * i;
+                // Ends are exclusive, so a slice reaches the next one's start and the last reaches guessToPort.
+                e.tranverseToPort = i == guessThreadCount ? guessToPort : guessFromPort + slice * i + 1;
 
                 if (remoteClient.isInner)
                 {
@@ -393,7 +394,20 @@ namespace LumiSoft.Net.STUN.Client
                 {
                     lock (syncObj)
                     {
-                        EndPoint ep = this.tmpSymmetricClientEP.Dequeue();
+                        // Takes the first endpoint queued from this peer's address; other peers' stay queued.
+                        EndPoint ep = null;
+                        for (int i = this.tmpSymmetricClientEP.Count; i > 0; i--)
+                        {
+                            EndPoint tmp = this.tmpSymmetricClientEP.Dequeue();
+                            if (ep == null && ((IPEndPoint)tmp).Address.Equals(this.remoteClients[symmetricUserID].remoteEndPoint.Address))
+                            {
+                                ep = tmp;
+                            }
+                            else
+                            {
+                                this.tmpSymmetricClientEP.Enqueue(tmp);
+                            }
+                        }
                         if (callback != null)
                         {
                             callback(fromUserID, symmetricUserID, ((IPEndPoint)ep).Address.ToString(), ((IPEndPoint)ep).Port);
@@ -814,7 +828,7 @@ namespace LumiSoft.Net.STUN.Client
         private bool IsValidAddress(string ip)
         {
             IPAddress address = new IPAddress(0);
-            return IPAddress.TryParse(ip, out address);
+            return IPAddress.TryParse(ip, out address) && address.AddressFamily == AddressFamily.InterNetwork;
         }
 
         //获得公网IP
@@ -827,6 +841,7 @@ namespace LumiSoft.Net.STUN.Client
 				Stream s = webreq.GetResponse().GetResponseStream();
 				StreamReader sr = new StreamReader(s, System.Text.Encoding.Default);
 				string all = sr.ReadToEnd();
+				sr.Close();
 				int start = all.IndexOf("[") + 1;
 				string tempip = all.Substring(start, 15);
 				string realip = tempip.Replace("]", "").Replace(" ", "").Replace("<", "");
@@ -874,10 +889,10 @@ namespace LumiSoft.Net.STUN.Client
 
             uint result = 0;
 
-            result = ((uint)bytes[3]) << 24;
-            result += ((uint)bytes[2]) << 16;
-            result += ((uint)bytes[1]) << 8;
-            result += (uint)bytes[0];
+            result = ((uint)bytes[0]) << 24;
+            result += ((uint)bytes[1]) << 16;
+            result += ((uint)bytes[2]) << 8;
+            result += (uint)bytes[3];
 
             return result;
         }
