@@ -122,7 +122,8 @@ public class DownLoadMgr
 					break;
 				}
 
-				bool saved = FileMgr.Inst.SaveFile (PathMgr.Inst.WriteablePath + netMD5Obj.key, wwwData.bytes);
+				bool saved = FileMgr.Inst.GetBytesHash (wwwData.bytes) == netMD5Obj.md5
+					&& FileMgr.Inst.SaveFile (PathMgr.Inst.WriteablePath + netMD5Obj.key, wwwData.bytes);
 				if (saved) {
 					netMD5Obj.path = PathMgr.Inst.WriteablePath + netMD5Obj.key;
 					updateCount++;
@@ -143,6 +144,16 @@ public class DownLoadMgr
 						PathMgr.Inst.UpdateResMap ();
 						callback ();
 					}
+				} else {
+					//MD5不符或者保存失败
+					Debug.Log ("MD5 or save Failed @ " + updateUrl);
+					gameID = "0";
+					updateCount = 0;
+					needUpdateCount = 0;
+					updateSize = 0;
+					needSize = 0;
+					isUpdate = false;
+					break;
 				}
 			}
 		}

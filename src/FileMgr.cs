@@ -88,6 +88,14 @@ public class FileMgr
 		}
 	}
 
+	//下载的字节, 与MD5File.csv里的md5比较
+	public string GetBytesHash(byte[] bytes)
+	{
+		using (MD5 md5 = MD5.Create()) {
+			return BitConverter.ToString(md5.ComputeHash(bytes)).Replace("-", "").ToLower();
+		}
+	}
+
 	//文件不存在则建一个空文件, 返回文件路径
 	public string CreateFile(string path)
 	{

@@ -189,5 +189,19 @@ public class UpdateTests
 		Assert.Equal(0, DownLoadMgr.Inst.updateCount);
 		Assert.Contains("Game5/a.txt,", File.ReadAllText(Writable("MD5File.csv")));
 		Assert.Equal("file://" + Writable("Game5/a.txt"), PathMgr.Inst.GetResPath("Game5/a.txt"));
+
+		// A file unlike its MD5, or one that cannot be saved, ends the download without the callback.
+		File.AppendAllText(Writable("MD5File.csv"), Row("Game6/c.txt", Encoding.UTF8.GetBytes("game 6 c"), "6"));
+		TestEnv.Serve("resource/Resources/Android/Game6/c.txt", "tampered");
+		const string game6 = "DownLoadMgr.Inst:DownLoadGame('6', LuaHelper.Action(function() done = 6 end))";
+		LuaScriptMgr.Instance.DoString(game6);
+		Assert.True(EngineHost.RunUntil(() => !DownLoadMgr.Inst.isUpdate));
+		Assert.False(File.Exists(Writable("Game6/c.txt")));
+		TestEnv.Serve("resource/Resources/Android/Game6/c.txt", "game 6 c");
+		Directory.CreateDirectory(Writable("Game6/c.txt"));
+		LuaScriptMgr.Instance.DoString(game6);
+		Assert.True(EngineHost.RunUntil(() => !DownLoadMgr.Inst.isUpdate));
+		Assert.Equal(1.0, (double)LuaScriptMgr.Instance.DoString("return done")[0]);
+		Assert.False(DownLoadMgr.Inst.CanPlayGame("6"));
 	}
 }
