@@ -244,6 +244,12 @@ public class UpdateController
 			yield return www;
 			if(!string.IsNullOrEmpty(www.error)) {
 				Debug.LogWarning("Get Server MD5File: " + www.error);
+				needtry++;
+				if (needtry < 3) {
+					TryToConnectNetPopup (view.notificationGO);
+				} else {
+					LeaveGamePopup (view.notificationGO);
+				}
 				yield break;
 			}
 			netMD5Map = new MD5Map(www.text);
@@ -283,6 +289,7 @@ public class UpdateController
 		Debug.Log("需要更新的文件总数:" + needUpdateCount);
 		if(needUpdateCount == 0)
 		{
+			netMD5Map.Save(PathMgr.Inst.WriteablePath);
 			FileMgr.Inst.SaveFile(PathMgr.Inst.WriteablePath + VersionFile, netVersionStr);
 			UpdateOK();
 		}
@@ -301,7 +308,8 @@ public class UpdateController
 						break;
 					}
 					
-					bool saved = FileMgr.Inst.SaveFile(PathMgr.Inst.WriteablePath + netMD5Obj.key, wwwData.bytes);
+					bool saved = FileMgr.Inst.GetBytesHash(wwwData.bytes) == netMD5Obj.md5
+						&& FileMgr.Inst.SaveFile(PathMgr.Inst.WriteablePath + netMD5Obj.key, wwwData.bytes);
 					
 					if(saved) {
 						netMD5Obj.path = PathMgr.Inst.WriteablePath + netMD5Obj.key;
@@ -317,6 +325,17 @@ public class UpdateController
 				}
 			}
 
+		}
+		if(enabled && updateCount < needUpdateCount) {
+			//下载或保存失败: 再连一次, 从头更新
+			updateCount = 0;
+			needtry++;
+			Debug.LogWarning("Try "+needtry+" Time ! Update failed");
+			if (needtry < 3) {
+				TryToConnectNetPopup (view.notificationGO);
+			} else {
+				LeaveGamePopup (view.notificationGO);
+			}
 		}
 	}
 	

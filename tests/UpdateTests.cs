@@ -88,16 +88,56 @@ public class UpdateTests
 	}
 
 	[Fact]
-	public void AKeyOutsideTheWritableFolderIsRefused()
+	public void AnUpdateOfAClosedListAloneRecordsItsFilesForTheGameDownload()
 	{
 		TestEnv.Fresh();
+		File.AppendAllText(Path.Combine(TestEnv.ServerRoot, "resource/Android/MD5File.csv"), Row("Game5/a.txt", new byte[8], "5"));
+		TestEnv.Serve("resource/Android/Version.txt", "2,1");
+		Assert.True(TestEnv.StartGame());
+		Assert.Equal(8, DownLoadMgr.Inst.GameSize("5"));
+	}
+
+	[Fact]
+	public void AFileUnlikeItsMd5OrAKeyOutsideTheWritableFolderIsRefused()
+	{
+		TestEnv.Fresh();
+		TestEnv.Serve("resource/Android/TipsText.txt", "tampered");
 		TestEnv.Serve("resource/Android/evil.txt", "x");
-		TestEnv.Serve("resource/Android/MD5File.csv", Row("../../evil.txt", new byte[] { 1 }, "0"));
+		TestEnv.Serve("resource/Android/MD5File.csv", Row("TipsText.txt", Encoding.UTF8.GetBytes("new tips"), "0")
+			+ Row("../../evil.txt", new byte[] { 1 }, "0"));
 		TestEnv.Serve("resource/Android/Version.txt", "2,1");
 		EngineHost.LoadLevel(0);
-		EngineHost.RunFrames(200);
+		Assert.True(EngineHost.RunUntil(() => Popup() != null));
+		Assert.Contains("1次", PopupText());
+		Assert.False(File.Exists(Writable("TipsText.txt")));
 		Assert.False(File.Exists(Path.Combine(TestEnv.Persistent, "evil.txt")));
 		Assert.False(Host.Started());
+	}
+
+	[Fact]
+	public void AFailedListOrFileOffersTheRetryAndTheRetryBringsTheFiles()
+	{
+		TestEnv.Fresh();
+		byte[] tips = Encoding.UTF8.GetBytes("new tips"), extra = Encoding.UTF8.GetBytes("extra");
+		TestEnv.Serve("resource/Android/Version.txt", "2,1");
+		File.Delete(Path.Combine(TestEnv.ServerRoot, "resource/Android/MD5File.csv"));
+		EngineHost.LoadLevel(0);
+		Assert.True(EngineHost.RunUntil(() => Popup() != null));
+		Assert.Contains("1次", PopupText());
+
+		// The list names a file the server does not have.
+		TestEnv.Serve("resource/Android/TipsText.txt", "new tips");
+		TestEnv.Serve("resource/Android/MD5File.csv", Row("TipsText.txt", tips, "0") + Row("Extra.txt", extra, "0"));
+		Press("Confirm");
+		Assert.True(EngineHost.RunUntil(() => Popup() != null));
+		Assert.Contains("2次", PopupText());
+		Assert.False(Host.Started());
+
+		TestEnv.Serve("resource/Android/Extra.txt", "extra");
+		Press("Confirm");
+		Assert.True(EngineHost.RunUntil(Host.Started, 3000));
+		Assert.Equal(extra, File.ReadAllBytes(Writable("Extra.txt")));
+		Assert.Contains("Extra.txt," + Md5(extra), File.ReadAllText(Writable("MD5File.csv")));
 	}
 
 	[Fact]
