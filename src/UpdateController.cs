@@ -378,7 +378,10 @@ public class UpdateController
 		go.transform.SetParent (parent.transform, false);
 		Vector3 pos = go.transform.localPosition;
 		go.transform.localPosition = new Vector3 (pos.x, pos.y, pos.z + 3 * 400);
-		InfomationPopupView view = go.AddComponent<InfomationPopupView>();
+		InfomationPopupView view = go.GetComponent<InfomationPopupView>();
+		if (view == null) {
+			view = go.AddComponent<InfomationPopupView>();
+		}
 		view.SetCallback (StartHotFix);
 		view.Show ();
 		view.SetContent("然而你使用的并不是wifi，流量很要命哦");
@@ -407,7 +410,7 @@ public class UpdateController
 		Vector3 pos = go.transform.localPosition;
 		go.transform.localPosition = new Vector3 (pos.x, pos.y, pos.z + 3 * 400);
 		InfomationPopupView view;
-		if (needtry > 1) {
+		if (go.GetComponent<InfomationPopupView> () != null) {
 			view = go.GetComponent<InfomationPopupView> ();
 		} else {
 			view = go.AddComponent<InfomationPopupView> ();

@@ -197,6 +197,32 @@ public class UpdateTests
 	}
 
 	[Fact]
+	public void AfterAFailedCheckTheCarrierPopupStartsTheUpdate()
+	{
+		TestEnv.Fresh();
+		Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+		TestEnv.StopServer();
+		try
+		{
+			EngineHost.LoadLevel(0);
+			Assert.True(EngineHost.RunUntil(() => Popup() != null));
+		}
+		finally
+		{
+			TestEnv.StartServer();
+		}
+		TestEnv.Serve("resource/Android/Version.txt", "2,1");
+		TestEnv.Serve("resource/Android/TipsText.txt", "new tips");
+		TestEnv.Serve("resource/Android/MD5File.csv", Row("TipsText.txt", Encoding.UTF8.GetBytes("new tips"), "0"));
+		Press("Confirm");
+		Assert.True(EngineHost.RunUntil(() => Popup() != null));
+		Assert.Contains("wifi", PopupText());
+		Press("Confirm");
+		Assert.True(EngineHost.RunUntil(Host.Started, 3000));
+		Assert.Null(Popup());
+	}
+
+	[Fact]
 	public void GamePackageDownloadFromLuaAndItsStop()
 	{
 		TestEnv.Fresh();
