@@ -94,6 +94,8 @@ public class ImageTests : IDisposable
                 end))
             end))", tex, Placeholder(), frame);
         Assert.True(Until("bySize ~= nil and byUrl ~= nil"));
+        Lua("UploadMgr.Inst:DownLoadPNG('/p1.jpg', 32, 16, LuaHelper.CustomAction(function(sp) again = sp end))");
+        Assert.Same(((Sprite)Global("bySize")).texture, ((Sprite)Global("again")).texture);
         Assert.Equal(tex.EncodeToJPG(), File.ReadAllBytes(Uploaded("p1.jpg")));
         foreach (Sprite sp in new[] { (Sprite)Global("bySize"), (Sprite)Global("byUrl") })
             Assert.Equal(new[] { 32, 16 }, new[] { sp.texture.width, sp.texture.height });
