@@ -196,6 +196,9 @@ public class DownLoadMgr
 		{
 			var MD5Obj = kvp.Value;
 			string list = MD5Obj.list;
+			if (string.IsNullOrEmpty(list)) {
+				list = "0";
+			}
 			long tempSize = long.Parse(MD5Obj.size);
 			if (list == ID) {
 				size = size + tempSize;

@@ -22,13 +22,15 @@ public class FileHelper
     {
         // This busy-waits until the request completes, which blocks the calling thread for the
         // whole read.
-        WWW www = new WWW(dir + path);
-        while (!www.isDone) { }
-        if (string.IsNullOrEmpty(www.error))
+        using (WWW www = new WWW(dir + path))
         {
-            return www.bytes;
+            while (!www.isDone) { }
+            if (string.IsNullOrEmpty(www.error))
+            {
+                return www.bytes;
+            }
+            Debug.Log(string.Format("ReadFile Path: {0} ReadFile Error {1}", path, www.error));
         }
-        Debug.Log(string.Format("ReadFile Path: {0} ReadFile Error {1}", path, www.error));
         // On failure it returns an empty array, never null, so callers must check Length.
         return new byte[0];
     }
