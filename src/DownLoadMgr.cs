@@ -122,7 +122,8 @@ public class DownLoadMgr
 					break;
 				}
 
-				bool saved = FileMgr.Inst.SaveFile (PathMgr.Inst.WriteablePath + netMD5Obj.key, wwwData.bytes);
+				bool saved = FileMgr.Inst.GetBytesHash (wwwData.bytes) == netMD5Obj.md5
+					&& FileMgr.Inst.SaveFile (PathMgr.Inst.WriteablePath + netMD5Obj.key, wwwData.bytes);
 				if (saved) {
 					netMD5Obj.path = PathMgr.Inst.WriteablePath + netMD5Obj.key;
 					updateCount++;
@@ -143,6 +144,16 @@ public class DownLoadMgr
 						PathMgr.Inst.UpdateResMap ();
 						callback ();
 					}
+				} else {
+					//MD5不符或者保存失败
+					Debug.Log ("MD5 or save Failed @ " + updateUrl);
+					gameID = "0";
+					updateCount = 0;
+					needUpdateCount = 0;
+					updateSize = 0;
+					needSize = 0;
+					isUpdate = false;
+					break;
 				}
 			}
 		}
@@ -185,6 +196,9 @@ public class DownLoadMgr
 		{
 			var MD5Obj = kvp.Value;
 			string list = MD5Obj.list;
+			if (string.IsNullOrEmpty(list)) {
+				list = "0";
+			}
 			long tempSize = long.Parse(MD5Obj.size);
 			if (list == ID) {
 				size = size + tempSize;

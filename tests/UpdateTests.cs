@@ -88,16 +88,56 @@ public class UpdateTests
 	}
 
 	[Fact]
-	public void AKeyOutsideTheWritableFolderIsRefused()
+	public void AnUpdateOfAClosedListAloneRecordsItsFilesForTheGameDownload()
 	{
 		TestEnv.Fresh();
+		File.AppendAllText(Path.Combine(TestEnv.ServerRoot, "resource/Android/MD5File.csv"), Row("Game5/a.txt", new byte[8], "5"));
+		TestEnv.Serve("resource/Android/Version.txt", "2,1");
+		Assert.True(TestEnv.StartGame());
+		Assert.Equal(8, DownLoadMgr.Inst.GameSize("5"));
+	}
+
+	[Fact]
+	public void AFileUnlikeItsMd5OrAKeyOutsideTheWritableFolderIsRefused()
+	{
+		TestEnv.Fresh();
+		TestEnv.Serve("resource/Android/TipsText.txt", "tampered");
 		TestEnv.Serve("resource/Android/evil.txt", "x");
-		TestEnv.Serve("resource/Android/MD5File.csv", Row("../../evil.txt", new byte[] { 1 }, "0"));
+		TestEnv.Serve("resource/Android/MD5File.csv", Row("TipsText.txt", Encoding.UTF8.GetBytes("new tips"), "0")
+			+ Row("../../evil.txt", new byte[] { 1 }, "0"));
 		TestEnv.Serve("resource/Android/Version.txt", "2,1");
 		EngineHost.LoadLevel(0);
-		EngineHost.RunFrames(200);
+		Assert.True(EngineHost.RunUntil(() => Popup() != null));
+		Assert.Contains("1次", PopupText());
+		Assert.False(File.Exists(Writable("TipsText.txt")));
 		Assert.False(File.Exists(Path.Combine(TestEnv.Persistent, "evil.txt")));
 		Assert.False(Host.Started());
+	}
+
+	[Fact]
+	public void AFailedListOrFileOffersTheRetryAndTheRetryBringsTheFiles()
+	{
+		TestEnv.Fresh();
+		byte[] tips = Encoding.UTF8.GetBytes("new tips"), extra = Encoding.UTF8.GetBytes("extra");
+		TestEnv.Serve("resource/Android/Version.txt", "2,1");
+		File.Delete(Path.Combine(TestEnv.ServerRoot, "resource/Android/MD5File.csv"));
+		EngineHost.LoadLevel(0);
+		Assert.True(EngineHost.RunUntil(() => Popup() != null));
+		Assert.Contains("1次", PopupText());
+
+		// The list names a file the server does not have.
+		TestEnv.Serve("resource/Android/TipsText.txt", "new tips");
+		TestEnv.Serve("resource/Android/MD5File.csv", Row("TipsText.txt", tips, "0") + Row("Extra.txt", extra, "0"));
+		Press("Confirm");
+		Assert.True(EngineHost.RunUntil(() => Popup() != null));
+		Assert.Contains("2次", PopupText());
+		Assert.False(Host.Started());
+
+		TestEnv.Serve("resource/Android/Extra.txt", "extra");
+		Press("Confirm");
+		Assert.True(EngineHost.RunUntil(Host.Started, 3000));
+		Assert.Equal(extra, File.ReadAllBytes(Writable("Extra.txt")));
+		Assert.Contains("Extra.txt," + Md5(extra), File.ReadAllText(Writable("MD5File.csv")));
 	}
 
 	[Fact]
@@ -157,6 +197,32 @@ public class UpdateTests
 	}
 
 	[Fact]
+	public void AfterAFailedCheckTheCarrierPopupStartsTheUpdate()
+	{
+		TestEnv.Fresh();
+		Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+		TestEnv.StopServer();
+		try
+		{
+			EngineHost.LoadLevel(0);
+			Assert.True(EngineHost.RunUntil(() => Popup() != null));
+		}
+		finally
+		{
+			TestEnv.StartServer();
+		}
+		TestEnv.Serve("resource/Android/Version.txt", "2,1");
+		TestEnv.Serve("resource/Android/TipsText.txt", "new tips");
+		TestEnv.Serve("resource/Android/MD5File.csv", Row("TipsText.txt", Encoding.UTF8.GetBytes("new tips"), "0"));
+		Press("Confirm");
+		Assert.True(EngineHost.RunUntil(() => Popup() != null));
+		Assert.Contains("wifi", PopupText());
+		Press("Confirm");
+		Assert.True(EngineHost.RunUntil(Host.Started, 3000));
+		Assert.Null(Popup());
+	}
+
+	[Fact]
 	public void GamePackageDownloadFromLuaAndItsStop()
 	{
 		TestEnv.Fresh();
@@ -189,5 +255,19 @@ public class UpdateTests
 		Assert.Equal(0, DownLoadMgr.Inst.updateCount);
 		Assert.Contains("Game5/a.txt,", File.ReadAllText(Writable("MD5File.csv")));
 		Assert.Equal("file://" + Writable("Game5/a.txt"), PathMgr.Inst.GetResPath("Game5/a.txt"));
+
+		// A file unlike its MD5, or one that cannot be saved, ends the download without the callback.
+		File.AppendAllText(Writable("MD5File.csv"), Row("Game6/c.txt", Encoding.UTF8.GetBytes("game 6 c"), "6"));
+		TestEnv.Serve("resource/Resources/Android/Game6/c.txt", "tampered");
+		const string game6 = "DownLoadMgr.Inst:DownLoadGame('6', LuaHelper.Action(function() done = 6 end))";
+		LuaScriptMgr.Instance.DoString(game6);
+		Assert.True(EngineHost.RunUntil(() => !DownLoadMgr.Inst.isUpdate));
+		Assert.False(File.Exists(Writable("Game6/c.txt")));
+		TestEnv.Serve("resource/Resources/Android/Game6/c.txt", "game 6 c");
+		Directory.CreateDirectory(Writable("Game6/c.txt"));
+		LuaScriptMgr.Instance.DoString(game6);
+		Assert.True(EngineHost.RunUntil(() => !DownLoadMgr.Inst.isUpdate));
+		Assert.Equal(1.0, (double)LuaScriptMgr.Instance.DoString("return done")[0]);
+		Assert.False(DownLoadMgr.Inst.CanPlayGame("6"));
 	}
 }
