@@ -79,12 +79,7 @@ public class FileMgr
 		}
 		using (FileStream fs = File.OpenRead(path))
 		using (MD5 md5 = MD5.Create()) {
-			byte[] hash = md5.ComputeHash(fs);
-			StringBuilder sb = new StringBuilder();
-			for (int i = 0; i < hash.Length; i++) {
-				sb.Append(hash[i].ToString("x2"));
-			}
-			return sb.ToString();
+			return ToHex(md5.ComputeHash(fs));
 		}
 	}
 
@@ -92,8 +87,17 @@ public class FileMgr
 	public string GetBytesHash(byte[] bytes)
 	{
 		using (MD5 md5 = MD5.Create()) {
-			return BitConverter.ToString(md5.ComputeHash(bytes)).Replace("-", "").ToLower();
+			return ToHex(md5.ComputeHash(bytes));
 		}
+	}
+
+	static string ToHex(byte[] hash)
+	{
+		StringBuilder sb = new StringBuilder();
+		for (int i = 0; i < hash.Length; i++) {
+			sb.Append(hash[i].ToString("x2"));
+		}
+		return sb.ToString();
 	}
 
 	//文件不存在则建一个空文件, 返回文件路径
