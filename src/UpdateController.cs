@@ -186,13 +186,8 @@ public class UpdateController
 		using(WWW www = new WWW(url + VersionFile + UrlAddStr + UrlAddNum)) {
 			yield return www;
 			if(!string.IsNullOrEmpty(www.error)) {	
-				needtry++;
+				RetryOrLeavePopup ();
 				Debug.LogWarning("Try "+needtry+" Time ! Get Server Version :" + www.error);
-				if (needtry < 3) {
-					TryToConnectNetPopup (view.notificationGO);
-				} else {
-					LeaveGamePopup (view.notificationGO);
-				}
 				yield break;
 			}
 			string[] ver = www.text.Split(',');
@@ -244,12 +239,7 @@ public class UpdateController
 			yield return www;
 			if(!string.IsNullOrEmpty(www.error)) {
 				Debug.LogWarning("Get Server MD5File: " + www.error);
-				needtry++;
-				if (needtry < 3) {
-					TryToConnectNetPopup (view.notificationGO);
-				} else {
-					LeaveGamePopup (view.notificationGO);
-				}
+				RetryOrLeavePopup ();
 				yield break;
 			}
 			netMD5Map = new MD5Map(www.text);
@@ -329,13 +319,8 @@ public class UpdateController
 		if(enabled && updateCount < needUpdateCount) {
 			//下载或保存失败: 再连一次, 从头更新
 			updateCount = 0;
-			needtry++;
+			RetryOrLeavePopup ();
 			Debug.LogWarning("Try "+needtry+" Time ! Update failed");
-			if (needtry < 3) {
-				TryToConnectNetPopup (view.notificationGO);
-			} else {
-				LeaveGamePopup (view.notificationGO);
-			}
 		}
 	}
 	
@@ -373,15 +358,7 @@ public class UpdateController
 	/// </summary>
 	/// <param name="go">Go.</param>
 	private void NetConditionPopup(UnityEngine.Object obj = null){
-		GameObject go = obj as GameObject;
-		GameObject parent = GameObject.Find ("Canvas");
-		go.transform.SetParent (parent.transform, false);
-		Vector3 pos = go.transform.localPosition;
-		go.transform.localPosition = new Vector3 (pos.x, pos.y, pos.z + 3 * 400);
-		InfomationPopupView view = go.GetComponent<InfomationPopupView>();
-		if (view == null) {
-			view = go.AddComponent<InfomationPopupView>();
-		}
+		InfomationPopupView view = PopupView (obj);
 		view.SetCallback (StartHotFix);
 		view.Show ();
 		view.SetContent("然而你使用的并不是wifi，流量很要命哦");
@@ -392,41 +369,43 @@ public class UpdateController
 	/// </summary>
 	/// <param name="go">Go.</param>
 	private void VersionTooOldPopup(UnityEngine.Object obj = null){
-		GameObject go = obj as GameObject;
-		GameObject parent = GameObject.Find ("Canvas");
-		go.transform.SetParent (parent.transform, false);
-		Vector3 pos = go.transform.localPosition;
-		go.transform.localPosition = new Vector3 (pos.x, pos.y, pos.z + 3 * 400);
-		InfomationPopupView view = go.AddComponent<InfomationPopupView>();
+		InfomationPopupView view = PopupView (obj);
 		view.SetCallback (OpenURL);
 		view.Show ();
 		view.SentContentExit("亲，版本太老了，快去更新哟!\r\n更多资讯关注news.game.example");
 	}
-	//再给个机会让你连一次网
-	private void TryToConnectNetPopup(UnityEngine.Object obj = null){
-		GameObject go = obj as GameObject;
-		GameObject parent = GameObject.Find ("Canvas");
-		go.transform.SetParent (parent.transform, false);
-		Vector3 pos = go.transform.localPosition;
-		go.transform.localPosition = new Vector3 (pos.x, pos.y, pos.z + 3 * 400);
-		InfomationPopupView view;
-		if (go.GetComponent<InfomationPopupView> () != null) {
-			view = go.GetComponent<InfomationPopupView> ();
-		} else {
-			view = go.AddComponent<InfomationPopupView> ();
-		}
-		view.SetCallback (CheckversionE);
-		view.Show ();
-		view.SentContentExit("陛下，连接网络失败"+needtry+"次了，奴婢做不到啊");
-	}
-	//啊，我尽力了
-	private void LeaveGamePopup(UnityEngine.Object obj = null){
+	//通知栏上只有一个弹窗: 已有的就再用
+	private InfomationPopupView PopupView(UnityEngine.Object obj){
 		GameObject go = obj as GameObject;
 		GameObject parent = GameObject.Find ("Canvas");
 		go.transform.SetParent (parent.transform, false);
 		Vector3 pos = go.transform.localPosition;
 		go.transform.localPosition = new Vector3 (pos.x, pos.y, pos.z + 3 * 400);
 		InfomationPopupView view = go.GetComponent<InfomationPopupView>();
+		if (view == null) {
+			view = go.AddComponent<InfomationPopupView>();
+		}
+		return view;
+	}
+	//连网失败: 前两次再给个机会, 第三次离开
+	private void RetryOrLeavePopup(){
+		needtry++;
+		if (needtry < 3) {
+			TryToConnectNetPopup (view.notificationGO);
+		} else {
+			LeaveGamePopup (view.notificationGO);
+		}
+	}
+	//再给个机会让你连一次网
+	private void TryToConnectNetPopup(UnityEngine.Object obj = null){
+		InfomationPopupView view = PopupView (obj);
+		view.SetCallback (CheckversionE);
+		view.Show ();
+		view.SentContentExit("陛下，连接网络失败"+needtry+"次了，奴婢做不到啊");
+	}
+	//啊，我尽力了
+	private void LeaveGamePopup(UnityEngine.Object obj = null){
+		InfomationPopupView view = PopupView (obj);
 		view.SetCallback (QuitGame);
 		view.Show ();
 		view.SentContentExit("陛下，奴婢实在是做不到啊");
