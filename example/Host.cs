@@ -114,7 +114,7 @@ public static class Host
 		Console.WriteLine("Host: the game has started");
 		if (args.Length > 3)
 		{
-			// As the game's own scripts would (an error is logged and the game goes on), then frames for its callbacks.
+			// As the game's own scripts would (an error is logged and the game goes on), then three seconds of frames for its callbacks.
 			try
 			{
 				LuaScriptMgr.Instance.DoString(File.ReadAllText(args[3]));
@@ -123,7 +123,8 @@ public static class Host
 			{
 				Debug.LogError(e.Message);
 			}
-			EngineHost.RunFrames(300);
+			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+			EngineHost.RunUntil(() => clock.ElapsedMilliseconds >= 3000, int.MaxValue);
 		}
 
 		// F5 releases the game and brings level 0 back.
