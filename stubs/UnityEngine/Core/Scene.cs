@@ -42,8 +42,7 @@ namespace UnityEngine
 		{
 			MethodInfo m = FindMethod(target.GetType(), name, 0);
 			if (m == null) return false;
-			object r = Call(m, target, null);
-			IEnumerator e = r as IEnumerator;
+			IEnumerator e = Call(m, target, null) as IEnumerator;
 			if (e != null && target is MonoBehaviour) StartCoroutine((MonoBehaviour)target, e);
 			return true;
 		}
@@ -52,8 +51,7 @@ namespace UnityEngine
 		{
 			MethodInfo m = FindMethod(target.GetType(), name, 1);
 			if (m == null) return CallMessage(target, name);
-			object r = Call(m, target, new object[] { arg });
-			IEnumerator e = r as IEnumerator;
+			IEnumerator e = Call(m, target, new object[] { arg }) as IEnumerator;
 			if (e != null && target is MonoBehaviour) StartCoroutine((MonoBehaviour)target, e);
 			return true;
 		}
@@ -342,8 +340,7 @@ namespace UnityEngine
 			GameObject go = CloneTree(srcGo, map);
 			foreach (KeyValuePair<Object, Object> kv in map) if (kv.Key is Component) CopyFields(kv.Key, kv.Value, map);
 			go.name = srcGo.name + "(Clone)";
-			Transform t = go.m_Transform;
-			AddRoot(t, -1);
+			AddRoot(go.m_Transform, -1);
 			if (go.activeInHierarchy)
 				foreach (KeyValuePair<Object, Object> kv in map)
 					if (kv.Value is GameObject && ((GameObject)kv.Value).activeInHierarchy) ActivationChangedOne((GameObject)kv.Value);
