@@ -270,7 +270,7 @@ public class LeanTween : MonoBehaviour
 	public static LTDescr scaleY(GameObject gameObject, float to, float time) { return tween(gameObject, to, time, TweenAction.SCALE_Y); }
 	public static LTDescr scaleZ(GameObject gameObject, float to, float time) { return tween(gameObject, to, time, TweenAction.SCALE_Z); }
 	public static LTDescr value(GameObject gameObject, float from, float to, float time) { return tween(gameObject, to, time, TweenAction.VALUE).setFrom(from); }
-	public static LTDescr value(GameObject gameObject, Vector2 from, Vector2 to, float time) { return tween(gameObject, (Vector3)to, time, TweenAction.VALUE).setFrom((Vector3)from); }
+	public static LTDescr value(GameObject gameObject, Vector2 from, Vector2 to, float time) { return tween(gameObject, to, time, TweenAction.VALUE).setFrom(from); }
 	public static LTDescr value(GameObject gameObject, Vector3 from, Vector3 to, float time) { return tween(gameObject, to, time, TweenAction.VALUE).setFrom(from); }
 	public static LTDescr value(GameObject gameObject, Color from, Color to, float time) { return tween(gameObject, Vector3.zero, time, TweenAction.VALUE).setFromColor(from).setToColor(to); }
 	public static LTDescr value(GameObject gameObject, Action<float> callOnUpdate, float from, float to, float time) { return value(gameObject, from, to, time).setOnUpdate(callOnUpdate); }
