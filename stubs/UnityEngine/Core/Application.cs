@@ -17,8 +17,8 @@ namespace UnityEngine
 		public static event LogCallback logMessageReceivedThreaded;
 		internal static void Dispatch(string condition, string stackTrace, LogType type)
 		{
-			LogCallback a = logMessageReceivedThreaded;
-			if (a != null) a(condition, stackTrace, type);
+			LogCallback callback = logMessageReceivedThreaded;
+			if (callback != null) callback(condition, stackTrace, type);
 		}
 
 		// Default: folders "StreamingAssets" and "PersistentData" beside the program; the host or a test may set them.

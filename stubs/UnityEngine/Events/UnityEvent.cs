@@ -21,7 +21,7 @@ namespace UnityEngine.Events
 	{
 		public void Invoke()
 		{
-			foreach (UnityAction a in Calls()) a();
+			foreach (UnityAction call in Calls()) call();
 		}
 	}
 
@@ -29,7 +29,7 @@ namespace UnityEngine.Events
 	{
 		public void Invoke(T0 arg0)
 		{
-			foreach (UnityAction<T0> a in Calls()) a(arg0);
+			foreach (UnityAction<T0> call in Calls()) call(arg0);
 		}
 	}
 }
