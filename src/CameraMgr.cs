@@ -202,17 +202,17 @@ public class CameraMgr
         trans.Rotate(Vector3.forward * (-angle));
         trans.Rotate(Vector3.up * (-flipAngle));
 
-        Texture2D tp = new Texture2D(currentWebCamTexture.width, currentWebCamTexture.height);
-        tp.SetPixels(currentWebCamTexture.GetPixels());
+        Texture2D photo = new Texture2D(currentWebCamTexture.width, currentWebCamTexture.height);
+        photo.SetPixels(currentWebCamTexture.GetPixels());
 
         int kuangSize = Math.Min(currentWebCamTexture.width, currentWebCamTexture.height);
-        ResizeCanvas(tp, kuangSize, kuangSize);
-        Rotate(tp, (360 - angle) % 360);
-        tp.Apply();
+        ResizeCanvas(photo, kuangSize, kuangSize);
+        Rotate(photo, (360 - angle) % 360);
+        photo.Apply();
         angle = 0;
         flipAngle = 0;
 
-        callback(tp);
+        callback(photo);
     }
 
     void SetSize(Transform trans)
@@ -280,15 +280,15 @@ public class CameraMgr
 
         Color32[] newPixels = new Color32[height * width];
 
-        for (int x = 0; x < height; x++)
+        for (int y = 0; y < height; y++)
         {
 
-            for (int y = 0; y < width; y++)
+            for (int x = 0; x < width; x++)
             {
 
-                originPos = PositionTranslate(y, x, width, height, 0);
+                originPos = PositionTranslate(x, y, width, height, 0);
 
-                newPos = PositionTranslate(y, x, width, height, ang);
+                newPos = PositionTranslate(x, y, width, height, ang);
 
                 newPixels[newPos] = originPixels[originPos];
             }
@@ -403,11 +403,11 @@ public class CameraMgr
                     else
                     {
 
-                        int o = ((oldY * oldWidth) + oldX);
+                        int oldIndex = ((oldY * oldWidth) + oldX);
 
-                        int n = (y * width + x);
+                        int newIndex = (y * width + x);
 
-                        newPixels[n] = pixels[o];
+                        newPixels[newIndex] = pixels[oldIndex];
 
                     }
 
