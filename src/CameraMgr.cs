@@ -102,7 +102,7 @@ public class CameraMgr
 
         if (Application.HasUserAuthorization(UserAuthorization.WebCam))
         {
-            SetCamNameToTexture(trans);
+            SelectCamera(trans);
 
             currentWebCamTexture.Play();
 
@@ -144,7 +144,7 @@ public class CameraMgr
     /// </summary>
     public void ReStartCamera(Transform trans, Action<UnityEngine.Object> callback)
     {
-        SetCamNameToTexture(trans);
+        SelectCamera(trans);
         currentWebCamTexture.Play();
         callback(currentWebCamTexture);
     }
@@ -165,7 +165,7 @@ public class CameraMgr
     IEnumerator DoChangeToFront(Transform trans, Action<UnityEngine.Object> callback)
     {
         isFrontFacing = true;
-        SetCamNameToTexture(trans);
+        SelectCamera(trans);
         currentWebCamTexture.Play();
         if (currentWebCamTexture.width < 20 && frontCheckTime > 0)
         {
@@ -182,7 +182,7 @@ public class CameraMgr
     IEnumerator DoChangeToBack(Transform trans, Action<UnityEngine.Object> callback)
     {
         isFrontFacing = false;
-        SetCamNameToTexture(trans);
+        SelectCamera(trans);
         currentWebCamTexture.Play();
         if (currentWebCamTexture.width < 20 && backCheckTime > 0)
         {
@@ -235,7 +235,7 @@ public class CameraMgr
         }
     }
 
-    private void SetCamNameToTexture(Transform trans)
+    private void SelectCamera(Transform trans)
     {
         if (isFrontFacing && frontWebCamTexture != null)
         {
