@@ -17,7 +17,7 @@ public class Main : MonoBehaviour
     GameObject[] piecesObjArray;
     GameObject[] errorObjArray;
     Texture2D[] combindTexture;
-    Transform parentName;
+    Transform originalParent;
     int _offsetWidth;
     int _offsetHeight;
     int _space;
@@ -46,12 +46,12 @@ public class Main : MonoBehaviour
 
     int getRandom()
     {
-        int num = 0;
-        while(num == 0)
+        int sign = 0;
+        while(sign == 0)
         {
-            num = UnityEngine.Random.Range(-1, 2);
+            sign = UnityEngine.Random.Range(-1, 2);
         }
-        return num;
+        return sign;
     }
 
     public void createSlice(int iRow, int iCol, int seed, int e, int s, int eError, int sError, int space, int errorCnt)
@@ -64,7 +64,7 @@ public class Main : MonoBehaviour
         this._south = s;
         this._eastError = eError;
         this._southError = sError;
-        this.parentName = this.transform.parent;
+        this.originalParent = this.transform.parent;
         this._space = space;
         this._errorCnt = errorCnt;
         StartCoroutine(sliceThread());
@@ -105,11 +105,11 @@ public class Main : MonoBehaviour
         int cnt = 0;
         while (cnt < _errorCnt)
         {
-            int Row = UnityEngine.Random.Range(0, _row);
-            int Col = UnityEngine.Random.Range(0, _col);
-            if (errorArr[Row, Col] == 0)
+            int row = UnityEngine.Random.Range(0, _row);
+            int col = UnityEngine.Random.Range(0, _col);
+            if (errorArr[row, col] == 0)
             {
-                errorArr[Row, Col] = 1;
+                errorArr[row, col] = 1;
                 cnt++;
             }
         }
@@ -164,9 +164,9 @@ public class Main : MonoBehaviour
                 touchImg.transform.SetParent(piecesObjArray[i * _col + j].transform);
                 GameObject go = new GameObject();
                 RawImage rawImage = go.AddComponent<RawImage>();
-                string str = string.Format("slice_{0}_{1}", i + 1, j + 1);
-                this.piecesObjArray[i * _col + j].transform.name = str;
-                go.transform.name = str;
+                string sliceName = string.Format("slice_{0}_{1}", i + 1, j + 1);
+                this.piecesObjArray[i * _col + j].transform.name = sliceName;
+                go.transform.name = sliceName;
                 this.piecesObjArray[i * _col + j].transform.SetParent(this.transform);
                 go.transform.SetParent(this.piecesObjArray[i * _col + j].transform);
                 rawImage.texture = this.combindTexture[i * _col + j];
@@ -184,9 +184,9 @@ public class Main : MonoBehaviour
                     errorImg.transform.SetParent(errorObjArray[i * _col + j].transform);
                     GameObject errorGo = new GameObject();
                     RawImage errorImage = errorGo.AddComponent<RawImage>();
-                    var errorStr = string.Format("error_{0}", cnt--);
-                    this.errorObjArray[i * _col + j].transform.name = errorStr;
-                    errorGo.transform.name = errorStr;
+                    var errorName = string.Format("error_{0}", cnt--);
+                    this.errorObjArray[i * _col + j].transform.name = errorName;
+                    errorGo.transform.name = errorName;
                     this.errorObjArray[i * _col + j].transform.SetParent(this.transform);
                     errorGo.transform.SetParent(this.errorObjArray[i * _col + j].transform);
                     errorImage.texture = this.combindTexture[(i + _row) * _col + j];
@@ -197,7 +197,7 @@ public class Main : MonoBehaviour
             }
         }
         yield return 0;
-        this.transform.SetParent(this.parentName);
+        this.transform.SetParent(this.originalParent);
         this.gameObject.SetActive(false);
 
         Destroy(this.gameObject.transform.Find("src").gameObject);
