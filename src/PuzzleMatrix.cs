@@ -43,13 +43,13 @@ public class PuzzleMatrix
         this.dataMatrix = new List<List<PuzzleVO>>();
         for (int i = 0; i < this._row; i++)
         {
-            List<PuzzleVO> col = new List<PuzzleVO>();
+            List<PuzzleVO> row = new List<PuzzleVO>();
             for (int j = 0; j < this._col; j++)
             {
                 PuzzleVO item = new PuzzleVO(j, i);
-                col.Add(item);
+                row.Add(item);
             }
-            this.dataMatrix.Add(col);
+            this.dataMatrix.Add(row);
         }
     }
 
@@ -61,13 +61,13 @@ public class PuzzleMatrix
         }
         for (int i = 0; i < this._row - 1; i++)
         {
-            List<PuzzleVO> colArray = this.dataMatrix[i];
+            List<PuzzleVO> row = this.dataMatrix[i];
             for (int j = 0; j < this._col - 1; j++)
             {
-                colArray[j].E = this.sliceEast;
-                colArray[j].S = this.sliceSouth;
+                row[j].E = this.sliceEast;
+                row[j].S = this.sliceSouth;
             }
-            colArray[this._col - 1].S = this.sliceSouth;
+            row[this._col - 1].S = this.sliceSouth;
         }
         for (int j = 0; j < this._col - 1; j++)
         {
@@ -79,13 +79,13 @@ public class PuzzleMatrix
         }
         for (int k = 1; k < this._row; k++)
         {
-            List<PuzzleVO> rColArray = this.dataMatrix[k];
-            List<PuzzleVO> rColArray2 = this.dataMatrix[k - 1];
-            rColArray[0].N = 0 - rColArray2[0].S;
+            List<PuzzleVO> row = this.dataMatrix[k];
+            List<PuzzleVO> rowAbove = this.dataMatrix[k - 1];
+            row[0].N = 0 - rowAbove[0].S;
             for (int m = 1; m < this._col; m++)
             {
-                rColArray[m].N = -rColArray2[m].S;
-                rColArray[m].W = -rColArray[m - 1].E;
+                row[m].N = -rowAbove[m].S;
+                row[m].W = -row[m - 1].E;
             }
         }
     }
