@@ -60,12 +60,12 @@ public class MaskGenerater
         color = null;
         return tex;
     }
-    private static Color getResultColor(Color maskColor, Color srcColor, int flag)
+    private static Color getResultColor(Color maskColor, Color srcColor, int direction)
     {
         Color color;
         if (maskColor.g == 0)
         {
-            switch (flag)
+            switch (direction)
             {
                 case 1:
                     if (srcColor.r == 0)
@@ -94,7 +94,7 @@ public class MaskGenerater
         }
         else
         {
-            switch (flag)
+            switch (direction)
             {
                 case 1:
                     color = CYAN;

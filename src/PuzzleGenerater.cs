@@ -113,12 +113,12 @@ public class PuzzleGenerater
         return copyImg;
     }
 
-    private static Color getResultColor(Color maskColor, Color srcColor, int flag)
+    private static Color getResultColor(Color maskColor, Color srcColor, int direction)
     {
         Color color;
         if (maskColor.g == 0)
         {
-            switch (flag)
+            switch (direction)
             {
                 case 1:
                     if (srcColor.r == 0)
@@ -147,7 +147,7 @@ public class PuzzleGenerater
         }
         else
         {
-            switch (flag)
+            switch (direction)
             {
                 case 1:
                     color = CYAN;
