@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 6 and 7: the game's Lua calls UploadMgr, ScreenshotsMgr, CameraMgr and CutPicture through
+// The game's Lua calls UploadMgr, ScreenshotsMgr, CameraMgr and CutPicture through
 // their Wraps once the game has started, against the file server stand-in.
 public class ImageTests : IDisposable
 {
