@@ -119,8 +119,7 @@ public class CameraMgr
                 {
                     var jingTouKuangRectTransform = (RectTransform)trans.Find("Kuang").gameObject.GetComponent("RectTransform");
                     int kuangSize = Math.Min(currentWebCamTexture.width, currentWebCamTexture.height);
-                    Vector2 v = new Vector2(kuangSize, kuangSize);
-                    jingTouKuangRectTransform.sizeDelta = v;
+                    jingTouKuangRectTransform.sizeDelta = new Vector2(kuangSize, kuangSize);
                     callbackSuccess(currentWebCamTexture);
                 }
                 else
@@ -218,8 +217,7 @@ public class CameraMgr
     void SetSize(Transform trans)
     {
         var jingTouRectTransform = (RectTransform)trans.gameObject.GetComponent("RectTransform");
-        Vector2 v = new Vector2(720, 1280);
-        jingTouRectTransform.sizeDelta = v;
+        jingTouRectTransform.sizeDelta = new Vector2(720, 1280);
     }
 
 
