@@ -102,7 +102,7 @@ public class CameraMgr
 
         if (Application.HasUserAuthorization(UserAuthorization.WebCam))
         {
-            SetCamNameToTexture(trans);
+            SelectCamera(trans);
 
             currentWebCamTexture.Play();
 
@@ -119,8 +119,7 @@ public class CameraMgr
                 {
                     var jingTouKuangRectTransform = (RectTransform)trans.Find("Kuang").gameObject.GetComponent("RectTransform");
                     int kuangSize = Math.Min(currentWebCamTexture.width, currentWebCamTexture.height);
-                    Vector2 v = new Vector2(kuangSize, kuangSize);
-                    jingTouKuangRectTransform.sizeDelta = v;
+                    jingTouKuangRectTransform.sizeDelta = new Vector2(kuangSize, kuangSize);
                     callbackSuccess(currentWebCamTexture);
                 }
                 else
@@ -144,7 +143,7 @@ public class CameraMgr
     /// </summary>
     public void ReStartCamera(Transform trans, Action<UnityEngine.Object> callback)
     {
-        SetCamNameToTexture(trans);
+        SelectCamera(trans);
         currentWebCamTexture.Play();
         callback(currentWebCamTexture);
     }
@@ -165,7 +164,7 @@ public class CameraMgr
     IEnumerator DoChangeToFront(Transform trans, Action<UnityEngine.Object> callback)
     {
         isFrontFacing = true;
-        SetCamNameToTexture(trans);
+        SelectCamera(trans);
         currentWebCamTexture.Play();
         if (currentWebCamTexture.width < 20 && frontCheckTime > 0)
         {
@@ -182,7 +181,7 @@ public class CameraMgr
     IEnumerator DoChangeToBack(Transform trans, Action<UnityEngine.Object> callback)
     {
         isFrontFacing = false;
-        SetCamNameToTexture(trans);
+        SelectCamera(trans);
         currentWebCamTexture.Play();
         if (currentWebCamTexture.width < 20 && backCheckTime > 0)
         {
@@ -202,24 +201,23 @@ public class CameraMgr
         trans.Rotate(Vector3.forward * (-angle));
         trans.Rotate(Vector3.up * (-flipAngle));
 
-        Texture2D tp = new Texture2D(currentWebCamTexture.width, currentWebCamTexture.height);
-        tp.SetPixels(currentWebCamTexture.GetPixels());
+        Texture2D photo = new Texture2D(currentWebCamTexture.width, currentWebCamTexture.height);
+        photo.SetPixels(currentWebCamTexture.GetPixels());
 
         int kuangSize = Math.Min(currentWebCamTexture.width, currentWebCamTexture.height);
-        ResizeCanvas(tp, kuangSize, kuangSize);
-        Rotate(tp, (360 - angle) % 360);
-        tp.Apply();
+        ResizeCanvas(photo, kuangSize, kuangSize);
+        Rotate(photo, (360 - angle) % 360);
+        photo.Apply();
         angle = 0;
         flipAngle = 0;
 
-        callback(tp);
+        callback(photo);
     }
 
     void SetSize(Transform trans)
     {
         var jingTouRectTransform = (RectTransform)trans.gameObject.GetComponent("RectTransform");
-        Vector2 v = new Vector2(720, 1280);
-        jingTouRectTransform.sizeDelta = v;
+        jingTouRectTransform.sizeDelta = new Vector2(720, 1280);
     }
 
 
@@ -235,7 +233,7 @@ public class CameraMgr
         }
     }
 
-    private void SetCamNameToTexture(Transform trans)
+    private void SelectCamera(Transform trans)
     {
         if (isFrontFacing && frontWebCamTexture != null)
         {
@@ -280,15 +278,15 @@ public class CameraMgr
 
         Color32[] newPixels = new Color32[height * width];
 
-        for (int x = 0; x < height; x++)
+        for (int y = 0; y < height; y++)
         {
 
-            for (int y = 0; y < width; y++)
+            for (int x = 0; x < width; x++)
             {
 
-                originPos = PositionTranslate(y, x, width, height, 0);
+                originPos = PositionTranslate(x, y, width, height, 0);
 
-                newPos = PositionTranslate(y, x, width, height, ang);
+                newPos = PositionTranslate(x, y, width, height, ang);
 
                 newPixels[newPos] = originPixels[originPos];
             }
@@ -403,11 +401,11 @@ public class CameraMgr
                     else
                     {
 
-                        int o = ((oldY * oldWidth) + oldX);
+                        int oldIndex = ((oldY * oldWidth) + oldX);
 
-                        int n = (y * width + x);
+                        int newIndex = (y * width + x);
 
-                        newPixels[n] = pixels[o];
+                        newPixels[newIndex] = pixels[oldIndex];
 
                     }
 
