@@ -40,7 +40,7 @@ public class ComponentTests : IDisposable
         return go.AddComponent<T>();
     }
 
-    // Job 12: the overlay shows the log lines LogMgr hands it; its buttons clear, push and close the socket.
+    // The overlay shows the log lines LogMgr hands it; its buttons clear, push and close the socket.
     [Fact]
     public void DebugOverlayShowsTheLogAndItsButtonsWork()
     {
@@ -138,7 +138,7 @@ public class ComponentTests : IDisposable
         Assert.True(EngineHost.RunUntil(() => GameObject.Find("Splash") != null, 10));
     }
 
-    // Job 13: the platform's messages reach their Lua globals; payments answer only through them.
+    // The platform's messages reach their Lua globals; payments answer only through them.
     [Fact]
     public void PlatformMessagesReachTheirLuaGlobals()
     {
@@ -200,7 +200,7 @@ public class ComponentTests : IDisposable
         Assert.Equal(new object[] { true, false, false, true }, r);
     }
 
-    // Job 14: an underline sized to its text, letters spread around their anchor.
+    // An underline sized to its text, letters spread around their anchor.
     [Fact]
     public void UnderlineAndLetterSpacingFollowTheText()
     {
@@ -357,7 +357,7 @@ public class ComponentTests : IDisposable
         Assert.False(LuaHelper.Close);
     }
 
-    // Job 15: a curve lands on its target and calls back once; a thrown label fades and calls back.
+    // A curve lands on its target and calls back once; a thrown label fades and calls back.
     [Fact]
     public void CurvesLandAndCallBack()
     {

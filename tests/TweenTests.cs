@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Issue 15: the game's Lua runs LeanTween through LeanTweenWrap and LTDescrWrap; the tweens advance
+// The game's Lua runs LeanTween through LeanTweenWrap and LTDescrWrap; the tweens advance
 // each frame, reach their end and call back.
 public class TweenTests : IDisposable
 {
