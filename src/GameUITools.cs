@@ -174,8 +174,7 @@ public static class GameUITools
 
         // Takes a slash-separated path relative to tag, not just a single child name.
         Transform lTransform = tag.transform.FindChild(name);
-        GameObject result = (lTransform != null) ? lTransform.gameObject : null;
-        return result;
+        return (lTransform != null) ? lTransform.gameObject : null;
     }
 
     /// <summary>

@@ -3,8 +3,7 @@ using UnityEngine;
 public class InputUtil {
 
 	public static Vector3 GravityInduct(){
-		Vector3 acceleration = Input.acceleration;
-		return acceleration;
+		return Input.acceleration;
 	}
 
 	public static Vector3 GetMousePos(){
