@@ -10,9 +10,9 @@ public sealed class CameraUtil{
 		
 		// This is the viewport width fraction, centred by t. Height/width 0.5625 with aspect 0.75
 		// gives width 0.75 and x 0.125.
-		float showheihgt = vw * screenaspect/aspect;
-		float t = (1f-showheihgt)*0.5f;
+		float showWidth = vw * screenaspect/aspect;
+		float t = (1f-showWidth)*0.5f;
 		
-		camera.rect = new Rect(t,vh,showheihgt,vw);
+		camera.rect = new Rect(t,vh,showWidth,vw);
 	}
 }
