@@ -11,7 +11,7 @@ public class CameraFollowTaget : MonoBehaviour
         if (!target)
             return;
 
-        Vector3 tagetPos = new Vector3(target.position.x + offset.x, target.position.y + offset.y, target.position.z + offset.z);
+        Vector3 targetPos = new Vector3(target.position.x + offset.x, target.position.y + offset.y, target.position.z + offset.z);
         Vector3 lookPos = new Vector3(target.position.x + offset.x, this.transform.position.y + offset.y, target.position.z + offset.z);
         // Only x tracks the target; the camera keeps its own y and z.
         this.transform.position = new Vector3(lookPos.x, this.transform.position.y, this.transform.position.z);
@@ -24,7 +24,7 @@ public class CameraFollowTaget : MonoBehaviour
         }
         else
         {
-            this.transform.LookAt(tagetPos);
+            this.transform.LookAt(targetPos);
         }
 	 
     } 
