@@ -6,7 +6,7 @@ public class ScrollViewOptim : MonoBehaviour {
 	private int lastChangeCount;
 	public int showCount = 3;
 	private int childCount;
-	private int delataCount;
+	private int deltaCount;
 	private Transform grid;
 
 	void Start () {
@@ -29,18 +29,18 @@ public class ScrollViewOptim : MonoBehaviour {
 		//计算出包整体的大小，这个是不会变的
 		childCount = grid.childCount;
 		//计算出总量
-		delataCount = childCount - showCount;
+		deltaCount = childCount - showCount;
 		//计算出滑块滑出的数量
-		int temp = Mathf.RoundToInt(delataCount * ( 1 - m_y ));
+		int scrolledCount = Mathf.RoundToInt(deltaCount * ( 1 - m_y ));
 
 		//如果没有改变，则直接返回
-		if(lastChangeCount == temp) {
+		if(lastChangeCount == scrolledCount) {
 			return;
 		}
 
-		lastChangeCount = temp;
+		lastChangeCount = scrolledCount;
 
-		int firstIndex = 1 + temp;
+		int firstIndex = 1 + scrolledCount;
 		int lastIndex = firstIndex + showCount - 1;
 
 		for(int i = 0;i < childCount;i++){
