@@ -19,12 +19,12 @@ public class HeightInfo
 
     [ExecuteInEditMode]
     public HeightInfo(string name, List<int> xlist, List<int> zlist, List<float> ylist, float xstep, float zstep,
-        Vector3 orign)
+        Vector3 origin)
     {
         this.name = name;
         this.xstep = xstep;
         this.zstep = zstep;
-        this.origin = orign;
+        this.origin = origin;
         Serialization(xlist, zlist, ylist);
     }
 
@@ -68,47 +68,47 @@ public class HeightInfo
         int ix = Mathf.FloorToInt(x);
         int iz = Mathf.FloorToInt(z);
 
-        int ixx = ix + 1;
-        int ixz = iz;
-        int izx = ix + 1;
-        int izz = iz + 1;
-        int xx = ix;
+        int ix2 = ix + 1;
+        int iz2 = iz;
+        int ix3 = ix + 1;
+        int iz3 = iz + 1;
+        int ix4 = ix;
 
-        int xz = iz + 1;
+        int iz4 = iz + 1;
         // Corners: key1 (ix,iz), key2 (ix+1,iz), key3 (ix+1,iz+1), key4 (ix,iz+1). Example: cell
         // (3,5) packs to 196613.
         int key1 = (ix << 16 | iz);
-        int key2 = (ixx << 16 | ixz);
-        int key3 = (izx << 16 | izz);
-        int key4 = (xx << 16 | xz);
+        int key2 = (ix2 << 16 | iz2);
+        int key3 = (ix3 << 16 | iz3);
+        int key4 = (ix4 << 16 | iz4);
 
-        int num = 0;
+        int cornerCount = 0;
         float h1, h2, h3, h4;
         float hsum = 0;
 
         if (this.heightMap.TryGetValue(key1, out h1))
         {
             hsum += h1;
-            num++;
+            cornerCount++;
         }
         if (this.heightMap.TryGetValue(key2, out h2))
         {
             hsum += h2;
-            num++;
+            cornerCount++;
         }
         if (this.heightMap.TryGetValue(key3, out h3))
         {
             hsum += h3;
-            num++;
+            cornerCount++;
         }
         if (this.heightMap.TryGetValue(key4, out h4))
         {
             hsum += h4;
-            num++;
+            cornerCount++;
         }
         // The bilinear blend needs all four corners. With only some present their heights are
         // averaged, and with none the result is 0.
-        if (num == 4)
+        if (cornerCount == 4)
         {
             //计算出此坐标在立方体中的百分比坐标
             float fx = (x - ix);
@@ -119,16 +119,16 @@ public class HeightInfo
             result = y1 * (1 - fz) + y2 * fz;
             return result;
         }
-        else if (num > 0)
+        else if (cornerCount > 0)
         {
-            result = hsum / num;
+            result = hsum / cornerCount;
         }
         else
         {
             return result;
         }
 
-        result = hsum / num;
+        result = hsum / cornerCount;
 
         return result;
     }
