@@ -46,24 +46,24 @@ namespace UnityEngine.UI
             // before.
             float div = spacing * text.fontSize / 100.0f;
             //用于存放左偏移值
-            float letterOffset = 0.0f;
-            int alignOffset = 0;
+            float alignmentFactor = 0.0f;
+            int glyphIdx = 0;
             switch (text.alignment)
             {
                 case TextAnchor.UpperLeft:
                 case TextAnchor.MiddleLeft:
                 case TextAnchor.LowerLeft:
-                    letterOffset = 0.0f;
+                    alignmentFactor = 0.0f;
                     break;
                 case TextAnchor.UpperCenter:
                 case TextAnchor.MiddleCenter:
                 case TextAnchor.LowerCenter:
-                    letterOffset = 0.5f;
+                    alignmentFactor = 0.5f;
                     break;
                 case TextAnchor.UpperRight:
                 case TextAnchor.MiddleRight:
                 case TextAnchor.LowerRight:
-                    letterOffset = 1.0f;
+                    alignmentFactor = 1.0f;
                     break;
             }
 
@@ -74,38 +74,38 @@ namespace UnityEngine.UI
                 // Shifts the line back by the alignment fraction of its total spread, so centred
                 // or right-aligned text keeps its anchor. A centred 5-letter line with div 3 moves
                 // back 6.
-                float totalOffset = (line.Length - 1) * div * letterOffset;
+                float totalOffset = (line.Length - 1) * div * alignmentFactor;
 
                 for (int j = 0; j < line.Length; j++)
                 {
                     // Assumes four vertices per character of text.text, in order, with newlines
                     // included.
-                    int index = alignOffset * 4;
+                    int idx1 = glyphIdx * 4;
 
-                    int v2 = alignOffset * 4 + 1;
-                    int v3 = alignOffset * 4 + 2;
-                    int v4 = alignOffset * 4 + 3;
+                    int idx2 = glyphIdx * 4 + 1;
+                    int idx3 = glyphIdx * 4 + 2;
+                    int idx4 = glyphIdx * 4 + 3;
                     // Stops once the mesh holds fewer quads than there are characters.
-                    if (v4 > verts.Count - 1)
+                    if (idx4 > verts.Count - 1)
                         return;
                     //获取每一个字符顶点容器
-                    UIVertex v1 = verts[index];
-                    UIVertex v2_ = verts[v2];
-                    UIVertex v3_ = verts[v3];
-                    UIVertex v4_ = verts[v4];
+                    UIVertex v1 = verts[idx1];
+                    UIVertex v2 = verts[idx2];
+                    UIVertex v3 = verts[idx3];
+                    UIVertex v4 = verts[idx4];
 
                     pos = Vector3.right * (div * j - totalOffset);
                     v1.position += pos;
-                    v2_.position += pos;
-                    v3_.position += pos;
-                    v4_.position += pos;
-                    verts[index] = v1;
-                    verts[v2] = v2_;
-                    verts[v3] = v3_;
-                    verts[v4] = v4_;
-                    alignOffset++; //moves 4 verts
+                    v2.position += pos;
+                    v3.position += pos;
+                    v4.position += pos;
+                    verts[idx1] = v1;
+                    verts[idx2] = v2;
+                    verts[idx3] = v3;
+                    verts[idx4] = v4;
+                    glyphIdx++; //moves 4 verts
                 }
-                alignOffset++; //Skip the last character of the previous line (It's an extra \n character)
+                glyphIdx++; //Skip the last character of the previous line (It's an extra \n character)
             }
         }
     } 
