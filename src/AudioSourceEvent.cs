@@ -27,7 +27,7 @@ public class AudioSourceEvent : MonoBehaviour
     {
         this.endEvent = func;
     }
-    AudioSource ps;
+    AudioSource audioSource;
 
     //特效播放状态
     bool isStart;
@@ -36,7 +36,7 @@ public class AudioSourceEvent : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        ps = this.GetComponent<AudioSource>();
+        audioSource = this.GetComponent<AudioSource>();
 
     }
     void Start()
@@ -53,7 +53,7 @@ public class AudioSourceEvent : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (!isStart && ps.isPlaying)
+        if (!isStart && audioSource.isPlaying)
         {
             if (this.startEvent != null)
             {
@@ -63,7 +63,7 @@ public class AudioSourceEvent : MonoBehaviour
         }
         // End fires only after a start was seen, so a clip that begins and ends between two frames
         // reports nothing.
-        if (!isEnd && !ps.isPlaying && isStart)
+        if (!isEnd && !audioSource.isPlaying && isStart)
         {
             if (this.endEvent != null)
             {
