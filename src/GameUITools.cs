@@ -124,19 +124,19 @@ public static class GameUITools
         string path = string.Empty;
         // Format "a|b|c": the last part must be the final path element, and the earlier parts need
         // only appear somewhere in the path as substrings. "Panel|Btn" matches "/Root/Panel/Btn".
-        string[] ss = name.Split('|');
+        string[] parts = name.Split('|');
         // The leading slash stops "Btn" from matching a path ending in "MyBtn".
-        string endsWithName = "/" + ss[ss.Length - 1];
-        foreach (string nn in names)
+        string endsWithName = "/" + parts[parts.Length - 1];
+        foreach (string candidate in names)
         {
-            if (nn.EndsWith(endsWithName) == false)
+            if (candidate.EndsWith(endsWithName) == false)
             {
                 continue;
             }
             bool isPath = true;
-            foreach (string sss in ss)
+            foreach (string part in parts)
             {
-                if (nn.IndexOf(sss) == -1)
+                if (candidate.IndexOf(part) == -1)
                 {
                     isPath = false;
                     break;
@@ -144,7 +144,7 @@ public static class GameUITools
             }
             if (isPath)
             {
-                path = nn;
+                path = candidate;
                 break;
             }
         }
