@@ -132,7 +132,7 @@ public class CurveMove : MonoBehaviour {
 
     public void AddCallback(System.Action<Object> func)
     {
-        this.callback += func; ;
+        this.callback += func;
     }
 
     public void SetCallOnce(System.Action<Object> func)
