@@ -25,10 +25,10 @@ public class TextMgr : MonoBehaviour {
 	/// <summary>
 	/// cam1 is the UI camera and cam2 the main camera, the reverse of the field order.
 	/// </summary>
-	public void SetTarget(GameObject tgt,Camera cam1,Camera cam2,Vector3 s){
+	public void SetTarget(GameObject tgt,Camera cam1,Camera cam2,Vector3 offset){
 		target = tgt;
 		Maincamera = cam2;
 		UIcamera = cam1;
-		Weiyi = s;
+		Weiyi = offset;
 	}
 }
