@@ -40,9 +40,9 @@ public class BezierMove : MonoBehaviour {
 		}
 		float speed = 0.0004f;
 		if (index <= 50) {
-			Vector3 Pos = myBezier.GetPointAtTime (index * index * speed);
+			Vector3 pos = myBezier.GetPointAtTime (index * index * speed);
 			index ++;
-			moveGo.transform.localPosition = Pos;
+			moveGo.transform.localPosition = pos;
 		}
 	}
 }
