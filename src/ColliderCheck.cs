@@ -40,20 +40,20 @@ public class ColliderCheck
     public CldCheckNode Insert(object data, CldBox v)
     {
         // data must be non-null, because a node counts as a leaf only when its data is set.
-        CldCheckNode l = CreateNode(null, data);
-        l.stage = StatusType.Dynamic;
-        l.volume = v;
-        this.InsertLeaf(this.droot, l);
-        return l;
+        CldCheckNode leaf = CreateNode(null, data);
+        leaf.stage = StatusType.Dynamic;
+        leaf.volume = v;
+        this.InsertLeaf(this.droot, leaf);
+        return leaf;
     }
     // 查询插入 静态节点
     public CldCheckNode InsertStatic(object data, CldBox v)
     {
-        CldCheckNode l = CreateNode(null, data);
-        l.stage = StatusType.Static;
-        l.volume = v;
-        InsertLeaf(this.sroot, l);
-        return l;
+        CldCheckNode leaf = CreateNode(null, data);
+        leaf.stage = StatusType.Static;
+        leaf.volume = v;
+        InsertLeaf(this.sroot, leaf);
+        return leaf;
     }
 
     // 更新节点
