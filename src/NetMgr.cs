@@ -136,7 +136,7 @@ public class NetMgr : ITick
                     // after the timeout counts as success.
                     if(!isConnect)
                     {
-                        SetErrorCode(1);
+                        SetErrorCode(NetConst.ERR_TIMEOUT);
                         return false;
                     }
                 }
@@ -170,7 +170,7 @@ public class NetMgr : ITick
         catch (Exception e)
         {
             isConnect = false;
-            SetErrorCode(2);
+            SetErrorCode(NetConst.ERR_EXCEPTION);
             Debug.Log("ConnectCallback Exception !" + e);
             connectDone.Set();
         }
@@ -480,13 +480,13 @@ public class NetMgr : ITick
         }
 
 
-        if( errorCode == 1)
+        if( errorCode == NetConst.ERR_TIMEOUT)
         {
             errorCode = 0;
             Debug.Log("链接超时，请重试。(注意区分内、外网)");
         }
 
-        if (errorCode == 2)
+        if (errorCode == NetConst.ERR_EXCEPTION)
         {
             errorCode = 0;
             Debug.Log("链接异常，请重试");
