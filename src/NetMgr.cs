@@ -294,7 +294,7 @@ public class NetMgr : ITick
                 StateObject state = new StateObject();
                 state.WorkSocket = mSocket;
                 state.Manager = this;
-                mSocket.BeginReceive(state.Buffer, 0, 256, 0, new AsyncCallback(ReceiveCallback), state);
+                mSocket.BeginReceive(state.Buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReceiveCallback), state);
             }
             catch (Exception e)
             {
@@ -321,7 +321,7 @@ public class NetMgr : ITick
             {
                 state.MS.Write(state.Buffer, 0, bytesRead);
                 state.Manager.handleReceive(state);
-                socket.BeginReceive(state.Buffer, 0, 256, 0, new AsyncCallback(ReceiveCallback), state);
+                socket.BeginReceive(state.Buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReceiveCallback), state);
             }
             else
             {
