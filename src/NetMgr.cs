@@ -355,7 +355,7 @@ public class NetMgr : ITick
         long length = state.MS.Length;
         byte[] headLength = new byte[2];
         byte[] cmd = new byte[2];
-        byte[] temp, temp1;
+        byte[] body, rest;
         MemoryStream ms;
         long position = state.MS.Position;
         // Five bytes is the smallest header that can be parsed; fewer waits for more data.
@@ -367,39 +367,39 @@ public class NetMgr : ITick
             ms.ReadByte();
             ms.Read(cmd, 0, cmd.Length);
 
-            ushort bodyLength = (ushort)TypeConvert.getShort(headLength, true);
+            ushort packetLength = (ushort)TypeConvert.getShort(headLength, true);
             ushort cmdCode = (ushort)TypeConvert.getShort(cmd, true);
             // A length under 3 cannot hold its own header, so the buffered data is discarded to
             // resync.
-            if (bodyLength < 3)
+            if (packetLength < 3)
             {
-                Debug.LogWarning("Invalid packet length " + bodyLength);
+                Debug.LogWarning("Invalid packet length " + packetLength);
                 state.MS = new MemoryStream();
                 position = 0;
                 break;
             }
-            if (length >= bodyLength + 2)
+            if (length >= packetLength + 2)
             {
-                temp = new byte[bodyLength - 3];
-                ms.Read(temp, 0, bodyLength - 3);
+                body = new byte[packetLength - 3];
+                ms.Read(body, 0, packetLength - 3);
                 PackageIn package = new PackageIn();
                 package.cmd = cmdCode;
-                package.data = temp;
+                package.data = body;
                 // Locked because Update dequeues on the main thread while this runs on the receive
                 // thread.
                 lock (mHandleQueue)
                     mHandleQueue.Enqueue(package);
-                length = length - 2 - bodyLength;
+                length = length - 2 - packetLength;
                 // Leftover bytes of the next frame are copied into a fresh stream so parsing
                 // restarts at offset 0.
                 if (length > 0)
                 {
-                    int _leng1 = Convert.ToInt32(length);
-                    temp1 = new byte[_leng1];
-                    ms.Read(temp1, 0, _leng1);
+                    int restLength = Convert.ToInt32(length);
+                    rest = new byte[restLength];
+                    ms.Read(rest, 0, restLength);
                     state.MS = new MemoryStream();
-                    state.MS.Write(temp1, 0, _leng1);
-                    position = _leng1;
+                    state.MS.Write(rest, 0, restLength);
+                    position = restLength;
                 }
                 else
                 {
