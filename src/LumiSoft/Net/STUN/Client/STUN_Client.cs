@@ -134,7 +134,7 @@ namespace LumiSoft.Net.STUN.Client
 
             ClientInfo remoteClient = this.remoteClients[symmetricUserID];
 
-            int slice = (int)Math.Floor((double)((guessToPort - guessFromPort) / guessThreadCount));
+            int slice = (guessToPort - guessFromPort) / guessThreadCount;
 
             if (guessStrategy == 2)
             {
@@ -620,7 +620,7 @@ namespace LumiSoft.Net.STUN.Client
                         {
                             lock (this.syncObj)
                             {
-                                this.tmpSymmetricClientEP.Enqueue((EndPoint)state.remoteEP);
+                                this.tmpSymmetricClientEP.Enqueue(state.remoteEP);
                             }
                         }
                     }
