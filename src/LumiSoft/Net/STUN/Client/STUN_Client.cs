@@ -144,30 +144,30 @@ namespace LumiSoft.Net.STUN.Client
             //多个线程执行猜测
             for (int i = 1; i <= guessThreadCount; i++)
             {
-                GuessPortData e = new GuessPortData();
-                e.workerID = i;
-                e.package = ps.ToArray();
-                e.targetID = symmetricUserID;
-                e.stunClient = this;
+                GuessPortData data = new GuessPortData();
+                data.workerID = i;
+                data.package = ps.ToArray();
+                data.targetID = symmetricUserID;
+                data.stunClient = this;
 
-                e.tranverseFromPort = guessFromPort + slice * (i - 1);
+                data.tranverseFromPort = guessFromPort + slice * (i - 1);
                 // Ends are exclusive, so a slice reaches the next one's start and the last reaches guessToPort.
-                e.tranverseToPort = i == guessThreadCount ? guessToPort : guessFromPort + slice * i + 1;
+                data.tranverseToPort = i == guessThreadCount ? guessToPort : guessFromPort + slice * i + 1;
 
                 if (remoteClient.isInner)
                 {
-                    e.targetAddr = remoteClient.localAddr;
-                    e.lastMappingPort = 0;
-                    e.stunServerDetectPort = remoteClient.localPort;
+                    data.targetAddr = remoteClient.localAddr;
+                    data.lastMappingPort = 0;
+                    data.stunServerDetectPort = remoteClient.localPort;
                 }
                 else
                 {
-                    e.targetAddr = remoteClient.addr;
-                    e.lastMappingPort = remoteClient.lastMappingPort;
-                    e.stunServerDetectPort = remoteClient.port;
+                    data.targetAddr = remoteClient.addr;
+                    data.lastMappingPort = remoteClient.lastMappingPort;
+                    data.stunServerDetectPort = remoteClient.port;
                 }
 
-                remoteClient.data2Debug[i] = e;
+                remoteClient.data2Debug[i] = data;
 
                 Thread threadWorker = null;
                 if (guessStrategy == 1)
@@ -189,7 +189,7 @@ namespace LumiSoft.Net.STUN.Client
                 {
                     exceptionCnt[symmetricUserID] = 0;
                 }
-                threadWorker.Start(e);
+                threadWorker.Start(data);
             }
         }
 
@@ -197,10 +197,10 @@ namespace LumiSoft.Net.STUN.Client
         public void StopGuessTargetPort(int symmetricUserID)
         {
             if(guessPortWorker.ContainsKey (symmetricUserID)){
-                foreach(Thread tmp in guessPortWorker [symmetricUserID].Values){
-                    if (tmp.IsAlive ) {
-                        tmp.Interrupt ();
-                        tmp.Join ();
+                foreach(Thread worker in guessPortWorker [symmetricUserID].Values){
+                    if (worker.IsAlive ) {
+                        worker.Interrupt ();
+                        worker.Join ();
                     }
                 }
 
@@ -235,16 +235,16 @@ namespace LumiSoft.Net.STUN.Client
 
             try
             {
-                int maxPort = data.stunServerDetectPort;
+                int detectPort = data.stunServerDetectPort;
 
                 if(data.workerID == 1){
-                    SendGuess2(data, maxPort);
+                    SendGuess2(data, detectPort);
                 }
 
                 int tranverseStartPort = data.tranverseFromPort + 1;
                 for (int i = tranverseStartPort, j = data.tranverseToPort; i < j; i++)
                 {
-                    if (i != maxPort)
+                    if (i != detectPort)
                     {
                         SendGuess2(data, i);
                     }
@@ -331,12 +331,12 @@ namespace LumiSoft.Net.STUN.Client
         private static void GuessPortG1(GuessPortData data)
         {
             int step = data.k;
-            int maxPort = data.stunServerDetectPort;
+            int detectPort = data.stunServerDetectPort;
             for (int i = 1; i < 10; i++)
             {
                 for (int j = 1; j <= step; j++)
                 {
-                    SendGuess(data, maxPort + j * i);
+                    SendGuess(data, detectPort + j * i);
                 }
             }
 
@@ -348,11 +348,11 @@ namespace LumiSoft.Net.STUN.Client
         {
             int step = data.sectionSize;
 
-            int maxPort = data.stunServerDetectPort;
+            int detectPort = data.stunServerDetectPort;
             for (int i = 1; i < data.nearSectionCount; i++)
             {
-                int startPort = maxPort - i * step;
-                int endPort = maxPort - (i - 1) * step;
+                int startPort = detectPort - i * step;
+                int endPort = detectPort - (i - 1) * step;
                 if (endPort > data.minPort)
                 {
                     for (int j = startPort; j < endPort; j++)
@@ -361,8 +361,8 @@ namespace LumiSoft.Net.STUN.Client
                     }
                 }
 
-                startPort = maxPort + (i - 1) * step;
-                endPort = maxPort + i * step;
+                startPort = detectPort + (i - 1) * step;
+                endPort = detectPort + i * step;
                 if (startPort < data.maxPort)
                 {
                     for (int j = startPort; j < endPort; j++)
@@ -398,14 +398,14 @@ namespace LumiSoft.Net.STUN.Client
                         EndPoint ep = null;
                         for (int i = this.tmpSymmetricClientEP.Count; i > 0; i--)
                         {
-                            EndPoint tmp = this.tmpSymmetricClientEP.Dequeue();
-                            if (ep == null && ((IPEndPoint)tmp).Address.Equals(this.remoteClients[symmetricUserID].remoteEndPoint.Address))
+                            EndPoint queuedEP = this.tmpSymmetricClientEP.Dequeue();
+                            if (ep == null && ((IPEndPoint)queuedEP).Address.Equals(this.remoteClients[symmetricUserID].remoteEndPoint.Address))
                             {
-                                ep = tmp;
+                                ep = queuedEP;
                             }
                             else
                             {
-                                this.tmpSymmetricClientEP.Enqueue(tmp);
+                                this.tmpSymmetricClientEP.Enqueue(queuedEP);
                             }
                         }
                         if (callback != null)
@@ -592,12 +592,12 @@ namespace LumiSoft.Net.STUN.Client
         //处理接收到的数据
         private void handleReceive(ReceiveState state)
         {
-            long l = state.MS.Length;
+            long length = state.MS.Length;
             string ipAddr = ((IPEndPoint)state.remoteEP).Address.ToString();
 
             if (state.allowedEPs.Contains(ipAddr) || isInnerIP(ipAddr))//受信任的包
             {
-                if (l >= 5)
+                if (length >= 5)
                 {
                     byte[] len = new byte[2];
                     byte[] head = new byte[2];
@@ -611,7 +611,7 @@ namespace LumiSoft.Net.STUN.Client
                     ushort packLength = (ushort)TypeConvert.getShort(len, true);
                     ushort packHead = (ushort)TypeConvert.getShort(head, true);
 
-                    if (packLength >= 3 && l >= packLength + 2)
+                    if (packLength >= 3 && length >= packLength + 2)
                     {
                         byte[] data = new byte[packLength - 3];
                         ms.Read(data, 0, packLength - 3);
