@@ -30,8 +30,7 @@ public class SDKMgr
 
     public bool IsInstantalled(int platform)
     {
-        bool isInstaller = jo.Call<bool>("Tencent_IsPlatform_Instantalled", platform);
-        return isInstaller;
+        return jo.Call<bool>("Tencent_IsPlatform_Instantalled", platform);
     }
 
     public int GetPlatForm()
