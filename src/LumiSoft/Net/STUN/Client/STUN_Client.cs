@@ -827,7 +827,7 @@ namespace LumiSoft.Net.STUN.Client
         //检查IP是否有效
         private bool IsValidAddress(string ip)
         {
-            IPAddress address = new IPAddress(0);
+            IPAddress address;
             return IPAddress.TryParse(ip, out address) && address.AddressFamily == AddressFamily.InterNetwork;
         }
 
@@ -844,9 +844,7 @@ namespace LumiSoft.Net.STUN.Client
 				sr.Close();
 				int start = all.IndexOf("[") + 1;
 				string tempip = all.Substring(start, 15);
-				string realip = tempip.Replace("]", "").Replace(" ", "").Replace("<", "");
-
-				return realip;
+				return tempip.Replace("]", "").Replace(" ", "").Replace("<", "");
 			}catch(Exception e){
 				UnityEngine.Debug.Log("retrieve ip from ip138.com exception"+e);
 				return "0.0.0.0";
@@ -862,8 +860,6 @@ namespace LumiSoft.Net.STUN.Client
         //ip是否为内网地址
         private bool isInnerIP(string IPAddr)
         {
-            bool result = false;
-
             uint lIP = IPAddressToLong(IPAddr);
 
             uint aBegin = IPAddressToLong("10.0.0.0");
@@ -875,9 +871,7 @@ namespace LumiSoft.Net.STUN.Client
             uint cBegin = IPAddressToLong("192.168.0.0");
             uint cEnd = IPAddressToLong("192.168.255.255");
 
-            result = (isInner(lIP, aBegin, aEnd) || isInner(lIP, bBegin, bEnd) || isInner(lIP, cBegin, cEnd) || IPAddr.Equals("127.0.0.1"));
-
-            return result;
+            return (isInner(lIP, aBegin, aEnd) || isInner(lIP, bBegin, bEnd) || isInner(lIP, cBegin, cEnd) || IPAddr.Equals("127.0.0.1"));
         }
 
         //ip地址转换
@@ -916,8 +910,7 @@ namespace LumiSoft.Net.STUN.Client
             bpr2 = (Byte)((ipCode & 16711680) >> 16);
             bpr3 = (Byte)((ipCode & 65280) >> 8);
             bpr4 = (Byte)((ipCode & 255));
-            String str = String.Format("{0}.{1}.{2}.{3}", bpr1, bpr2, bpr3, bpr4);
-            return str;
+            return String.Format("{0}.{1}.{2}.{3}", bpr1, bpr2, bpr3, bpr4);
         }
 
         //转换成ip
