@@ -83,9 +83,7 @@ public class NetMgr : ITick
     private IEnumerator DoConnectAsync(string ip, int port, UnityEngine.Events.UnityAction<bool> callback)
     {
         isInConnect = true;
-        Socket socket = null;
-
-        socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
         mSocket = socket;
         IAsyncResult result = mSocket.BeginConnect(ip,port, null, null);
         // Polls once per frame instead of blocking the main thread while the connect completes.
