@@ -83,9 +83,7 @@ public class NetMgr : ITick
     private IEnumerator DoConnectAsync(string ip, int port, UnityEngine.Events.UnityAction<bool> callback)
     {
         isInConnect = true;
-        Socket socket = null;
-
-        socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
         mSocket = socket;
         IAsyncResult result = mSocket.BeginConnect(ip,port, null, null);
         // Polls once per frame instead of blocking the main thread while the connect completes.
@@ -136,7 +134,7 @@ public class NetMgr : ITick
                     // after the timeout counts as success.
                     if(!isConnect)
                     {
-                        SetErrorCode(1);
+                        SetErrorCode(NetConst.ERR_TIMEOUT);
                         return false;
                     }
                 }
@@ -170,7 +168,7 @@ public class NetMgr : ITick
         catch (Exception e)
         {
             isConnect = false;
-            SetErrorCode(2);
+            SetErrorCode(NetConst.ERR_EXCEPTION);
             Debug.Log("ConnectCallback Exception !" + e);
             connectDone.Set();
         }
@@ -294,7 +292,7 @@ public class NetMgr : ITick
                 StateObject state = new StateObject();
                 state.WorkSocket = mSocket;
                 state.Manager = this;
-                mSocket.BeginReceive(state.Buffer, 0, 256, 0, new AsyncCallback(ReceiveCallback), state);
+                mSocket.BeginReceive(state.Buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReceiveCallback), state);
             }
             catch (Exception e)
             {
@@ -321,7 +319,7 @@ public class NetMgr : ITick
             {
                 state.MS.Write(state.Buffer, 0, bytesRead);
                 state.Manager.handleReceive(state);
-                socket.BeginReceive(state.Buffer, 0, 256, 0, new AsyncCallback(ReceiveCallback), state);
+                socket.BeginReceive(state.Buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReceiveCallback), state);
             }
             else
             {
@@ -355,7 +353,7 @@ public class NetMgr : ITick
         long length = state.MS.Length;
         byte[] headLength = new byte[2];
         byte[] cmd = new byte[2];
-        byte[] temp, temp1;
+        byte[] body, rest;
         MemoryStream ms;
         long position = state.MS.Position;
         // Five bytes is the smallest header that can be parsed; fewer waits for more data.
@@ -367,39 +365,39 @@ public class NetMgr : ITick
             ms.ReadByte();
             ms.Read(cmd, 0, cmd.Length);
 
-            ushort bodyLength = (ushort)TypeConvert.getShort(headLength, true);
+            ushort packetLength = (ushort)TypeConvert.getShort(headLength, true);
             ushort cmdCode = (ushort)TypeConvert.getShort(cmd, true);
             // A length under 3 cannot hold its own header, so the buffered data is discarded to
             // resync.
-            if (bodyLength < 3)
+            if (packetLength < 3)
             {
-                Debug.LogWarning("Invalid packet length " + bodyLength);
+                Debug.LogWarning("Invalid packet length " + packetLength);
                 state.MS = new MemoryStream();
                 position = 0;
                 break;
             }
-            if (length >= bodyLength + 2)
+            if (length >= packetLength + 2)
             {
-                temp = new byte[bodyLength - 3];
-                ms.Read(temp, 0, bodyLength - 3);
+                body = new byte[packetLength - 3];
+                ms.Read(body, 0, packetLength - 3);
                 PackageIn package = new PackageIn();
                 package.cmd = cmdCode;
-                package.data = temp;
+                package.data = body;
                 // Locked because Update dequeues on the main thread while this runs on the receive
                 // thread.
                 lock (mHandleQueue)
                     mHandleQueue.Enqueue(package);
-                length = length - 2 - bodyLength;
+                length = length - 2 - packetLength;
                 // Leftover bytes of the next frame are copied into a fresh stream so parsing
                 // restarts at offset 0.
                 if (length > 0)
                 {
-                    int _leng1 = Convert.ToInt32(length);
-                    temp1 = new byte[_leng1];
-                    ms.Read(temp1, 0, _leng1);
+                    int restLength = Convert.ToInt32(length);
+                    rest = new byte[restLength];
+                    ms.Read(rest, 0, restLength);
                     state.MS = new MemoryStream();
-                    state.MS.Write(temp1, 0, _leng1);
-                    position = _leng1;
+                    state.MS.Write(rest, 0, restLength);
+                    position = restLength;
                 }
                 else
                 {
@@ -480,13 +478,13 @@ public class NetMgr : ITick
         }
 
 
-        if( errorCode == 1)
+        if( errorCode == NetConst.ERR_TIMEOUT)
         {
             errorCode = 0;
             Debug.Log("链接超时，请重试。(注意区分内、外网)");
         }
 
-        if (errorCode == 2)
+        if (errorCode == NetConst.ERR_EXCEPTION)
         {
             errorCode = 0;
             Debug.Log("链接异常，请重试");
