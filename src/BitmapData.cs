@@ -29,12 +29,12 @@ public class BitmapData{
      {
         if(x >= width ) 
         {
-            x = (int)width - 1;
+            x = width - 1;
         }
 
         if(y >= height) 
         {
-            y = (int)height - 1;
+            y = height - 1;
         }
         if(x < 0) 
         {

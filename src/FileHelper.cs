@@ -14,8 +14,7 @@ public class FileHelper
     {
         // The path is relative to StreamingAssets/Config/. File.ReadAllText throws if the file is
         // missing.
-        string content = File.ReadAllText(dir + path, System.Text.Encoding.UTF8);
-        return content;
+        return File.ReadAllText(dir + path, System.Text.Encoding.UTF8);
     }
 
     public static byte[] ReadBytes(string path)

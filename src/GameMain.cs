@@ -254,8 +254,7 @@ public class GameMain : MonoBehaviour
 
         if (currTick - mLastFrameTime >= 1000)
         {
-            long fps = (long)(mFrameCount * 1.0f / ((currTick - mLastFrameTime) / 1000.0f));
-            mLastFps = fps;
+            mLastFps = (long)(mFrameCount * 1.0f / ((currTick - mLastFrameTime) / 1000.0f));
             mFrameCount = 0;
             mLastFrameTime = currTick;
         }

@@ -31,10 +31,9 @@ public class PathMgr
 
         writeableLoadPath = header + writeablePath;
         string ServerCfgAddress = FileMgr.Inst.ReadFile(Application.streamingAssetsPath + "/Config/ServerCfg.txt");
-        string[] ServerCfgSplit = new string[6];
         // The config is split on '|'; fields 1, 3 and 5 are required, and a shorter file throws
         // here. Field 7 is optional with a built-in default.
-        ServerCfgSplit = ServerCfgAddress.Split('|');
+        string[] ServerCfgSplit = ServerCfgAddress.Split('|');
         ResSeverAddress = ServerCfgSplit[1];
         AppSeverAddress = ServerCfgSplit[3];
         AppSeverPort = ServerCfgSplit[5];
@@ -78,8 +77,7 @@ public class PathMgr
         // to the package path.
         if (UpdateController.enabled)
         {
-            string temp = FileMgr.Inst.ReadFile(Inst.WriteableLoadPath + MD5File);
-            resMap = new MD5Map(temp);
+            resMap = new MD5Map(FileMgr.Inst.ReadFile(Inst.WriteableLoadPath + MD5File));
         }
     }
 

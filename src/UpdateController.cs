@@ -65,7 +65,7 @@ public class UpdateController
 	private void OpenViewResult(){
 		string temp = PlayerPrefs.GetString("OpenGameList");
 		if (temp.Length > 0) {
-			defaultList = temp.ToString();
+			defaultList = temp;
 		}else{
 			PlayerPrefs.SetString("OpenGameList",defaultList);
 		}

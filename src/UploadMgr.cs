@@ -52,8 +52,7 @@ public class UploadMgr
     {
         byte[] bytes = tex.EncodeToJPG();
         WWWForm form = new WWWForm();
-        string FileName = pngID;
-        form.AddBinaryData(phpArgName, bytes, FileName, "image/jpg");
+        form.AddBinaryData(phpArgName, bytes, pngID, "image/jpg");
         WWW w = new WWW(screenShotURL, form);
         yield return w;
 
@@ -224,8 +223,7 @@ public class UploadMgr
 
     string GetNewFileName(string pngID)
     {
-        string newFileName = pngID + ".png";
-        return newFileName;
+        return pngID + ".png";
     }
     public void GetSpriteVector2(RectTransform com, Sprite sprite)
     {
