@@ -52,7 +52,7 @@ public class UpdateController
 	public string defaultList = "|1|3|4|7|8|9|10|";
 	private string url = "http://" + PathMgr.Inst.ResSeverAddress + "/resource/Android/";
 	//net
-	private int needtry;
+	private int tryCount;
 
 	public UpdateController (MonoBehaviour tick)
 	{
@@ -63,9 +63,9 @@ public class UpdateController
 	public static bool enabled = false;
 	// Use this for initialization
 	private void OpenViewResult(){
-		string temp = PlayerPrefs.GetString("OpenGameList");
-		if (temp.Length > 0) {
-			defaultList = temp;
+		string openGameList = PlayerPrefs.GetString("OpenGameList");
+		if (openGameList.Length > 0) {
+			defaultList = openGameList;
 		}else{
 			PlayerPrefs.SetString("OpenGameList",defaultList);
 		}
@@ -131,9 +131,9 @@ public class UpdateController
 		string pkgVersionStr = FileMgr.Inst.ReadFile(PathMgr.Inst.PkgPath + VersionFile);
 		string wriVersionStr = FileMgr.Inst.ReadFile(PathMgr.Inst.WriteableLoadPath + VersionFile);
 
-		//pkgResource 里包含资源和版本4  wiiResource 里包含资源和版本2数组可能为1
+		//pkgResource 里包含资源和版本4  wriResource 里包含资源和版本2数组可能为1
 		string[] pkgResource = new string[2];
-		string[] wiiResource = new string[2];
+		string[] wriResource = new string[2];
 
 		if(!string.IsNullOrEmpty(pkgVersionStr)) {
 			pkgResource = pkgVersionStr.Split(',');
@@ -141,8 +141,8 @@ public class UpdateController
 		}
 
 		if(!string.IsNullOrEmpty(wriVersionStr)) {
-			wiiResource = wriVersionStr.Split(',');
-			wriVer = int.Parse(wiiResource[0]);
+			wriResource = wriVersionStr.Split(',');
+			wriVer = int.Parse(wriResource[0]);
 		}
 
 		if(string.IsNullOrEmpty(pkgVersionStr))
@@ -170,8 +170,8 @@ public class UpdateController
 		}
 		else {
 			localVersion = wriVer;
-			if(wiiResource.Length > 1){
-				localUpperVersion = int.Parse(wiiResource[1]);
+			if(wriResource.Length > 1){
+				localUpperVersion = int.Parse(wriResource[1]);
 			}else{
 				localUpperVersion = 0;
 			}
@@ -187,7 +187,7 @@ public class UpdateController
 			yield return www;
 			if(!string.IsNullOrEmpty(www.error)) {	
 				RetryOrLeavePopup ();
-				Debug.LogWarning("Try "+needtry+" Time ! Get Server Version :" + www.error);
+				Debug.LogWarning("Try "+tryCount+" Time ! Get Server Version :" + www.error);
 				yield break;
 			}
 			string[] ver = www.text.Split(',');
@@ -320,7 +320,7 @@ public class UpdateController
 			//下载或保存失败: 再连一次, 从头更新
 			updateCount = 0;
 			RetryOrLeavePopup ();
-			Debug.LogWarning("Try "+needtry+" Time ! Update failed");
+			Debug.LogWarning("Try "+tryCount+" Time ! Update failed");
 		}
 	}
 	
@@ -389,8 +389,8 @@ public class UpdateController
 	}
 	//连网失败: 前两次再给个机会, 第三次离开
 	private void RetryOrLeavePopup(){
-		needtry++;
-		if (needtry < 3) {
+		tryCount++;
+		if (tryCount < 3) {
 			TryToConnectNetPopup (view.notificationGO);
 		} else {
 			LeaveGamePopup (view.notificationGO);
@@ -401,7 +401,7 @@ public class UpdateController
 		InfomationPopupView view = PopupView (obj);
 		view.SetCallback (CheckversionE);
 		view.Show ();
-		view.SentContentExit("陛下，连接网络失败"+needtry+"次了，奴婢做不到啊");
+		view.SentContentExit("陛下，连接网络失败"+tryCount+"次了，奴婢做不到啊");
 	}
 	//啊，我尽力了
 	private void LeaveGamePopup(UnityEngine.Object obj = null){
