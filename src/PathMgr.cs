@@ -30,16 +30,16 @@ public class PathMgr
         writeablePath += platform;
 
         writeableLoadPath = header + writeablePath;
-        string ServerCfgAddress = FileMgr.Inst.ReadFile(Application.streamingAssetsPath + "/Config/ServerCfg.txt");
+        string serverCfg = FileMgr.Inst.ReadFile(Application.streamingAssetsPath + "/Config/ServerCfg.txt");
         // The config is split on '|'; fields 1, 3 and 5 are required, and a shorter file throws
         // here. Field 7 is optional with a built-in default.
-        string[] ServerCfgSplit = ServerCfgAddress.Split('|');
-        ResSeverAddress = ServerCfgSplit[1];
-        AppSeverAddress = ServerCfgSplit[3];
-        AppSeverPort = ServerCfgSplit[5];
-        if (ServerCfgSplit.Length >= 8) 
+        string[] serverCfgFields = serverCfg.Split('|');
+        ResSeverAddress = serverCfgFields[1];
+        AppSeverAddress = serverCfgFields[3];
+        AppSeverPort = serverCfgFields[5];
+        if (serverCfgFields.Length >= 8) 
         {
-            UseServerAddress = ServerCfgSplit[7];
+            UseServerAddress = serverCfgFields[7];
         }
         else 
         {
@@ -87,27 +87,27 @@ public class PathMgr
     /// </summary>
     public string GetResPath(string resKey)
     {
-        string str = pkgPath + resKey;
+        string pkgResPath = pkgPath + resKey;
         if (resMap == null)
         {
-            return str;
+            return pkgResPath;
         }
 
-        MD5Object md;
-        if (resMap.TryGetValue(resKey, out md))
+        MD5Object md5Obj;
+        if (resMap.TryGetValue(resKey, out md5Obj))
         {
-            if (md.path != string.Empty)
+            if (md5Obj.path != string.Empty)
             {
-                return "file://" + md.path;
+                return "file://" + md5Obj.path;
             }
             else
             {
-                return str;
+                return pkgResPath;
             }
         }
         else
         {
-            return str;
+            return pkgResPath;
         }
 
     }
