@@ -162,8 +162,8 @@ public class DownLoadMgr
 	//判断充值的游戏是否已经下载
 	public bool CanPlayGame(string ID)
 	{
-		string openGameID = PlayerPrefs.GetString ("OpenGameList");
-		if (!openGameID.Contains ("|"+ID+"|")) {
+		string openGameList = PlayerPrefs.GetString ("OpenGameList");
+		if (!openGameList.Contains ("|"+ID+"|")) {
 			return false;
 		}
 		return true;
@@ -194,12 +194,12 @@ public class DownLoadMgr
 		long size = 0;
 		foreach (KeyValuePair<string, MD5Object> kvp in tempMap)
 		{
-			var MD5Obj = kvp.Value;
-			string list = MD5Obj.list;
+			var md5Obj = kvp.Value;
+			string list = md5Obj.list;
 			if (string.IsNullOrEmpty(list)) {
 				list = "0";
 			}
-			long tempSize = long.Parse(MD5Obj.size);
+			long tempSize = long.Parse(md5Obj.size);
 			if (list == ID) {
 				size = size + tempSize;
 			}
