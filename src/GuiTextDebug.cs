@@ -89,22 +89,22 @@ public class GuiTextDebug : MonoBehaviour
             debugBoxStyle.fontSize = (int)Mathf.Floor(50 * ((float)Screen.width / 960f));
 
             int btnWidth = (int)Mathf.Floor(80 * ((float)Screen.width / 720f));
-            int btnHight = (int)Mathf.Floor(40 * ((float)Screen.height / 480f));
+            int btnHeight = (int)Mathf.Floor(40 * ((float)Screen.height / 480f));
 
-            GUIStyle style = new GUIStyle(GUI.skin.verticalScrollbar);
-            style.fixedWidth = (int)Mathf.Floor(25 * ((float)Screen.width / 600f));
+            GUIStyle vScrollbarStyle = new GUIStyle(GUI.skin.verticalScrollbar);
+            vScrollbarStyle.fixedWidth = (int)Mathf.Floor(25 * ((float)Screen.width / 600f));
 
-            GUIStyle style2 = new GUIStyle(GUI.skin.horizontalScrollbar);
-            style2.fixedHeight = (int)Mathf.Floor(20 * ((float)Screen.height / 600f));
+            GUIStyle hScrollbarStyle = new GUIStyle(GUI.skin.horizontalScrollbar);
+            hScrollbarStyle.fixedHeight = (int)Mathf.Floor(20 * ((float)Screen.height / 600f));
 
             // Integer math scales a 6000 high scroll area by the screen height against 720. For
             // example, a height of 1440 gives 12000.
-            Rect viewRegion = new Rect(0, 0, Screen.width - style.fixedWidth-30, 6000 * Screen.height / 720);
+            Rect viewRegion = new Rect(0, 0, Screen.width - vScrollbarStyle.fixedWidth-30, 6000 * Screen.height / 720);
 
             // Adjust for your view
-            GUI.BeginGroup(new Rect(windowPosition + 10, btnHight + 10, Screen.width - 15, Screen.height - 50 - btnHight));
+            GUI.BeginGroup(new Rect(windowPosition + 10, btnHeight + 10, Screen.width - 15, Screen.height - 50 - btnHeight));
 
-            scrollViewVector = GUI.BeginScrollView(new Rect(10, 0, Screen.width - 25, Screen.height - 100 - btnHight), scrollViewVector, viewRegion, style2, style);
+            scrollViewVector = GUI.BeginScrollView(new Rect(10, 0, Screen.width - 25, Screen.height - 100 - btnHeight), scrollViewVector, viewRegion, hScrollbarStyle, vScrollbarStyle);
 
             // Adjust for your view
             GUI.Box(viewRegion, windowText, debugBoxStyle);
@@ -118,7 +118,7 @@ public class GuiTextDebug : MonoBehaviour
                 GUI.EndGroup();
             
 
-            if (GUI.Button(new Rect(leftSide, 10, btnWidth, btnHight), "Debug"))
+            if (GUI.Button(new Rect(leftSide, 10, btnWidth, btnHeight), "Debug"))
             {
                 // Moves the log group far off screen to hide it. The buttons are drawn outside the
                 // group, so they stay visible.
@@ -132,12 +132,12 @@ public class GuiTextDebug : MonoBehaviour
                 }
             }
 
-            if (GUI.Button(new Rect(leftSide + btnWidth + 20, 10, btnWidth, btnHight), "Clear"))
+            if (GUI.Button(new Rect(leftSide + btnWidth + 20, 10, btnWidth, btnHeight), "Clear"))
             {
                 windowText = string.Empty;
             }
 
-            if (GUI.Button(new Rect(leftSide + (2 * btnWidth)+150, 10, btnWidth, btnHight), "CloseSocket"))
+            if (GUI.Button(new Rect(leftSide + (2 * btnWidth)+150, 10, btnWidth, btnHeight), "CloseSocket"))
             {
                 PackStream sendMsg = new PackStream();
                 sendMsg.WriteUint16(4);
@@ -147,13 +147,13 @@ public class GuiTextDebug : MonoBehaviour
                 NetMgr.Inst.SendByte(sendMsg);
             }
 
-            if (GUI.Button(new Rect(leftSide + (2 * btnWidth) + 20, 10, btnWidth, btnHight), "Push"))
+            if (GUI.Button(new Rect(leftSide + (2 * btnWidth) + 20, 10, btnWidth, btnHeight), "Push"))
             {
                 // Clears earlier local pushes, then schedules one 20 seconds from now.
-                string _current_time = System.DateTime.Now.AddSeconds(20).ToString("yyyy-MM-dd HH:mm:ss");
+                string pushTime = System.DateTime.Now.AddSeconds(20).ToString("yyyy-MM-dd HH:mm:ss");
                 SDKMgr.Inst.ClearPush();
-                SDKMgr.Inst.LocalPush("铲屎官|好烦啊~~~~|" + _current_time, true);
-                Debug.Log("time" + _current_time);
+                SDKMgr.Inst.LocalPush("铲屎官|好烦啊~~~~|" + pushTime, true);
+                Debug.Log("time" + pushTime);
                 SDKMgr.Inst.copyTextToClipboard("成功调用剪贴板");
             }
         }
