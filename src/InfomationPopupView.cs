@@ -27,8 +27,8 @@ public class InfomationPopupView : BaseView
 		_title = Find<Text>("Title");
 		_notificationContent = Find<Text>("Notification");
 		_confirmBtn.onClick.AddListener(OnConfirmClick);
-		_refuseBtn.onClick.AddListener(onRefuseClick);
-		_closeBtn.onClick.AddListener(onRefuseClick);
+		_refuseBtn.onClick.AddListener(OnRefuseClick);
+		_closeBtn.onClick.AddListener(OnRefuseClick);
 	}
 
 	public void SetCallback(PopupCallbackFunc func){
@@ -64,8 +64,8 @@ public class InfomationPopupView : BaseView
 		_confirmBtn.gameObject.SetActive (true);
 		_refuseBtn.gameObject.SetActive (false);
 		_title.text  = TITLE_TONGZHI;
-		Vector3 temp = _confirmBtn.transform.localPosition;
-		_confirmBtn.transform.localPosition = new Vector3 (0, temp.y, temp.z);
+		Vector3 pos = _confirmBtn.transform.localPosition;
+		_confirmBtn.transform.localPosition = new Vector3 (0, pos.y, pos.z);
 		GameObject confirmText = _confirmBtn.transform.Find ("ConfirmText").gameObject;
 		Text text = confirmText.GetComponent<Text>();
 		text.text = "知道了";
@@ -79,7 +79,7 @@ public class InfomationPopupView : BaseView
 		Show (false);
 	}
 
-	private void onRefuseClick(){
+	private void OnRefuseClick(){
 		_callbackFunc (false);
 		Show (false);
 	}
