@@ -6,7 +6,7 @@ public class GameMain : MonoBehaviour
     private static long mLastFps = 0L;
 
     private LuaScriptMgr luaMgr = null;
-    private float t1 = 0.0f;
+    private float startTime = 0.0f;
     private UpdateController updateCtl = null;
     private int pointCount = 0;
     private bool castDebug = false;
@@ -84,11 +84,11 @@ public class GameMain : MonoBehaviour
 
     public void WhenUpdateCompleted()
     {
-        t1 = Time.realtimeSinceStartup;
+        startTime = Time.realtimeSinceStartup;
 
         PathMgr.Inst.UpdateResMap();
 
-        Debug.Log("cost1: " + (Time.realtimeSinceStartup - t1) + "\n");
+        Debug.Log("cost1: " + (Time.realtimeSinceStartup - startTime) + "\n");
 
         LoadMgr.Inst.LoadLuaPack("Scripts/Lua.assetbundle", (AssetBundle luaBundle)=>
         {
@@ -97,7 +97,7 @@ public class GameMain : MonoBehaviour
             LuaInit();
         });
 
-       Debug.Log("cost2: " + (Time.realtimeSinceStartup - t1) + "\n");
+       Debug.Log("cost2: " + (Time.realtimeSinceStartup - startTime) + "\n");
     }
 
     void OnApplicationQuit()
@@ -274,10 +274,10 @@ public class GameMain : MonoBehaviour
 
     void MILoginFailCallBack(string arg)
     {
-        LuaInterface.LuaFunction getAccountAndPasswordfunc = LuaScriptMgr.Instance.GetLuaFunction("PlatformLoginFailCallBack");
-        if (getAccountAndPasswordfunc != null)
+        LuaInterface.LuaFunction loginFailCallBackfunc = LuaScriptMgr.Instance.GetLuaFunction("PlatformLoginFailCallBack");
+        if (loginFailCallBackfunc != null)
         {
-            getAccountAndPasswordfunc.Call(arg);
+            loginFailCallBackfunc.Call(arg);
         }
     }
 
@@ -294,10 +294,10 @@ public class GameMain : MonoBehaviour
 
     void SetLoginInfo(string arg)
     {
-        LuaInterface.LuaFunction getAccountAndPasswordfunc = LuaScriptMgr.Instance.GetLuaFunction("PlatformSetLoginInfo");
-        if (getAccountAndPasswordfunc != null)
+        LuaInterface.LuaFunction setLoginInfofunc = LuaScriptMgr.Instance.GetLuaFunction("PlatformSetLoginInfo");
+        if (setLoginInfofunc != null)
         {
-            getAccountAndPasswordfunc.Call(arg);
+            setLoginInfofunc.Call(arg);
 
         }
     }
