@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 1: the start, from scene 0 to the game's Lua scripts, and F5 back to scene 0.
+// The start, from scene 0 to the game's Lua scripts, and F5 back to scene 0.
 public class StartTests
 {
 	[Fact]

@@ -52,7 +52,7 @@ public static class TestEnv
 		File.WriteAllText(file, text);
 	}
 
-	// The start of job 1 up to the running game: splash, update check, Lua, GameStart.
+	// The start up to the running game: splash, update check, Lua, GameStart.
 	public static bool StartGame()
 	{
 		EngineHost.LoadLevel(0);

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 2 and 3: the resource update of the start screen and the game package download.
+// The resource update of the start screen and the game package download.
 public class UpdateTests
 {
 	static string Md5(byte[] data)
