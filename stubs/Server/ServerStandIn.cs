@@ -96,25 +96,25 @@ public class ServerStandIn
     // Saves the multipart part named "file" (UploadMgr.phpArgName) under file_server/upload/ by its file name.
     private void Upload(HttpListenerContext ctx)
     {
-        Match b = Regex.Match(ctx.Request.ContentType ?? "", "boundary=\"?([^\";]+)\"?");
+        Match boundary = Regex.Match(ctx.Request.ContentType ?? "", "boundary=\"?([^\";]+)\"?");
         MemoryStream body = new MemoryStream();
         ctx.Request.InputStream.CopyTo(body);
         string text = Encoding.Latin1.GetString(body.ToArray());
-        foreach (string part in text.Split("--" + b.Groups[1].Value))
+        foreach (string part in text.Split("--" + boundary.Groups[1].Value))
         {
-            int h = part.IndexOf("\r\n\r\n");
-            if (!b.Success || h < 0)
+            int headEnd = part.IndexOf("\r\n\r\n");
+            if (!boundary.Success || headEnd < 0)
                 continue;
-            string head = Encoding.UTF8.GetString(Encoding.Latin1.GetBytes(part.Substring(0, h)));
-            Match f = Regex.Match(head, "\\bfilename=\"?([^\";\r\n]*)\"?");
-            if (!f.Success || !Regex.IsMatch(head, "[;\\s]name=\"?file\"?[;\\s]"))
+            string head = Encoding.UTF8.GetString(Encoding.Latin1.GetBytes(part.Substring(0, headEnd)));
+            Match fileName = Regex.Match(head, "\\bfilename=\"?([^\";\r\n]*)\"?");
+            if (!fileName.Success || !Regex.IsMatch(head, "[;\\s]name=\"?file\"?[;\\s]"))
                 continue;
-            string name = Path.GetFileName(f.Groups[1].Value);
+            string name = Path.GetFileName(fileName.Groups[1].Value);
             if (name == "" || name.Contains(".."))
                 break;
             string dir = Path.Combine(root, "file_server", "upload");
             Directory.CreateDirectory(dir);
-            File.WriteAllBytes(Path.Combine(dir, name), Encoding.Latin1.GetBytes(part.Substring(h + 4, part.Length - h - 6)));
+            File.WriteAllBytes(Path.Combine(dir, name), Encoding.Latin1.GetBytes(part.Substring(headEnd + 4, part.Length - headEnd - 6)));
             Answer(ctx, 200, "ok");
             return;
         }
