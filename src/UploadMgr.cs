@@ -163,23 +163,22 @@ public class UploadMgr
         }
     }
     //得到图片
-    public void DownLoadPNG2(string account, Sprite sprite, Action<UnityEngine.Object> callback)
+    public void DownLoadPNG2(string url, Sprite sprite, Action<UnityEngine.Object> callback)
     {
         Texture2D tex;
-        if (cacheTouXiang.TryGetValue(account, out tex))
+        if (cacheTouXiang.TryGetValue(url, out tex))
         {
             sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
             callback(sprite);
         }
         else
         {
-            ticker.StartCoroutine(DoDownLoadPNG2(account, sprite, callback));
+            ticker.StartCoroutine(DoDownLoadPNG2(url, sprite, callback));
         }
     }
-    IEnumerator DoDownLoadPNG2(string account, Sprite sprite, Action<UnityEngine.Object> callback)
+    IEnumerator DoDownLoadPNG2(string url, Sprite sprite, Action<UnityEngine.Object> callback)
     {
-        string imgPath = account;
-        WWW w = new WWW(imgPath);
+        WWW w = new WWW(url);
         yield return w;
 
         if (!string.IsNullOrEmpty(w.error))
@@ -193,7 +192,7 @@ public class UploadMgr
             w.LoadImageIntoTexture(texture);
             Sprite newsprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 
-            cacheTouXiang[account] = texture;
+            cacheTouXiang[url] = texture;
 
             callback(newsprite);
         }
