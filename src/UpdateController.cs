@@ -399,7 +399,7 @@ public class UpdateController
 	//再给个机会让你连一次网
 	private void TryToConnectNetPopup(UnityEngine.Object obj = null){
 		InfomationPopupView view = PopupView (obj);
-		view.SetCallback (CheckversionE);
+		view.SetCallback (CheckVersionAgain);
 		view.Show ();
 		view.SentContentExit("陛下，连接网络失败"+tryCount+"次了，奴婢做不到啊");
 	}
@@ -426,7 +426,7 @@ public class UpdateController
 		Application.Quit();
 	}
 
-	private void CheckversionE(bool option){
+	private void CheckVersionAgain(bool option){
 		ticker.StartCoroutine(CheckVersion());
 	}
 
