@@ -12,14 +12,14 @@ public class BlurWrap
 	{
 		// "New" is overridden so scripts cannot construct a Blur; instances must come from
 		// existing scene objects.
-		LuaMethod[] overrideMethods = new LuaMethod[]
+		LuaMethod[] regs = new LuaMethod[]
 		{
 			new LuaMethod("New", _CreateBlur),
 			new LuaMethod("GetClassType", GetClassType),
  			new LuaMethod("__eq", Lua_Eq),
 		};
 
-		LuaField[] overrideFields = new LuaField[]
+		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("downsample", get_downsample, set_downsample),
 			new LuaField("blurSize", get_blurSize, set_blurSize),
@@ -30,7 +30,7 @@ public class BlurWrap
 
 		// Registering PostEffectsBase as the base type lets scripts reach inherited members not
 		// listed here through the parent's wrapper.
-		LuaScriptMgr.RegisterLib(L, "Blur", typeof(Blur), overrideMethods, overrideFields, typeof(PostEffectsBase));
+		LuaScriptMgr.RegisterLib(L, "Blur", typeof(Blur), regs, fields, typeof(PostEffectsBase));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]

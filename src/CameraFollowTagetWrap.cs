@@ -12,14 +12,14 @@ public class CameraFollowTagetWrap
 	{
 		// Scripts get no constructor because a MonoBehaviour must be added to a GameObject, not
 		// created with new.
-		LuaMethod[] overrideMethods = new LuaMethod[]
+		LuaMethod[] regs = new LuaMethod[]
 		{
 			new LuaMethod("New", _CreateCameraFollowTaget),
 			new LuaMethod("GetClassType", GetClassType),
  			new LuaMethod("__eq", Lua_Eq),
 		};
 
-		LuaField[] overrideFields = new LuaField[]
+		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("target", get_target, set_target),
 			new LuaField("offset", get_offset, set_offset),
@@ -28,7 +28,7 @@ public class CameraFollowTagetWrap
 
 		// MonoBehaviour is the base type, so members it inherits resolve through the MonoBehaviour
 		// wrapper.
-		LuaScriptMgr.RegisterLib(L, "CameraFollowTaget", typeof(CameraFollowTaget), overrideMethods, overrideFields, typeof(UnityEngine.MonoBehaviour));
+		LuaScriptMgr.RegisterLib(L, "CameraFollowTaget", typeof(CameraFollowTaget), regs, fields, typeof(UnityEngine.MonoBehaviour));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]

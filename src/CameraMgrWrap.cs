@@ -10,7 +10,7 @@ public class CameraMgrWrap
 	private static System.Type classType = typeof(CameraMgr);
 	public static void Register(System.IntPtr L)
 	{
-		LuaMethod[] overrideMethods = new LuaMethod[]
+		LuaMethod[] regs = new LuaMethod[]
 		{
 			new LuaMethod("Init", Init),
 			new LuaMethod("StartCamera", StartCamera),
@@ -26,13 +26,13 @@ public class CameraMgrWrap
 		};
 
 		// Inst is read-only from Lua; the setter is null.
-		LuaField[] overrideFields = new LuaField[]
+		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("Inst", get_Inst, null),
 		};
 
 		// The base type is object, so only the members listed here are reachable.
-		LuaScriptMgr.RegisterLib(L, "CameraMgr", typeof(CameraMgr), overrideMethods, overrideFields, typeof(object));
+		LuaScriptMgr.RegisterLib(L, "CameraMgr", typeof(CameraMgr), regs, fields, typeof(object));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]

@@ -18,7 +18,7 @@ public class LeanTweenWrap
 	/// </summary>
 	public static void Register(IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] regs = new LuaMethod[]
 		{
 			new LuaMethod("init", init),
 			new LuaMethod("reset", reset),
@@ -81,7 +81,7 @@ public class LeanTweenWrap
 		};
 		// Fields whose setter is null are read-only from Lua. Writing to them from a script fails
 		// instead of reaching LeanTween.
-		LuaField[] array2 = new LuaField[]
+		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("throwErrors", get_throwErrors, set_throwErrors),
 			new LuaField("tau", get_tau, set_tau),
@@ -96,7 +96,7 @@ public class LeanTweenWrap
 		};
 		// MonoBehaviour is passed as the base type, so members not listed here are looked up
 		// through MonoBehaviour's binding.
-		LuaScriptMgr.RegisterLib(L, "LeanTween", typeof(LeanTween), array, array2, typeof(UnityEngine.MonoBehaviour));
+		LuaScriptMgr.RegisterLib(L, "LeanTween", typeof(LeanTween), regs, fields, typeof(UnityEngine.MonoBehaviour));
 	}
 
 	/// <summary>
