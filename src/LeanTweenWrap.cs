@@ -258,16 +258,16 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int init(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 0)
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 0)
 		{
 			LeanTween.init();
 			return 0;
 		}
-		if (num == 1)
+		if (count == 1)
 		{
-			int num2 = (int)LuaScriptMgr.GetNumber(L, 1);
-			LeanTween.init(num2);
+			int maxSimultaneousTweens = (int)LuaScriptMgr.GetNumber(L, 1);
+			LeanTween.init(maxSimultaneousTweens);
 			return 0;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.init");
@@ -326,14 +326,14 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int removeTween(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 1)
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 1)
 		{
 			int i = (int)LuaScriptMgr.GetNumber(L, 1);
 			LeanTween.removeTween(i);
 			return 0;
 		}
-		if (num == 2)
+		if (count == 2)
 		{
 			int i = (int)LuaScriptMgr.GetNumber(L, 1);
 			int uniqueId = (int)LuaScriptMgr.GetNumber(L, 2);
@@ -352,8 +352,8 @@ public class LeanTweenWrap
 		// is pushed back as a new Lua value.
 		UnityEngine.Vector3[] a = LuaScriptMgr.GetArrayObject<UnityEngine.Vector3>(L, 1);
 		UnityEngine.Vector3 b = LuaScriptMgr.GetVector3(L, 2);
-		UnityEngine.Vector3[] array = LeanTween.add(a, b);
-		LuaScriptMgr.PushArray(L, array);
+		UnityEngine.Vector3[] o = LeanTween.add(a, b);
+		LuaScriptMgr.PushArray(L, o);
 		return 1;
 	}
 
@@ -385,8 +385,8 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int cancel(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(int)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(int)))
 		{
 			// CheckTypes has already confirmed the type, so the raw lua_tonumber read is used. It
 			// truncates to int like GetNumber does elsewhere.
@@ -394,27 +394,27 @@ public class LeanTweenWrap
 			LeanTween.cancel(i);
 			return 0;
 		}
-		if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject)))
+		if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			LeanTween.cancel(gameObject);
 			return 0;
 		}
-		if (num == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(int), typeof(bool)))
+		if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(int), typeof(bool)))
 		{
 			int i = (int)LuaDLL.lua_tonumber(L, 1);
 			bool includeRecursive = LuaDLL.lua_toboolean(L, 2);
 			LeanTween.cancel(i, includeRecursive);
 			return 0;
 		}
-		if (num == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(int)))
+		if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(int)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			int uniqueId = (int)LuaDLL.lua_tonumber(L, 2);
 			LeanTween.cancel(gameObject, uniqueId);
 			return 0;
 		}
-		if (num == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(LTRect), typeof(int)))
+		if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(LTRect), typeof(int)))
 		{
 			LTRect ltrect = (LTRect)LuaScriptMgr.GetLuaObject(L, 1);
 			int uniqueId = (int)LuaDLL.lua_tonumber(L, 2);
@@ -455,14 +455,14 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int pause(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			LeanTween.pause(gameObject);
 			return 0;
 		}
-		if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(int)))
+		if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(int)))
 		{
 			int i = (int)LuaDLL.lua_tonumber(L, 1);
 			LeanTween.pause(i);
@@ -494,14 +494,14 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int resume(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			LeanTween.resume(gameObject);
 			return 0;
 		}
-		if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(int)))
+		if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(int)))
 		{
 			int i = (int)LuaDLL.lua_tonumber(L, 1);
 			LeanTween.resume(i);
@@ -518,26 +518,26 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int isTweening(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(LTRect)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(LTRect)))
 		{
 			LTRect ltrect = (LTRect)LuaScriptMgr.GetLuaObject(L, 1);
 			bool o = LeanTween.isTweening(ltrect);
 			LuaScriptMgr.Push(L, o);
 			return 1;
 		}
-		if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(int)))
+		if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(int)))
 		{
 			int i = (int)LuaDLL.lua_tonumber(L, 1);
-			bool o2 = LeanTween.isTweening(i);
-			LuaScriptMgr.Push(L, o2);
+			bool o = LeanTween.isTweening(i);
+			LuaScriptMgr.Push(L, o);
 			return 1;
 		}
-		if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject)))
+		if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			bool o3 = LeanTween.isTweening(gameObject);
-			LuaScriptMgr.Push(L, o3);
+			bool o = LeanTween.isTweening(gameObject);
+			LuaScriptMgr.Push(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.isTweening");
@@ -579,18 +579,18 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int options(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 0)
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 0)
 		{
 			LTDescr o = LeanTween.options();
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 1)
+		if (count == 1)
 		{
 			LTDescr seed = (LTDescr)LuaScriptMgr.GetNetObject(L, 1, typeof(LTDescr));
-			LTDescr o2 = LeanTween.options(seed);
-			LuaScriptMgr.PushObject(L, o2);
+			LTDescr o = LeanTween.options(seed);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.options");
@@ -615,8 +615,8 @@ public class LeanTweenWrap
 	{
 		// All forms take three arguments. RectTransform is matched before LTRect and GameObject,
 		// so the order of these checks decides which LeanTween overload a RectTransform reaches.
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(float), typeof(float)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(float), typeof(float)))
 		{
 			UnityEngine.RectTransform rectTransform = (UnityEngine.RectTransform)LuaScriptMgr.GetLuaObject(L, 1);
 			float from = (float)LuaDLL.lua_tonumber(L, 2);
@@ -625,22 +625,22 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(LTRect), typeof(float), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(LTRect), typeof(float), typeof(float)))
 		{
 			LTRect ltrect = (LTRect)LuaScriptMgr.GetLuaObject(L, 1);
-			float from2 = (float)LuaDLL.lua_tonumber(L, 2);
-			float to2 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o2 = LeanTween.alpha(ltrect, from2, to2);
-			LuaScriptMgr.PushObject(L, o2);
+			float from = (float)LuaDLL.lua_tonumber(L, 2);
+			float to = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.alpha(ltrect, from, to);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(float), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(float), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			float from3 = (float)LuaDLL.lua_tonumber(L, 2);
-			float to3 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o3 = LeanTween.alpha(gameObject, from3, to3);
-			LuaScriptMgr.PushObject(L, o3);
+			float from = (float)LuaDLL.lua_tonumber(L, 2);
+			float to = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.alpha(gameObject, from, to);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.alpha");
@@ -682,8 +682,8 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int color(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(LuaTable), typeof(float)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(LuaTable), typeof(float)))
 		{
 			UnityEngine.RectTransform rectTransform = (UnityEngine.RectTransform)LuaScriptMgr.GetLuaObject(L, 1);
 			UnityEngine.Color to = LuaScriptMgr.GetColor(L, 2);
@@ -692,13 +692,13 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			UnityEngine.Color to2 = LuaScriptMgr.GetColor(L, 2);
-			float duration2 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o2 = LeanTween.color(gameObject, to2, duration2);
-			LuaScriptMgr.PushObject(L, o2);
+			UnityEngine.Color to = LuaScriptMgr.GetColor(L, 2);
+			float duration = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.color(gameObject, to, duration);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.color");
@@ -726,10 +726,10 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int delayedCall(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
+		int count = LuaDLL.lua_gettop(L);
 		// The delay is in the same time units LeanTween uses for its durations. It is passed
 		// unchanged, so zero or negative values reach LeanTween as given.
-		if (num == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(float), typeof(Action<object>)))
+		if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(float), typeof(Action<object>)))
 		{
 			float delayTime = (float)LuaDLL.lua_tonumber(L, 1);
 			Action<object> callback = (Action<object>)LuaScriptMgr.GetNetObject(L, 2, typeof(Action<object>));
@@ -737,30 +737,30 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(float), typeof(Action)))
+		if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(float), typeof(Action)))
 		{
-			float delayTime2 = (float)LuaDLL.lua_tonumber(L, 1);
-			Action callback2 = (Action)LuaScriptMgr.GetNetObject(L, 2, typeof(Action));
-			LTDescr o2 = LeanTween.delayedCall(delayTime2, callback2);
-			LuaScriptMgr.PushObject(L, o2);
+			float delayTime = (float)LuaDLL.lua_tonumber(L, 1);
+			Action callback = (Action)LuaScriptMgr.GetNetObject(L, 2, typeof(Action));
+			LTDescr o = LeanTween.delayedCall(delayTime, callback);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(float), typeof(Action<object>)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(float), typeof(Action<object>)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			float delayTime3 = (float)LuaDLL.lua_tonumber(L, 2);
-			Action<object> callback3 = (Action<object>)LuaScriptMgr.GetNetObject(L, 3, typeof(Action<object>));
-			LTDescr o3 = LeanTween.delayedCall(gameObject, delayTime3, callback3);
-			LuaScriptMgr.PushObject(L, o3);
+			float delayTime = (float)LuaDLL.lua_tonumber(L, 2);
+			Action<object> callback = (Action<object>)LuaScriptMgr.GetNetObject(L, 3, typeof(Action<object>));
+			LTDescr o = LeanTween.delayedCall(gameObject, delayTime, callback);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(float), typeof(Action)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(float), typeof(Action)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			float delayTime4 = (float)LuaDLL.lua_tonumber(L, 2);
-			Action callback4 = (Action)LuaScriptMgr.GetNetObject(L, 3, typeof(Action));
-			LTDescr o4 = LeanTween.delayedCall(gameObject, delayTime4, callback4);
-			LuaScriptMgr.PushObject(L, o4);
+			float delayTime = (float)LuaDLL.lua_tonumber(L, 2);
+			Action callback = (Action)LuaScriptMgr.GetNetObject(L, 3, typeof(Action));
+			LTDescr o = LeanTween.delayedCall(gameObject, delayTime, callback);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.delayedCall");
@@ -790,8 +790,8 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int move(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LTSpline), typeof(float)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LTSpline), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			LTSpline ltspline = (LTSpline)LuaScriptMgr.GetLuaObject(L, 2);
@@ -800,59 +800,59 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(LTRect), typeof(LuaTable), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(LTRect), typeof(LuaTable), typeof(float)))
 		{
 			LTRect ltrect = (LTRect)LuaScriptMgr.GetLuaObject(L, 1);
 			UnityEngine.Vector2 vec = LuaScriptMgr.GetVector2(L, 2);
-			float time2 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o2 = LeanTween.move(ltrect, vec, time2);
-			LuaScriptMgr.PushObject(L, o2);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.move(ltrect, vec, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(LuaTable), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(LuaTable), typeof(float)))
 		{
 			UnityEngine.RectTransform rectTransform = (UnityEngine.RectTransform)LuaScriptMgr.GetLuaObject(L, 1);
 			UnityEngine.Vector3 pos = LuaScriptMgr.GetVector3(L, 2);
-			float time3 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o3 = LeanTween.move(rectTransform, pos, time3);
-			LuaScriptMgr.PushObject(L, o3);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.move(rectTransform, pos, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LTBezierPath), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LTBezierPath), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			LTBezierPath ltbezierPath = (LTBezierPath)LuaScriptMgr.GetLuaObject(L, 2);
-			float time4 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o4 = LeanTween.move(gameObject, ltbezierPath, time4);
-			LuaScriptMgr.PushObject(L, o4);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.move(gameObject, ltbezierPath, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(UnityEngine.Vector3), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(UnityEngine.Vector3), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			UnityEngine.Vector3 pos2 = LuaScriptMgr.GetVector3(L, 2);
-			float time5 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o5 = LeanTween.move(gameObject, pos2, time5);
-			LuaScriptMgr.PushObject(L, o5);
+			UnityEngine.Vector3 pos = LuaScriptMgr.GetVector3(L, 2);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.move(gameObject, pos, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(UnityEngine.Vector2), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(UnityEngine.Vector2), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			UnityEngine.Vector2 vec2 = LuaScriptMgr.GetVector2(L, 2);
-			float time6 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o6 = LeanTween.move(gameObject, vec2, time6);
-			LuaScriptMgr.PushObject(L, o6);
+			UnityEngine.Vector2 vec = LuaScriptMgr.GetVector2(L, 2);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.move(gameObject, vec, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		// A Lua array of vector tables is converted to Vector3[] for the path overload.
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable[]), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable[]), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			UnityEngine.Vector3[] vec3 = LuaScriptMgr.GetArrayObject<UnityEngine.Vector3>(L, 2);
-			float time7 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o7 = LeanTween.move(gameObject, vec3, time7);
-			LuaScriptMgr.PushObject(L, o7);
+			UnityEngine.Vector3[] vec = LuaScriptMgr.GetArrayObject<UnityEngine.Vector3>(L, 2);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.move(gameObject, vec, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.move");
@@ -868,9 +868,9 @@ public class LeanTweenWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 3);
 		UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetUnityObject(L, 1, typeof(UnityEngine.GameObject));
-		UnityEngine.Vector3[] array = LuaScriptMgr.GetArrayObject<UnityEngine.Vector3>(L, 2);
+		UnityEngine.Vector3[] to = LuaScriptMgr.GetArrayObject<UnityEngine.Vector3>(L, 2);
 		float time = (float)LuaScriptMgr.GetNumber(L, 3);
-		LTDescr o = LeanTween.moveSpline(gameObject, array, time);
+		LTDescr o = LeanTween.moveSpline(gameObject, to, time);
 		LuaScriptMgr.PushObject(L, o);
 		return 1;
 	}
@@ -883,9 +883,9 @@ public class LeanTweenWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 3);
 		UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetUnityObject(L, 1, typeof(UnityEngine.GameObject));
-		UnityEngine.Vector3[] array = LuaScriptMgr.GetArrayObject<UnityEngine.Vector3>(L, 2);
+		UnityEngine.Vector3[] to = LuaScriptMgr.GetArrayObject<UnityEngine.Vector3>(L, 2);
 		float time = (float)LuaScriptMgr.GetNumber(L, 3);
-		LTDescr o = LeanTween.moveSplineLocal(gameObject, array, time);
+		LTDescr o = LeanTween.moveSplineLocal(gameObject, to, time);
 		LuaScriptMgr.PushObject(L, o);
 		return 1;
 	}
@@ -912,8 +912,8 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int moveX(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(float), typeof(float)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(float), typeof(float)))
 		{
 			UnityEngine.RectTransform rectTransform = (UnityEngine.RectTransform)LuaScriptMgr.GetLuaObject(L, 1);
 			float to = (float)LuaDLL.lua_tonumber(L, 2);
@@ -922,13 +922,13 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(float), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(float), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			float to2 = (float)LuaDLL.lua_tonumber(L, 2);
-			float time2 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o2 = LeanTween.moveX(gameObject, to2, time2);
-			LuaScriptMgr.PushObject(L, o2);
+			float to = (float)LuaDLL.lua_tonumber(L, 2);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.moveX(gameObject, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.moveX");
@@ -938,8 +938,8 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int moveY(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(float), typeof(float)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(float), typeof(float)))
 		{
 			UnityEngine.RectTransform rectTransform = (UnityEngine.RectTransform)LuaScriptMgr.GetLuaObject(L, 1);
 			float to = (float)LuaDLL.lua_tonumber(L, 2);
@@ -948,13 +948,13 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(float), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(float), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			float to2 = (float)LuaDLL.lua_tonumber(L, 2);
-			float time2 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o2 = LeanTween.moveY(gameObject, to2, time2);
-			LuaScriptMgr.PushObject(L, o2);
+			float to = (float)LuaDLL.lua_tonumber(L, 2);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.moveY(gameObject, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.moveY");
@@ -964,8 +964,8 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int moveZ(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(float), typeof(float)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(float), typeof(float)))
 		{
 			UnityEngine.RectTransform rectTransform = (UnityEngine.RectTransform)LuaScriptMgr.GetLuaObject(L, 1);
 			float to = (float)LuaDLL.lua_tonumber(L, 2);
@@ -974,13 +974,13 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(float), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(float), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			float to2 = (float)LuaDLL.lua_tonumber(L, 2);
-			float time2 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o2 = LeanTween.moveZ(gameObject, to2, time2);
-			LuaScriptMgr.PushObject(L, o2);
+			float to = (float)LuaDLL.lua_tonumber(L, 2);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.moveZ(gameObject, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.moveZ");
@@ -994,8 +994,8 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int moveLocal(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LTBezierPath), typeof(float)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LTBezierPath), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			LTBezierPath ltbezierPath = (LTBezierPath)LuaScriptMgr.GetLuaObject(L, 2);
@@ -1004,31 +1004,31 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LTSpline), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LTSpline), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			LTSpline ltspline = (LTSpline)LuaScriptMgr.GetLuaObject(L, 2);
-			float time2 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o2 = LeanTween.moveLocal(gameObject, ltspline, time2);
-			LuaScriptMgr.PushObject(L, o2);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.moveLocal(gameObject, ltspline, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			UnityEngine.Vector3 to = LuaScriptMgr.GetVector3(L, 2);
-			float time3 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o3 = LeanTween.moveLocal(gameObject, to, time3);
-			LuaScriptMgr.PushObject(L, o3);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.moveLocal(gameObject, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable[]), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable[]), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			UnityEngine.Vector3[] to2 = LuaScriptMgr.GetArrayObject<UnityEngine.Vector3>(L, 2);
-			float time4 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o4 = LeanTween.moveLocal(gameObject, to2, time4);
-			LuaScriptMgr.PushObject(L, o4);
+			UnityEngine.Vector3[] to = LuaScriptMgr.GetArrayObject<UnityEngine.Vector3>(L, 2);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.moveLocal(gameObject, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.moveLocal");
@@ -1081,8 +1081,8 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int rotate(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(float), typeof(float)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(float), typeof(float)))
 		{
 			UnityEngine.RectTransform rectTransform = (UnityEngine.RectTransform)LuaScriptMgr.GetLuaObject(L, 1);
 			float z = (float)LuaDLL.lua_tonumber(L, 2);
@@ -1091,22 +1091,22 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(LTRect), typeof(float), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(LTRect), typeof(float), typeof(float)))
 		{
 			LTRect ltrect = (LTRect)LuaScriptMgr.GetLuaObject(L, 1);
-			float z2 = (float)LuaDLL.lua_tonumber(L, 2);
-			float time2 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o2 = LeanTween.rotate(ltrect, z2, time2);
-			LuaScriptMgr.PushObject(L, o2);
+			float z = (float)LuaDLL.lua_tonumber(L, 2);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.rotate(ltrect, z, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			UnityEngine.Vector3 to = LuaScriptMgr.GetVector3(L, 2);
-			float time3 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o3 = LeanTween.rotate(gameObject, to, time3);
-			LuaScriptMgr.PushObject(L, o3);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.rotate(gameObject, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.rotate");
@@ -1171,8 +1171,8 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int rotateAround(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(LuaTable), typeof(float), typeof(float)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(LuaTable), typeof(float), typeof(float)))
 		{
 			UnityEngine.RectTransform rectTransform = (UnityEngine.RectTransform)LuaScriptMgr.GetLuaObject(L, 1);
 			UnityEngine.Vector3 pos = LuaScriptMgr.GetVector3(L, 2);
@@ -1182,14 +1182,14 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(float), typeof(float)))
+		if (count == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(float), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			UnityEngine.Vector3 pos2 = LuaScriptMgr.GetVector3(L, 2);
-			float degrees2 = (float)LuaDLL.lua_tonumber(L, 3);
-			float time2 = (float)LuaDLL.lua_tonumber(L, 4);
-			LTDescr o2 = LeanTween.rotateAround(gameObject, pos2, degrees2, time2);
-			LuaScriptMgr.PushObject(L, o2);
+			UnityEngine.Vector3 pos = LuaScriptMgr.GetVector3(L, 2);
+			float degrees = (float)LuaDLL.lua_tonumber(L, 3);
+			float time = (float)LuaDLL.lua_tonumber(L, 4);
+			LTDescr o = LeanTween.rotateAround(gameObject, pos, degrees, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.rotateAround");
@@ -1202,8 +1202,8 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int rotateAroundLocal(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(LuaTable), typeof(float), typeof(float)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(LuaTable), typeof(float), typeof(float)))
 		{
 			UnityEngine.RectTransform rectTransform = (UnityEngine.RectTransform)LuaScriptMgr.GetLuaObject(L, 1);
 			UnityEngine.Vector3 axis = LuaScriptMgr.GetVector3(L, 2);
@@ -1213,14 +1213,14 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(float), typeof(float)))
+		if (count == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(float), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			UnityEngine.Vector3 axis2 = LuaScriptMgr.GetVector3(L, 2);
-			float degrees2 = (float)LuaDLL.lua_tonumber(L, 3);
-			float time2 = (float)LuaDLL.lua_tonumber(L, 4);
-			LTDescr o2 = LeanTween.rotateAroundLocal(gameObject, axis2, degrees2, time2);
-			LuaScriptMgr.PushObject(L, o2);
+			UnityEngine.Vector3 axis = LuaScriptMgr.GetVector3(L, 2);
+			float degrees = (float)LuaDLL.lua_tonumber(L, 3);
+			float time = (float)LuaDLL.lua_tonumber(L, 4);
+			LTDescr o = LeanTween.rotateAroundLocal(gameObject, axis, degrees, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.rotateAroundLocal");
@@ -1234,8 +1234,8 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int scale(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(LuaTable), typeof(float)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.RectTransform), typeof(LuaTable), typeof(float)))
 		{
 			UnityEngine.RectTransform rectTransform = (UnityEngine.RectTransform)LuaScriptMgr.GetLuaObject(L, 1);
 			UnityEngine.Vector3 to = LuaScriptMgr.GetVector3(L, 2);
@@ -1244,22 +1244,22 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(LTRect), typeof(LuaTable), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(LTRect), typeof(LuaTable), typeof(float)))
 		{
 			LTRect ltrect = (LTRect)LuaScriptMgr.GetLuaObject(L, 1);
-			UnityEngine.Vector2 to2 = LuaScriptMgr.GetVector2(L, 2);
-			float time2 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o2 = LeanTween.scale(ltrect, to2, time2);
-			LuaScriptMgr.PushObject(L, o2);
+			UnityEngine.Vector2 to = LuaScriptMgr.GetVector2(L, 2);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.scale(ltrect, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(float)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(LuaTable), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			UnityEngine.Vector3 to3 = LuaScriptMgr.GetVector3(L, 2);
-			float time3 = (float)LuaDLL.lua_tonumber(L, 3);
-			LTDescr o3 = LeanTween.scale(gameObject, to3, time3);
-			LuaScriptMgr.PushObject(L, o3);
+			UnityEngine.Vector3 to = LuaScriptMgr.GetVector3(L, 2);
+			float time = (float)LuaDLL.lua_tonumber(L, 3);
+			LTDescr o = LeanTween.scale(gameObject, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.scale");
@@ -1311,8 +1311,8 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int value(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(UnityEngine.Vector3), typeof(UnityEngine.Vector3), typeof(float)))
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(UnityEngine.Vector3), typeof(UnityEngine.Vector3), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			UnityEngine.Vector3 from = LuaScriptMgr.GetVector3(L, 2);
@@ -1322,91 +1322,91 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(UnityEngine.Color), typeof(UnityEngine.Color), typeof(float)))
+		if (count == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(UnityEngine.Color), typeof(UnityEngine.Color), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			UnityEngine.Color from2 = LuaScriptMgr.GetColor(L, 2);
-			UnityEngine.Color to2 = LuaScriptMgr.GetColor(L, 3);
-			float time2 = (float)LuaDLL.lua_tonumber(L, 4);
-			LTDescr o2 = LeanTween.value(gameObject, from2, to2, time2);
-			LuaScriptMgr.PushObject(L, o2);
+			UnityEngine.Color from = LuaScriptMgr.GetColor(L, 2);
+			UnityEngine.Color to = LuaScriptMgr.GetColor(L, 3);
+			float time = (float)LuaDLL.lua_tonumber(L, 4);
+			LTDescr o = LeanTween.value(gameObject, from, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(float), typeof(float), typeof(float)))
+		if (count == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(float), typeof(float), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			float from3 = (float)LuaDLL.lua_tonumber(L, 2);
-			float to3 = (float)LuaDLL.lua_tonumber(L, 3);
-			float time3 = (float)LuaDLL.lua_tonumber(L, 4);
-			LTDescr o3 = LeanTween.value(gameObject, from3, to3, time3);
-			LuaScriptMgr.PushObject(L, o3);
+			float from = (float)LuaDLL.lua_tonumber(L, 2);
+			float to = (float)LuaDLL.lua_tonumber(L, 3);
+			float time = (float)LuaDLL.lua_tonumber(L, 4);
+			LTDescr o = LeanTween.value(gameObject, from, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(UnityEngine.Vector2), typeof(UnityEngine.Vector2), typeof(float)))
+		if (count == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(UnityEngine.Vector2), typeof(UnityEngine.Vector2), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			UnityEngine.Vector2 from4 = LuaScriptMgr.GetVector2(L, 2);
-			UnityEngine.Vector2 to4 = LuaScriptMgr.GetVector2(L, 3);
-			float time4 = (float)LuaDLL.lua_tonumber(L, 4);
-			LTDescr o4 = LeanTween.value(gameObject, from4, to4, time4);
-			LuaScriptMgr.PushObject(L, o4);
+			UnityEngine.Vector2 from = LuaScriptMgr.GetVector2(L, 2);
+			UnityEngine.Vector2 to = LuaScriptMgr.GetVector2(L, 3);
+			float time = (float)LuaDLL.lua_tonumber(L, 4);
+			LTDescr o = LeanTween.value(gameObject, from, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<UnityEngine.Vector3>), typeof(UnityEngine.Vector3), typeof(UnityEngine.Vector3), typeof(float)))
+		if (count == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<UnityEngine.Vector3>), typeof(UnityEngine.Vector3), typeof(UnityEngine.Vector3), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
 			// Lua functions are converted to the requested delegate type here. The delegate then
 			// runs on each update LeanTween makes.
 			Action<UnityEngine.Vector3> action = (Action<UnityEngine.Vector3>)LuaScriptMgr.GetNetObject(L, 2, typeof(Action<UnityEngine.Vector3>));
-			UnityEngine.Vector3 from5 = LuaScriptMgr.GetVector3(L, 3);
-			UnityEngine.Vector3 to5 = LuaScriptMgr.GetVector3(L, 4);
-			float time5 = (float)LuaDLL.lua_tonumber(L, 5);
-			LTDescr o5 = LeanTween.value(gameObject, action, from5, to5, time5);
-			LuaScriptMgr.PushObject(L, o5);
+			UnityEngine.Vector3 from = LuaScriptMgr.GetVector3(L, 3);
+			UnityEngine.Vector3 to = LuaScriptMgr.GetVector3(L, 4);
+			float time = (float)LuaDLL.lua_tonumber(L, 5);
+			LTDescr o = LeanTween.value(gameObject, action, from, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<float, object>), typeof(float), typeof(float), typeof(float)))
+		if (count == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<float, object>), typeof(float), typeof(float), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			Action<float, object> action2 = (Action<float, object>)LuaScriptMgr.GetNetObject(L, 2, typeof(Action<float, object>));
-			float from6 = (float)LuaDLL.lua_tonumber(L, 3);
-			float to6 = (float)LuaDLL.lua_tonumber(L, 4);
-			float time6 = (float)LuaDLL.lua_tonumber(L, 5);
-			LTDescr o6 = LeanTween.value(gameObject, action2, from6, to6, time6);
-			LuaScriptMgr.PushObject(L, o6);
+			Action<float, object> action = (Action<float, object>)LuaScriptMgr.GetNetObject(L, 2, typeof(Action<float, object>));
+			float from = (float)LuaDLL.lua_tonumber(L, 3);
+			float to = (float)LuaDLL.lua_tonumber(L, 4);
+			float time = (float)LuaDLL.lua_tonumber(L, 5);
+			LTDescr o = LeanTween.value(gameObject, action, from, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<UnityEngine.Vector2>), typeof(UnityEngine.Vector2), typeof(UnityEngine.Vector2), typeof(float)))
+		if (count == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<UnityEngine.Vector2>), typeof(UnityEngine.Vector2), typeof(UnityEngine.Vector2), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			Action<UnityEngine.Vector2> action3 = (Action<UnityEngine.Vector2>)LuaScriptMgr.GetNetObject(L, 2, typeof(Action<UnityEngine.Vector2>));
-			UnityEngine.Vector2 from7 = LuaScriptMgr.GetVector2(L, 3);
-			UnityEngine.Vector2 to7 = LuaScriptMgr.GetVector2(L, 4);
-			float time7 = (float)LuaDLL.lua_tonumber(L, 5);
-			LTDescr o7 = LeanTween.value(gameObject, action3, from7, to7, time7);
-			LuaScriptMgr.PushObject(L, o7);
+			Action<UnityEngine.Vector2> action = (Action<UnityEngine.Vector2>)LuaScriptMgr.GetNetObject(L, 2, typeof(Action<UnityEngine.Vector2>));
+			UnityEngine.Vector2 from = LuaScriptMgr.GetVector2(L, 3);
+			UnityEngine.Vector2 to = LuaScriptMgr.GetVector2(L, 4);
+			float time = (float)LuaDLL.lua_tonumber(L, 5);
+			LTDescr o = LeanTween.value(gameObject, action, from, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<float>), typeof(float), typeof(float), typeof(float)))
+		if (count == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<float>), typeof(float), typeof(float), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			Action<float> action4 = (Action<float>)LuaScriptMgr.GetNetObject(L, 2, typeof(Action<float>));
-			float from8 = (float)LuaDLL.lua_tonumber(L, 3);
-			float to8 = (float)LuaDLL.lua_tonumber(L, 4);
-			float time8 = (float)LuaDLL.lua_tonumber(L, 5);
-			LTDescr o8 = LeanTween.value(gameObject, action4, from8, to8, time8);
-			LuaScriptMgr.PushObject(L, o8);
+			Action<float> action = (Action<float>)LuaScriptMgr.GetNetObject(L, 2, typeof(Action<float>));
+			float from = (float)LuaDLL.lua_tonumber(L, 3);
+			float to = (float)LuaDLL.lua_tonumber(L, 4);
+			float time = (float)LuaDLL.lua_tonumber(L, 5);
+			LTDescr o = LeanTween.value(gameObject, action, from, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<UnityEngine.Color>), typeof(UnityEngine.Color), typeof(UnityEngine.Color), typeof(float)))
+		if (count == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(Action<UnityEngine.Color>), typeof(UnityEngine.Color), typeof(UnityEngine.Color), typeof(float)))
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 1);
-			Action<UnityEngine.Color> action5 = (Action<UnityEngine.Color>)LuaScriptMgr.GetNetObject(L, 2, typeof(Action<UnityEngine.Color>));
-			UnityEngine.Color from9 = LuaScriptMgr.GetColor(L, 3);
-			UnityEngine.Color to9 = LuaScriptMgr.GetColor(L, 4);
-			float time9 = (float)LuaDLL.lua_tonumber(L, 5);
-			LTDescr o9 = LeanTween.value(gameObject, action5, from9, to9, time9);
-			LuaScriptMgr.PushObject(L, o9);
+			Action<UnityEngine.Color> action = (Action<UnityEngine.Color>)LuaScriptMgr.GetNetObject(L, 2, typeof(Action<UnityEngine.Color>));
+			UnityEngine.Color from = LuaScriptMgr.GetColor(L, 3);
+			UnityEngine.Color to = LuaScriptMgr.GetColor(L, 4);
+			float time = (float)LuaDLL.lua_tonumber(L, 5);
+			LTDescr o = LeanTween.value(gameObject, action, from, to, time);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.value");
@@ -1420,8 +1420,8 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int delayedSound(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 3)
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 3)
 		{
 			UnityEngine.AudioClip clip = (UnityEngine.AudioClip)LuaScriptMgr.GetUnityObject(L, 1, typeof(UnityEngine.AudioClip));
 			UnityEngine.Vector3 pos = LuaScriptMgr.GetVector3(L, 2);
@@ -1430,14 +1430,14 @@ public class LeanTweenWrap
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 4)
+		if (count == 4)
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetUnityObject(L, 1, typeof(UnityEngine.GameObject));
 			UnityEngine.AudioClip audio = (UnityEngine.AudioClip)LuaScriptMgr.GetUnityObject(L, 2, typeof(UnityEngine.AudioClip));
-			UnityEngine.Vector3 pos2 = LuaScriptMgr.GetVector3(L, 3);
-			float volume2 = (float)LuaScriptMgr.GetNumber(L, 4);
-			LTDescr o2 = LeanTween.delayedSound(gameObject, audio, pos2, volume2);
-			LuaScriptMgr.PushObject(L, o2);
+			UnityEngine.Vector3 pos = LuaScriptMgr.GetVector3(L, 3);
+			float volume = (float)LuaScriptMgr.GetNumber(L, 4);
+			LTDescr o = LeanTween.delayedSound(gameObject, audio, pos, volume);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.delayedSound");
@@ -1451,20 +1451,20 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int addListener(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 2)
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 2)
 		{
 			int eventId = (int)LuaScriptMgr.GetNumber(L, 1);
 			Action<LTEvent> callback = (Action<LTEvent>)LuaScriptMgr.GetNetObject(L, 2, typeof(Action<LTEvent>));
 			LeanTween.addListener(eventId, callback);
 			return 0;
 		}
-		if (num == 3)
+		if (count == 3)
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetUnityObject(L, 1, typeof(UnityEngine.GameObject));
-			int eventId2 = (int)LuaScriptMgr.GetNumber(L, 2);
-			Action<LTEvent> callback2 = (Action<LTEvent>)LuaScriptMgr.GetNetObject(L, 3, typeof(Action<LTEvent>));
-			LeanTween.addListener(gameObject, eventId2, callback2);
+			int eventId = (int)LuaScriptMgr.GetNumber(L, 2);
+			Action<LTEvent> callback = (Action<LTEvent>)LuaScriptMgr.GetNetObject(L, 3, typeof(Action<LTEvent>));
+			LeanTween.addListener(gameObject, eventId, callback);
 			return 0;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.addListener");
@@ -1478,8 +1478,8 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int removeListener(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 2)
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 2)
 		{
 			int eventId = (int)LuaScriptMgr.GetNumber(L, 1);
 			Action<LTEvent> callback = (Action<LTEvent>)LuaScriptMgr.GetNetObject(L, 2, typeof(Action<LTEvent>));
@@ -1487,13 +1487,13 @@ public class LeanTweenWrap
 			LuaScriptMgr.Push(L, o);
 			return 1;
 		}
-		if (num == 3)
+		if (count == 3)
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetUnityObject(L, 1, typeof(UnityEngine.GameObject));
-			int eventId2 = (int)LuaScriptMgr.GetNumber(L, 2);
-			Action<LTEvent> callback2 = (Action<LTEvent>)LuaScriptMgr.GetNetObject(L, 3, typeof(Action<LTEvent>));
-			bool o2 = LeanTween.removeListener(gameObject, eventId2, callback2);
-			LuaScriptMgr.Push(L, o2);
+			int eventId = (int)LuaScriptMgr.GetNumber(L, 2);
+			Action<LTEvent> callback = (Action<LTEvent>)LuaScriptMgr.GetNetObject(L, 3, typeof(Action<LTEvent>));
+			bool o = LeanTween.removeListener(gameObject, eventId, callback);
+			LuaScriptMgr.Push(L, o);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: LeanTween.removeListener");
@@ -1507,14 +1507,14 @@ public class LeanTweenWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int dispatchEvent(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 1)
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 1)
 		{
 			int eventId = (int)LuaScriptMgr.GetNumber(L, 1);
 			LeanTween.dispatchEvent(eventId);
 			return 0;
 		}
-		if (num == 2)
+		if (count == 2)
 		{
 			int eventId = (int)LuaScriptMgr.GetNumber(L, 1);
 			object data = LuaScriptMgr.GetVarObject(L, 2);
@@ -1534,9 +1534,9 @@ public class LeanTweenWrap
 	private static int Lua_Eq(IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
-		UnityEngine.Object obj = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+		UnityEngine.Object obj1 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
 		UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
-		bool o = obj == obj2;
+		bool o = obj1 == obj2;
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
