@@ -79,12 +79,12 @@ public class DownLoadMgrWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_gameID(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
 		// A table at index 1 means Lua asked a class table, not an instance, for the member, so
 		// the error names an unknown member rather than a nil value.
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -98,17 +98,17 @@ public class DownLoadMgrWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, o.gameID);
+		LuaScriptMgr.Push(L, obj.gameID);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_updateInfo(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -122,17 +122,17 @@ public class DownLoadMgrWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, o.updateInfo);
+		LuaScriptMgr.Push(L, obj.updateInfo);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_needUpdateCount(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -146,17 +146,17 @@ public class DownLoadMgrWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, o.needUpdateCount);
+		LuaScriptMgr.Push(L, obj.needUpdateCount);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_updateCount(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -170,17 +170,17 @@ public class DownLoadMgrWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, o.updateCount);
+		LuaScriptMgr.Push(L, obj.updateCount);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_needSize(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -194,17 +194,17 @@ public class DownLoadMgrWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, o.needSize);
+		LuaScriptMgr.Push(L, obj.needSize);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_updateSize(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -218,17 +218,17 @@ public class DownLoadMgrWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, o.updateSize);
+		LuaScriptMgr.Push(L, obj.updateSize);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_isUpdate(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -242,17 +242,17 @@ public class DownLoadMgrWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, o.isUpdate);
+		LuaScriptMgr.Push(L, obj.isUpdate);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_isStop(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -266,7 +266,7 @@ public class DownLoadMgrWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, o.isStop);
+		LuaScriptMgr.Push(L, obj.isStop);
 		return 1;
 	}
 
@@ -282,10 +282,10 @@ public class DownLoadMgrWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int set_gameID(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -299,17 +299,17 @@ public class DownLoadMgrWrap
 			}
 		}
 
-		o.gameID = LuaScriptMgr.GetString(L, 3);
+		obj.gameID = LuaScriptMgr.GetString(L, 3);
 		return 0;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int set_updateInfo(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -323,17 +323,17 @@ public class DownLoadMgrWrap
 			}
 		}
 
-		o.updateInfo = LuaScriptMgr.GetString(L, 3);
+		obj.updateInfo = LuaScriptMgr.GetString(L, 3);
 		return 0;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int set_needUpdateCount(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -349,17 +349,17 @@ public class DownLoadMgrWrap
 
 		// The Lua number is truncated toward zero by the int cast, so 3.9 stores 3 and -2.5 stores
 		// -2.
-		o.needUpdateCount = (int)LuaScriptMgr.GetNumber(L, 3);
+		obj.needUpdateCount = (int)LuaScriptMgr.GetNumber(L, 3);
 		return 0;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int set_updateCount(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -373,17 +373,17 @@ public class DownLoadMgrWrap
 			}
 		}
 
-		o.updateCount = (int)LuaScriptMgr.GetNumber(L, 3);
+		obj.updateCount = (int)LuaScriptMgr.GetNumber(L, 3);
 		return 0;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int set_needSize(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -399,17 +399,17 @@ public class DownLoadMgrWrap
 
 		// Sizes are cast from a Lua double to long, so byte counts above 2^53 (about 9.0e15) may
 		// lose precision before the cast.
-		o.needSize = (long)LuaScriptMgr.GetNumber(L, 3);
+		obj.needSize = (long)LuaScriptMgr.GetNumber(L, 3);
 		return 0;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int set_updateSize(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -423,17 +423,17 @@ public class DownLoadMgrWrap
 			}
 		}
 
-		o.updateSize = (long)LuaScriptMgr.GetNumber(L, 3);
+		obj.updateSize = (long)LuaScriptMgr.GetNumber(L, 3);
 		return 0;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int set_isUpdate(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -447,17 +447,17 @@ public class DownLoadMgrWrap
 			}
 		}
 
-		o.isUpdate = LuaScriptMgr.GetBoolean(L, 3);
+		obj.isUpdate = LuaScriptMgr.GetBoolean(L, 3);
 		return 0;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int set_isStop(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		DownLoadMgr o = (DownLoadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		DownLoadMgr obj = (DownLoadMgr)o;
 
-		if (o == null) 
+		if (obj == null) 
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -471,7 +471,7 @@ public class DownLoadMgrWrap
 			}
 		}
 
-		o.isStop = LuaScriptMgr.GetBoolean(L, 3);
+		obj.isStop = LuaScriptMgr.GetBoolean(L, 3);
 		return 0;
 	}
 

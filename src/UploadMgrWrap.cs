@@ -81,10 +81,10 @@ public class UploadMgrWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_tryUploadLog(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UploadMgr tryUploadLog = (UploadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UploadMgr obj = (UploadMgr)o;
 
-		if (tryUploadLog == null)
+		if (obj == null)
 		{
 			// A null here has two causes. A table at slot 1 means the member was read through the
 			// class table rather than an instance. Anything else, such as nil, means there was no
@@ -102,17 +102,17 @@ public class UploadMgrWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, tryUploadLog.tryUploadLog);
+		LuaScriptMgr.Push(L, obj.tryUploadLog);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_screenShotURL(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UploadMgr screenShotURL = (UploadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UploadMgr obj = (UploadMgr)o;
 
-		if (screenShotURL == null)
+		if (obj == null)
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -126,17 +126,17 @@ public class UploadMgrWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, screenShotURL.screenShotURL);
+		LuaScriptMgr.Push(L, obj.screenShotURL);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_loadImgURL(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UploadMgr loadImgURL = (UploadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UploadMgr obj = (UploadMgr)o;
 
-		if (loadImgURL == null)
+		if (obj == null)
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -150,17 +150,17 @@ public class UploadMgrWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, loadImgURL.loadImgURL);
+		LuaScriptMgr.Push(L, obj.loadImgURL);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_logUploadURL(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UploadMgr logUploadURL = (UploadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UploadMgr obj = (UploadMgr)o;
 
-		if (logUploadURL == null)
+		if (obj == null)
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -174,17 +174,17 @@ public class UploadMgrWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, logUploadURL.logUploadURL);
+		LuaScriptMgr.Push(L, obj.logUploadURL);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_phpArgName(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UploadMgr phpArgName = (UploadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UploadMgr obj = (UploadMgr)o;
 
-		if (phpArgName == null)
+		if (obj == null)
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -198,17 +198,17 @@ public class UploadMgrWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, phpArgName.phpArgName);
+		LuaScriptMgr.Push(L, obj.phpArgName);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_imgFolderURL(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UploadMgr imgFolderURL = (UploadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UploadMgr obj = (UploadMgr)o;
 
-		if (imgFolderURL == null)
+		if (obj == null)
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -222,7 +222,7 @@ public class UploadMgrWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, imgFolderURL.imgFolderURL);
+		LuaScriptMgr.Push(L, obj.imgFolderURL);
 		return 1;
 	}
 
@@ -241,10 +241,10 @@ public class UploadMgrWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int set_tryUploadLog(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UploadMgr tryUploadLog = (UploadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UploadMgr obj = (UploadMgr)o;
 
-		if (tryUploadLog == null)
+		if (obj == null)
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -261,17 +261,17 @@ public class UploadMgrWrap
 		// A setter receives (object, key, value) on the stack, so the new value is at index 3. Lua
 		// numbers are doubles, and this cast truncates toward zero, so 2.7 is stored as 2 and -2.7
 		// as -2.
-		tryUploadLog.tryUploadLog = (System.Int32)LuaScriptMgr.GetNumber(L, 3);
+		obj.tryUploadLog = (System.Int32)LuaScriptMgr.GetNumber(L, 3);
 		return 0;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int set_screenShotURL(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UploadMgr screenShotURL = (UploadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UploadMgr obj = (UploadMgr)o;
 
-		if (screenShotURL == null)
+		if (obj == null)
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -286,17 +286,17 @@ public class UploadMgrWrap
 		}
 
 		// The value at index 3 is read as a string. Use the matching getter to read it back.
-		screenShotURL.screenShotURL = LuaScriptMgr.GetString(L, 3);
+		obj.screenShotURL = LuaScriptMgr.GetString(L, 3);
 		return 0;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int set_loadImgURL(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UploadMgr loadImgURL = (UploadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UploadMgr obj = (UploadMgr)o;
 
-		if (loadImgURL == null)
+		if (obj == null)
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -310,17 +310,17 @@ public class UploadMgrWrap
 			}
 		}
 
-		loadImgURL.loadImgURL = LuaScriptMgr.GetString(L, 3);
+		obj.loadImgURL = LuaScriptMgr.GetString(L, 3);
 		return 0;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int set_logUploadURL(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UploadMgr logUploadURL = (UploadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UploadMgr obj = (UploadMgr)o;
 
-		if (logUploadURL == null)
+		if (obj == null)
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -334,17 +334,17 @@ public class UploadMgrWrap
 			}
 		}
 
-		logUploadURL.logUploadURL = LuaScriptMgr.GetString(L, 3);
+		obj.logUploadURL = LuaScriptMgr.GetString(L, 3);
 		return 0;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int set_phpArgName(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UploadMgr phpArgName = (UploadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UploadMgr obj = (UploadMgr)o;
 
-		if (phpArgName == null)
+		if (obj == null)
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -358,17 +358,17 @@ public class UploadMgrWrap
 			}
 		}
 
-		phpArgName.phpArgName = LuaScriptMgr.GetString(L, 3);
+		obj.phpArgName = LuaScriptMgr.GetString(L, 3);
 		return 0;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int set_imgFolderURL(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		UploadMgr imgFolderURL = (UploadMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		UploadMgr obj = (UploadMgr)o;
 
-		if (imgFolderURL == null)
+		if (obj == null)
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
@@ -382,7 +382,7 @@ public class UploadMgrWrap
 			}
 		}
 
-		imgFolderURL.imgFolderURL = LuaScriptMgr.GetString(L, 3);
+		obj.imgFolderURL = LuaScriptMgr.GetString(L, 3);
 		return 0;
 	}
 
