@@ -403,9 +403,9 @@ public class PathMgrWrap
         // comes back as one string.
         LuaScriptMgr.CheckArgsCount(L, 2);
         PathMgr obj = (PathMgr)LuaScriptMgr.GetNetObjectSelf(L, 1, "PathMgr");
-        string strPKGName = LuaScriptMgr.GetLuaString(L, 2);
-        string arg0 = obj.GetResPath(strPKGName);
-        LuaScriptMgr.Push(L, arg0);
+        string arg0 = LuaScriptMgr.GetLuaString(L, 2);
+        string o = obj.GetResPath(arg0);
+        LuaScriptMgr.Push(L, o);
         return 1;
     }
     #endregion
