@@ -13,7 +13,7 @@ namespace LuaInterface
 
 		public static LuaTypes lua_type(IntPtr L, int index)
 		{
-			return (LuaTypes)(int)LuaScriptMgr.State(L).Type(index);
+			return (LuaTypes)LuaScriptMgr.State(L).Type(index);
 		}
 
 		public static double lua_tonumber(IntPtr L, int index)
