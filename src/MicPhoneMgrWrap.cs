@@ -64,19 +64,19 @@ public class MicPhoneMgrWrap
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_Volume(System.IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		MicPhoneMgr target = (MicPhoneMgr)obj;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		MicPhoneMgr obj = (MicPhoneMgr)o;
 
-		// A null target gets a Lua error that tells a table apart from nil, so scripts can see
+		// A null obj gets a Lua error that tells a table apart from nil, so scripts can see
 		// which mistake they made.
-		if (target == null)
+		if (obj == null)
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);
 
 			if (types == LuaTypes.LUA_TTABLE)
 			{
 				// luaL_error does not return, so the dereference below is only reached with a
-				// non-null target.
+				// non-null obj.
 				LuaDLL.luaL_error(L, "unknown member name Volume");
 			}
 			else
@@ -85,7 +85,7 @@ public class MicPhoneMgrWrap
 			}
 		}
 
-		LuaScriptMgr.Push(L, target.Volume);
+		LuaScriptMgr.Push(L, obj.Volume);
 		return 1;
 	}
 
