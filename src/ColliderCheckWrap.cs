@@ -17,23 +17,23 @@ public class ColliderCheckWrap
 	public static void Register(System.IntPtr L) {
 		LuaMethod[] regs = new LuaMethod[]
 		{
-			new LuaMethod("Insert", new LuaInterface.LuaCSFunction(Insert)),
-			new LuaMethod("InsertStatic", new LuaInterface.LuaCSFunction(InsertStatic)),
-			new LuaMethod("UpdateLeaf", new LuaInterface.LuaCSFunction(UpdateLeaf)),
-			new LuaMethod("GetCldList", new LuaInterface.LuaCSFunction(GetCldList)),
-			new LuaMethod("RemoveLeaf", new LuaInterface.LuaCSFunction(RemoveLeaf)),
-			new LuaMethod("CollectCld", new LuaInterface.LuaCSFunction(CollectCld)),
-			new LuaMethod("Remove", new LuaInterface.LuaCSFunction(Remove)),
-			new LuaMethod("Update", new LuaInterface.LuaCSFunction(Update)),
-			new LuaMethod("UpdateAll", new LuaInterface.LuaCSFunction(UpdateAll)),
-			new LuaMethod("debugCldTree", new LuaInterface.LuaCSFunction(debugCldTree)),
-			new LuaMethod("New", new LuaInterface.LuaCSFunction(_CreateColliderCheck)),
-			new LuaMethod("GetClassType", new LuaInterface.LuaCSFunction(GetClassType)),
+			new LuaMethod("Insert", Insert),
+			new LuaMethod("InsertStatic", InsertStatic),
+			new LuaMethod("UpdateLeaf", UpdateLeaf),
+			new LuaMethod("GetCldList", GetCldList),
+			new LuaMethod("RemoveLeaf", RemoveLeaf),
+			new LuaMethod("CollectCld", CollectCld),
+			new LuaMethod("Remove", Remove),
+			new LuaMethod("Update", Update),
+			new LuaMethod("UpdateAll", UpdateAll),
+			new LuaMethod("debugCldTree", debugCldTree),
+			new LuaMethod("New", _CreateColliderCheck),
+			new LuaMethod("GetClassType", GetClassType),
 		};
 		// "name" is readable and writable from Lua through get_name and set_name.
 		LuaField[] fields = new LuaField[]
 		{
-			new LuaField("name", new LuaInterface.LuaCSFunction(get_name), new LuaInterface.LuaCSFunction(set_name)),
+			new LuaField("name", get_name, set_name),
 		};
 
 		LuaScriptMgr.RegisterLib(L, "ColliderCheck", typeof(ColliderCheck), regs, fields, typeof(object));

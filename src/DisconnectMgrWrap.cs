@@ -13,14 +13,14 @@ public class DisconnectMgrWrap
 	public static void Register(System.IntPtr L) {
 		LuaMethod[] regs = new LuaMethod[]
 		{
-			new LuaMethod("Init", new LuaInterface.LuaCSFunction(Init)),
-			new LuaMethod("New", new LuaInterface.LuaCSFunction(_CreateDisconnectMgr)),
-			new LuaMethod("GetClassType", new LuaInterface.LuaCSFunction(GetClassType)),
+			new LuaMethod("Init", Init),
+			new LuaMethod("New", _CreateDisconnectMgr),
+			new LuaMethod("GetClassType", GetClassType),
 		};
 		LuaField[] fields = new LuaField[]
 		{
-			new LuaField("Inst", new LuaInterface.LuaCSFunction(get_Inst), null),
-			new LuaField("DisconnectFlag", new LuaInterface.LuaCSFunction(get_DisconnectFlag), new LuaInterface.LuaCSFunction(set_DisconnectFlag)),
+			new LuaField("Inst", get_Inst, null),
+			new LuaField("DisconnectFlag", get_DisconnectFlag, set_DisconnectFlag),
 		};
 
 		LuaScriptMgr.RegisterLib(L, "DisconnectMgr", typeof(DisconnectMgr), regs, fields, typeof(object));

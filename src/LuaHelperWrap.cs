@@ -20,34 +20,34 @@ public class LuaHelperWrap
         // name are kept identical, so "CommomAction" must keep that spelling on both sides.
         LuaMethod[] regs = new LuaMethod[]
                      {
-					new LuaMethod("Action", new LuaInterface.LuaCSFunction(Action)),
-					new LuaMethod("UnityAction", new LuaInterface.LuaCSFunction(UnityAction)),
-					new LuaMethod("UnityActionBool", new LuaInterface.LuaCSFunction(UnityActionBool)),
-					new LuaMethod("CustomAction", new LuaInterface.LuaCSFunction(CustomAction)),
-					new LuaMethod("CommomAction", new LuaInterface.LuaCSFunction(CommomAction)),
-					new LuaMethod("StringAction", new LuaInterface.LuaCSFunction(StringAction)),
-					new LuaMethod("PhysicTriggerAction2D", new LuaInterface.LuaCSFunction(PhysicTriggerAction2D)),
-					new LuaMethod("EventTriggerAction1", new LuaInterface.LuaCSFunction(EventTriggerAction1)),
-					new LuaMethod("NetTypeGainCallBack", new LuaInterface.LuaCSFunction(NetTypeGainCallBack)),
-					new LuaMethod("ReplaceAddrPortCallBack", new LuaInterface.LuaCSFunction(ReplaceAddrPortCallBack)),
-					new LuaMethod("ClientErrorCollectCallBack", new LuaInterface.LuaCSFunction(ClientErrorCollectCallBack)),
-					new LuaMethod("EventTriggerAction2", new LuaInterface.LuaCSFunction(EventTriggerAction2)),
-					new LuaMethod("EventTriggerAction3", new LuaInterface.LuaCSFunction(EventTriggerAction3)),
-					new LuaMethod("CustomActionNoArg", new LuaInterface.LuaCSFunction(CustomActionNoArg)),
-					new LuaMethod("NetAction", new LuaInterface.LuaCSFunction(NetAction)),
-					new LuaMethod("CloneOb", new LuaInterface.LuaCSFunction(CloneOb)),
-					new LuaMethod("GetLength", new LuaInterface.LuaCSFunction(GetLength)),
-					new LuaMethod("UnityGC", new LuaInterface.LuaCSFunction(UnityGC)),
-					new LuaMethod("IsUObject", new LuaInterface.LuaCSFunction(IsUObject)),
-					new LuaMethod("ShowOb", new LuaInterface.LuaCSFunction(ShowOb)),
-					new LuaMethod("FloatAction", new LuaInterface.LuaCSFunction(FloatAction)),
-					new LuaMethod("New", new LuaInterface.LuaCSFunction(_CreateLuaHelper)),
-					new LuaMethod("GetClassType", new LuaInterface.LuaCSFunction(GetClassType)),
+					new LuaMethod("Action", Action),
+					new LuaMethod("UnityAction", UnityAction),
+					new LuaMethod("UnityActionBool", UnityActionBool),
+					new LuaMethod("CustomAction", CustomAction),
+					new LuaMethod("CommomAction", CommomAction),
+					new LuaMethod("StringAction", StringAction),
+					new LuaMethod("PhysicTriggerAction2D", PhysicTriggerAction2D),
+					new LuaMethod("EventTriggerAction1", EventTriggerAction1),
+					new LuaMethod("NetTypeGainCallBack", NetTypeGainCallBack),
+					new LuaMethod("ReplaceAddrPortCallBack", ReplaceAddrPortCallBack),
+					new LuaMethod("ClientErrorCollectCallBack", ClientErrorCollectCallBack),
+					new LuaMethod("EventTriggerAction2", EventTriggerAction2),
+					new LuaMethod("EventTriggerAction3", EventTriggerAction3),
+					new LuaMethod("CustomActionNoArg", CustomActionNoArg),
+					new LuaMethod("NetAction", NetAction),
+					new LuaMethod("CloneOb", CloneOb),
+					new LuaMethod("GetLength", GetLength),
+					new LuaMethod("UnityGC", UnityGC),
+					new LuaMethod("IsUObject", IsUObject),
+					new LuaMethod("ShowOb", ShowOb),
+					new LuaMethod("FloatAction", FloatAction),
+					new LuaMethod("New", _CreateLuaHelper),
+					new LuaMethod("GetClassType", GetClassType),
 		};
 
         LuaField[] fields = new LuaField[]
                      {
-					new LuaField("Close", new LuaInterface.LuaCSFunction(get_Close), new LuaInterface.LuaCSFunction(set_Close)),
+					new LuaField("Close", get_Close, set_Close),
 		 };
 
         // Binds every method and the Close field under the global Lua name "LuaHelper"; a name in

@@ -20,29 +20,29 @@ public class PathMgrWrap
         // Each name here becomes a callable entry on the Lua-side PathMgr table. "New" maps to the
         // zero-argument constructor wrapper.
         LuaMethod[] methods = new LuaMethod[] {
-              new LuaMethod("UpdateResMap", new LuaInterface.LuaCSFunction(UpdateResMap)),
-              new LuaMethod("GetResPath", new LuaInterface.LuaCSFunction(GetResPath)),
-              new LuaMethod("New", new LuaInterface.LuaCSFunction(_CreatePathMgr)),
-              new LuaMethod("GetClassType", new LuaInterface.LuaCSFunction(GetClassType)),
+              new LuaMethod("UpdateResMap", UpdateResMap),
+              new LuaMethod("GetResPath", GetResPath),
+              new LuaMethod("New", _CreatePathMgr),
+              new LuaMethod("GetClassType", GetClassType),
         };
 
         // Fields with a null setter are read-only from Lua. VersionFile through header, and Inst,
         // are read as statics and ignore any receiver. The others need a PathMgr instance in stack
         // slot 1.
         LuaField[] fields = new LuaField[] {
-              new LuaField("VersionFile", new LuaInterface.LuaCSFunction(get_VersionFile), null),
-              new LuaField("MD5File", new LuaInterface.LuaCSFunction(get_MD5File), null),
-              new LuaField("GameResourcsFile", new LuaInterface.LuaCSFunction(get_GameResourcsFile), null),
-              new LuaField("UrlAddStr", new LuaInterface.LuaCSFunction(get_UrlAddStr), null),
-              new LuaField("header", new LuaInterface.LuaCSFunction(get_header), null),
-              new LuaField("ResSeverAddress", new LuaInterface.LuaCSFunction(get_ResSeverAddress), new LuaInterface.LuaCSFunction(set_ResSeverAddress)),
-              new LuaField("UseServerAddress", new LuaInterface.LuaCSFunction(get_UseServerAddress), new LuaInterface.LuaCSFunction(set_UseServerAddress)),
-              new LuaField("AppSeverAddress", new LuaInterface.LuaCSFunction(get_AppSeverAddress), new LuaInterface.LuaCSFunction(set_AppSeverAddress)),
-              new LuaField("AppSeverPort", new LuaInterface.LuaCSFunction(get_AppSeverPort), new LuaInterface.LuaCSFunction(set_AppSeverPort)),
-              new LuaField("Inst", new LuaInterface.LuaCSFunction(get_Inst), null),
-              new LuaField("PkgPath", new LuaInterface.LuaCSFunction(get_PkgPath), null),
-              new LuaField("WriteablePath", new LuaInterface.LuaCSFunction(get_WriteablePath), null),
-              new LuaField("WriteableLoadPath", new LuaInterface.LuaCSFunction(get_WriteableLoadPath), null),
+              new LuaField("VersionFile", get_VersionFile, null),
+              new LuaField("MD5File", get_MD5File, null),
+              new LuaField("GameResourcsFile", get_GameResourcsFile, null),
+              new LuaField("UrlAddStr", get_UrlAddStr, null),
+              new LuaField("header", get_header, null),
+              new LuaField("ResSeverAddress", get_ResSeverAddress, set_ResSeverAddress),
+              new LuaField("UseServerAddress", get_UseServerAddress, set_UseServerAddress),
+              new LuaField("AppSeverAddress", get_AppSeverAddress, set_AppSeverAddress),
+              new LuaField("AppSeverPort", get_AppSeverPort, set_AppSeverPort),
+              new LuaField("Inst", get_Inst, null),
+              new LuaField("PkgPath", get_PkgPath, null),
+              new LuaField("WriteablePath", get_WriteablePath, null),
+              new LuaField("WriteableLoadPath", get_WriteableLoadPath, null),
         };
 
         LuaScriptMgr.RegisterLib(L, "PathMgr", typeof(PathMgr), methods, fields, typeof(object));

@@ -17,16 +17,16 @@ public class PhysicTriggerListenerWrap
 		{
         // "__eq" makes Lua's == between two wrapped listeners go through Lua_Eq.
         LuaMethod[] methods = new LuaMethod[] {
-              new LuaMethod("AddListener2D", new LuaInterface.LuaCSFunction(AddListener2D)),
-              new LuaMethod("RemoveListenerType", new LuaInterface.LuaCSFunction(RemoveListenerType)),
-              new LuaMethod("New", new LuaInterface.LuaCSFunction(_CreatePhysicTriggerListener)),
-              new LuaMethod("GetClassType", new LuaInterface.LuaCSFunction(GetClassType)),
-              new LuaMethod("__eq", new LuaInterface.LuaCSFunction(Lua_Eq)),
+              new LuaMethod("AddListener2D", AddListener2D),
+              new LuaMethod("RemoveListenerType", RemoveListenerType),
+              new LuaMethod("New", _CreatePhysicTriggerListener),
+              new LuaMethod("GetClassType", GetClassType),
+              new LuaMethod("__eq", Lua_Eq),
         };
 
         LuaField[] fields = new LuaField[] {
-              new LuaField("onTriggerEnter2D", new LuaInterface.LuaCSFunction(get_onTriggerEnter2D), new LuaInterface.LuaCSFunction(set_onTriggerEnter2D)),
-              new LuaField("onTriggerExit2D", new LuaInterface.LuaCSFunction(get_onTriggerExit2D), new LuaInterface.LuaCSFunction(set_onTriggerExit2D)),
+              new LuaField("onTriggerEnter2D", get_onTriggerEnter2D, set_onTriggerEnter2D),
+              new LuaField("onTriggerExit2D", get_onTriggerExit2D, set_onTriggerExit2D),
         };
 
         LuaScriptMgr.RegisterLib(L, "PhysicTriggerListener", typeof(PhysicTriggerListener), methods, fields, typeof(UnityEngine.MonoBehaviour));

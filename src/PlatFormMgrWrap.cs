@@ -15,15 +15,15 @@ public class PlatFormMgrWrap
     public static void Register(System.IntPtr L)
 		{
         LuaMethod[] methods = new LuaMethod[] {
-              new LuaMethod("StartAutoRegister", new LuaInterface.LuaCSFunction(StartAutoRegister)),
-              new LuaMethod("QuitProgram", new LuaInterface.LuaCSFunction(QuitProgram)),
-              new LuaMethod("CheckCellphoneType", new LuaInterface.LuaCSFunction(CheckCellphoneType)),
-              new LuaMethod("New", new LuaInterface.LuaCSFunction(_CreatePlatFormMgr)),
-              new LuaMethod("GetClassType", new LuaInterface.LuaCSFunction(GetClassType)),
+              new LuaMethod("StartAutoRegister", StartAutoRegister),
+              new LuaMethod("QuitProgram", QuitProgram),
+              new LuaMethod("CheckCellphoneType", CheckCellphoneType),
+              new LuaMethod("New", _CreatePlatFormMgr),
+              new LuaMethod("GetClassType", GetClassType),
         };
 
         LuaField[] fields = new LuaField[] {
-              new LuaField("Inst", new LuaInterface.LuaCSFunction(get_Inst), null),
+              new LuaField("Inst", get_Inst, null),
         };
 
         LuaScriptMgr.RegisterLib(L, "PlatFormMgr", typeof(PlatFormMgr), methods, fields, typeof(object));

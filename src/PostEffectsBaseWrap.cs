@@ -15,9 +15,9 @@ public class PostEffectsBaseWrap
     public static void Register(System.IntPtr L)
 		{
         LuaMethod[] methods = new LuaMethod[] {
-              new LuaMethod("New", new LuaInterface.LuaCSFunction(_CreatePostEffectsBase)),
-              new LuaMethod("GetClassType", new LuaInterface.LuaCSFunction(GetClassType)),
-              new LuaMethod("__eq", new LuaInterface.LuaCSFunction(Lua_Eq)),
+              new LuaMethod("New", _CreatePostEffectsBase),
+              new LuaMethod("GetClassType", GetClassType),
+              new LuaMethod("__eq", Lua_Eq),
         };
 
         LuaField[] fields = new LuaField[] {
