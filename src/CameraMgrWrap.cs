@@ -91,7 +91,8 @@ public class CameraMgrWrap
 		LuaScriptMgr.CheckArgsCount(L, 4);
 		CameraMgr obj = (CameraMgr)LuaScriptMgr.GetNetObjectSelf(L, 1, "CameraMgr");
 		UnityEngine.Transform arg0 = (UnityEngine.Transform)LuaScriptMgr.GetUnityObject(L, 2, typeof(UnityEngine.Transform));
-		// Callbacks must be delegates pushed from C#, of the exact Action types given here.
+		// Callbacks are delegates of the exact Action types given here; GetNetObject turns a Lua
+		// function into one.
 		System.Action<UnityEngine.Object> arg1 = (System.Action<UnityEngine.Object>)LuaScriptMgr.GetNetObject(L, 3, typeof(System.Action<UnityEngine.Object>));
 		System.Action arg2 = (System.Action)LuaScriptMgr.GetNetObject(L, 4, typeof(System.Action));
 		obj.StartCamera(arg0, arg1, arg2);

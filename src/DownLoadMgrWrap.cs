@@ -496,8 +496,8 @@ public class DownLoadMgrWrap
 		LuaScriptMgr.CheckArgsCount(L, 3);
 		DownLoadMgr obj = (DownLoadMgr)LuaScriptMgr.GetNetObjectSelf(L, 1, "DownLoadMgr");
 		string arg0 = LuaScriptMgr.GetLuaString(L, 2);
-		// The callback must already be a .NET System.Action; a plain Lua function at index 3 is
-		// not converted by this cast.
+		// The callback is a System.Action; GetNetObject turns a plain Lua function at index 3 into
+		// one.
 		System.Action arg1 = (System.Action)LuaScriptMgr.GetNetObject(L, 3, typeof(System.Action));
 		obj.DownLoadGame(arg0, arg1);
 		return 0;

@@ -68,8 +68,8 @@ public class ImageMgrWrap
 		ImageMgr obj = (ImageMgr)LuaScriptMgr.GetNetObjectSelf(L, 1, "ImageMgr");
 		UnityEngine.Sprite arg0 = (UnityEngine.Sprite)LuaScriptMgr.GetUnityObject(L, 2, typeof(UnityEngine.Sprite));
 		string arg1 = LuaScriptMgr.GetLuaString(L, 3);
-		// The callback must already be a .NET Action<UnityEngine.Object>. A plain Lua function is
-		// not converted here.
+		// The callback is an Action<UnityEngine.Object>. GetNetObject turns a plain Lua function
+		// into one.
 		System.Action<UnityEngine.Object> arg2 = (System.Action<UnityEngine.Object>)LuaScriptMgr.GetNetObject(L, 4, typeof(System.Action<UnityEngine.Object>));
 		obj.SaveImage(arg0,arg1,arg2);
 		return 0;

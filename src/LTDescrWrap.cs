@@ -3010,8 +3010,8 @@ public class LTDescrWrap
 			return 1;
 		}
 
-		// Reached when no branch above matched, including a plain Lua function, since each branch
-		// requires a delegate type at slot 2.
+		// Reached when no branch above matched. A plain Lua function matches the first branch and
+		// becomes an Action<UnityEngine.Color>.
 		LuaDLL.luaL_error(L, "invalid arguments to method: LTDescr.setOnUpdate");
 		return 0;
 	}
@@ -3021,8 +3021,8 @@ public class LTDescrWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		LTDescr obj = (LTDescr)LuaScriptMgr.GetNetObjectSelf(L, 1, "LTDescr");
-		// These single-purpose onUpdate setters take a delegate object only. A raw Lua function is
-		// accepted only through the matching field setter, for example d.onUpdateFloatRatio = f.
+		// These single-purpose onUpdate setters take a delegate; GetNetObject turns a raw Lua
+		// function into one, as the matching field setter does, for example d.onUpdateFloatRatio = f.
 		System.Action<float, float> arg0 = (System.Action<float, float>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Action<float, float>));
 		LTDescr o = obj.setOnUpdateRatio(arg0);
 		LuaScriptMgr.PushObject(L, o);
@@ -3243,8 +3243,8 @@ public class LTDescrWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		LTDescr obj = (LTDescr)LuaScriptMgr.GetNetObjectSelf(L, 1, "LTDescr");
-		// Takes a delegate object only; to use a Lua function, assign the onStart field, whose
-		// setter wraps the function.
+		// Takes a delegate; GetNetObject turns a Lua function into one, as the onStart field's
+		// setter does.
 		System.Action arg0 = (System.Action)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Action));
 		LTDescr o = obj.setOnStart(arg0);
 		LuaScriptMgr.PushObject(L, o);

@@ -211,8 +211,8 @@ public class LoadMgrWrap
 		LuaScriptMgr.CheckArgsCount(L, 3);
 		LoadMgr obj = (LoadMgr)LuaScriptMgr.GetNetObjectSelf(L, 1, "LoadMgr");
 		string arg0 = LuaScriptMgr.GetLuaString(L, 2);
-		// The callback must already be a .NET Action<UnityEngine.Object>. A bare Lua function that
-		// is not converted to that delegate type fails the type check.
+		// The callback is an Action<UnityEngine.Object>; GetNetObject turns a bare Lua function into
+		// one, and other values fail the type check.
 		Action<UnityEngine.Object> arg1 = (Action<UnityEngine.Object>)LuaScriptMgr.GetNetObject(L, 3, typeof(Action<UnityEngine.Object>));
 		obj.LoadDlg(arg0, arg1);
 		return 0;

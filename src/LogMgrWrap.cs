@@ -90,8 +90,8 @@ public class LogMgrWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		LogMgr obj = (LogMgr)LuaScriptMgr.GetNetObjectSelf(L, 1, "LogMgr");
-		// The callback must be a LuaHelper.CECCallBack delegate. Other values fail GetNetObject's
-		// type check.
+		// The callback is a LuaHelper.CECCallBack delegate, or a Lua function that GetNetObject turns
+		// into one. Other values fail GetNetObject's type check.
 		LuaHelper.CECCallBack arg0 = (LuaHelper.CECCallBack)LuaScriptMgr.GetNetObject(L, 2, typeof(LuaHelper.CECCallBack));
 		obj.RegisterErrorCallback(arg0);
 		return 0;

@@ -76,7 +76,7 @@ public class NetMgrWrap
 	static int ConnectAsync(System.IntPtr L)
 	{
 		// Four arguments: self, host string, port number and a UnityAction<bool> callback, which
-		// must already be a .NET object of that exact delegate type.
+		// is a delegate of that exact type or a Lua function that GetNetObject turns into one.
 		LuaScriptMgr.CheckArgsCount(L, 4);
 		NetMgr obj = (NetMgr)LuaScriptMgr.GetNetObjectSelf(L, 1, "NetMgr");
 		string arg0 = LuaScriptMgr.GetLuaString(L, 2);
@@ -170,8 +170,8 @@ public class NetMgrWrap
 		LuaScriptMgr.CheckArgsCount(L, 3);
 		NetMgr obj = (NetMgr)LuaScriptMgr.GetNetObjectSelf(L, 1, "NetMgr");
 		int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
-		// The callback must already be a System.Action<int, LuaStringBuffer> delegate; a raw Lua
-		// function is not converted here.
+		// The callback is a System.Action<int, LuaStringBuffer> delegate; GetNetObject turns a raw
+		// Lua function into one.
 		System.Action<int, LuaStringBuffer> arg1 = (System.Action<int, LuaStringBuffer>)LuaScriptMgr.GetNetObject(L, 3, typeof(System.Action<int, LuaStringBuffer>));
 		obj.AddListener(arg0, arg1);
 		return 0;

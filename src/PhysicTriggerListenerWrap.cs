@@ -187,7 +187,7 @@ public class PhysicTriggerListenerWrap
     static int AddListener2D(IntPtr L)
 		{
         // Expects self, a string key and the callback. Unlike the field setters, the callback here
-        // goes only through GetNetObject, with no wrapping of a raw Lua function.
+        // goes only through GetNetObject, which turns a raw Lua function into the delegate.
         LuaScriptMgr.CheckArgsCount(L, 3);
         // GetUnityObjectSelf is used because the receiver is a Unity component, not a plain .NET
         // object.

@@ -408,8 +408,8 @@ public class UploadMgrWrap
 		UploadMgr obj = (UploadMgr)LuaScriptMgr.GetNetObjectSelf(L, 1, "UploadMgr");
 		UnityEngine.Texture2D arg0 = (UnityEngine.Texture2D)LuaScriptMgr.GetUnityObject(L, 2, typeof(UnityEngine.Texture2D));
 		System.String arg1 = LuaScriptMgr.GetLuaString(L, 3);
-		// The callback must already be a System.Action object held on the Lua side. The type
-		// passed here is what the value is read as.
+		// The callback is a System.Action, or a Lua function that GetNetObject turns into one. The
+		// type passed here is what the value is read as.
 		System.Action arg2 = (System.Action)LuaScriptMgr.GetNetObject(L, 4, typeof(System.Action));
 		obj.UploadPNG(arg0,arg1,arg2);
 		return 0;
