@@ -197,11 +197,11 @@ public class SDKMgr
     /// </summary>
     public int rShift(int num, int bits)
     {
-        int flag = 0x7fffffff;
+        int mask = 0x7fffffff;
         for (int i = 0; i < bits; i++)
         {
             num >>= 1;
-            num &= flag;
+            num &= mask;
         }
         return num;
     }
